@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Drawing.Text;
 using System.Drawing.Drawing2D;
 using 心智图1._0.Properties;
-using MathML;
 
 
 namespace 心智图1._0

@@ -17,7 +17,6 @@ namespace 心智图1._0
         /// <summary>
         /// 计划任务键
         /// </summary>
-        private bool _mindMap_ScheduleKey = true;
 
         /// <summary>
         /// 判断输入类型 

@@ -173,7 +173,7 @@ namespace 心智图1._0
                     // is missing under _mindMap_FilePath.
                     _mindMap_MiniNode[DrawWork.SelectedDockTab].Add(mmn);
                     mmn.Type = MindMap_Type.Mini;
-                    mmn.ChangeBorder(new Bitmap(_mindMap_FilePath + "\\Image\\border.png"));
+                    mmn.ChangeBorder(new Bitmap(_mindMap_FilePath + "/Image/border.png"));
                     mmn.RemoveParents();
                     MoveNodes(_mindMap_MouseX, _mindMap_MouseY, mmn);
                 }

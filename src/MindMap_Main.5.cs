@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
-using com.dforge.GifGenerator;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using System.IO.Ports;
@@ -245,7 +244,7 @@ namespace 心智图1._0
         /// <param name="e"></param>
         private void MindMap_equationEditor_Click(object sender, EventArgs e)
         {
-            MindMap_Equation mee = new MindMap_Equation(this._mindMap_FilePath);
+            MindMap_Equation mee = new MindMap_Equation(_mindMap_FilePath);
             if (mee.ShowDialog() == DialogResult.OK)
             {
                 
@@ -344,7 +343,7 @@ namespace 心智图1._0
                 // An empty file name means the dialog closed without a choice.
                 if (!mic.ImageFileName.Equals(""))
                 {
-                    Bitmap ib = new Bitmap(_mindMap_FilePath + "\\Image\\IconImage\\" + mic.ImageFileName);
+                    Bitmap ib = new Bitmap(_mindMap_FilePath + "/Image/IconImage/" + mic.ImageFileName);
                     _mindMap_SelectedNode.AddIcon(ib);
                 }
                 mic.Close();
@@ -359,7 +358,7 @@ namespace 心智图1._0
                 mic.ShowDialog();
                 if (!mic.ImageFileName.Equals(""))
                 {
-                    Bitmap ib = new Bitmap(_mindMap_FilePath + "\\Image\\IconImage\\" + mic.ImageFileName);
+                    Bitmap ib = new Bitmap(_mindMap_FilePath + "/Image/IconImage/" + mic.ImageFileName);
                     MindMap_Node temp = new MindMap_Node();
                     temp.Type = MindMap_Type.Image;
                     temp.Mmm.OriginalImage = ib;
@@ -483,7 +482,7 @@ namespace 心智图1._0
         /// <param name="e"></param>
         private void buttonItem3_Click(object sender, EventArgs e)
         {
-            MindMap_Gallery mig = new MindMap_Gallery(_mindMap_FilePath + "\\Image\\图片库");
+            MindMap_Gallery mig = new MindMap_Gallery(_mindMap_FilePath + "/Image/图片库");
             if (mig.ShowDialog() == DialogResult.OK)
             {
                 // An empty file name means nothing was picked, and the canvas is not refreshed.

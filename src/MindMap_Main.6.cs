@@ -514,7 +514,7 @@ namespace 心智图1._0
                 {
                     // The node's image is written to temp\temp.jpg under the file path before it
                     // is removed, and Paint then opens that file.
-                    _mindMap_SelectedNode.Image.Save(_mindMap_FilePath+"\\temp\\temp.jpg");
+                    _mindMap_SelectedNode.Image.Save(_mindMap_FilePath+"/temp/temp.jpg");
                     if (_mindMap_SelectedNode.Type == MindMap_Type.Father || _mindMap_SelectedNode.Type == MindMap_Type.Child || _mindMap_SelectedNode.Type == MindMap_Type.None || _mindMap_SelectedNode.Type == MindMap_Type.Mini)
                     {
                         _mindMap_SelectedNode.RemoveImage();
@@ -525,7 +525,7 @@ namespace 心智图1._0
                         // tab instead of having their image cleared.
                         _mindMap_MiniNode[DrawWork.SelectedDockTab].Remove(_mindMap_SelectedNode);
                     }
-                    System.Diagnostics.Process.Start(@"C:\WINDOWS\system32\mspaint.exe",_mindMap_FilePath + "\\temp\\temp.jpg");
+                    System.Diagnostics.Process.Start(@"C:\WINDOWS\system32\mspaint.exe",_mindMap_FilePath + "/temp/temp.jpg");
                 }
                 else
                 {
@@ -677,7 +677,7 @@ namespace 心智图1._0
                     int beginY = father.Y - totalHeight / 2;
                     // X starts as the left-side position and is replaced when the father lies
                     // right of the current tab's main node.
-                    int X = father.X - father.Children[DrawWork.SelectedDockTab].Width - 30;
+                    int X = father.X - father.Children[0].Width - 30;
                     if (father.X > _mindMap_Tree[DrawWork.SelectedDockTab].X)
                     {
                         X = father.X + father.Width + 30;

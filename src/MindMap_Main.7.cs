@@ -12,7 +12,6 @@ using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.ColorPickers;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.Editors;
-using DevComponents.Tree;
 using ZeroMQ;
 
 namespace 心智图1._0

@@ -23,9 +23,9 @@ namespace 心智图1._0
             public int iIcon;
             public uint dwAttributes;
             [MarshalAs(UnmanagedType.ByValTStr, SizeConst=260)]
-            public char szDisplayName;
+            public string szDisplayName;
             [MarshalAs(UnmanagedType.ByValTStr, SizeConst=80)]
-            public char szTypeName;
+            public string szTypeName;
         }
     }
 }

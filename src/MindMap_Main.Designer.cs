@@ -112,7 +112,7 @@ namespace 心智图1._0
             if(cl.ImageFileName.Equals("")){
                 return;
             }
-            Bitmap image = new Bitmap(_mindMap_FilePath + "\\Image\\CenterImage\\" + cl.ImageFileName);
+            Bitmap image = new Bitmap(_mindMap_FilePath + "/Image/CenterImage/" + cl.ImageFileName);
             image = new Bitmap(image, 110, 88);
             MindMap_Node tempMMN = new MindMap_Node("中心主题", image, 0, 0);
             NewDock(tempMMN);
@@ -451,7 +451,7 @@ namespace 心智图1._0
                         return;
                     }
                 }
-                MindMap_Stream.saveList(mindMap.FileName, _mindMap_FilePath + "\\logfile\\logfile.zl");
+                MindMap_Stream.saveList(mindMap.FileName, _mindMap_FilePath + "/logfile/logfile.zl");
                 MindMap_Map temp = MindMap_Stream.openMap(mindMap.FileName);
                 if (temp == null)
                 {
@@ -460,7 +460,7 @@ namespace 心智图1._0
                 MindMap_Node tempTree = new MindMap_Node(temp.Tree);
                 this.NewDock(tempTree);
                 string tempstr = mindMap.FileName;
-                tempstr = tempstr.Substring(tempstr.LastIndexOf("\\") + 1, tempstr.LastIndexOf(".") - tempstr.LastIndexOf("\\"));
+                tempstr = tempstr.Substring(tempstr.LastIndexOf("\\") + 1, tempstr.LastIndexOf(".") - tempstr.LastIndexOf("\\") - 1);
                 DrawWork.SelectedDockContainerItem.Text = tempstr;
                 this._mindMap_Name.Add(mindMap.FileName);
                 foreach (MindMap_Message temptree in temp.Mini)

@@ -55,7 +55,7 @@ namespace 心智图1._0
         /// Loaded when the form is constructed. If the image file is missing under the program
         /// folder, the Bitmap constructor throws and the form is never created.
         /// </summary>
-        private Bitmap _mindMap_wimage = new Bitmap(_mindMap_FilePath + "\\Image\\wimage.png");//格式刷图片
+        private Bitmap _mindMap_wimage = new Bitmap(_mindMap_FilePath + "/Image/wimage.png");//格式刷图片
         private bool _mindMap_IsMove = false;//移动节点
         /////////////////////////////
         private List<Stack<StackMessage>> _mindMap_History = new List<Stack<StackMessage>>();//撤销
@@ -423,7 +423,7 @@ namespace 心智图1._0
             
             // Called with the opened path and the log file under the program folder, before the
             // map itself is read.
-            MindMap_Stream.saveList(_fileName, _mindMap_FilePath + "\\logfile\\logfile.zl");
+            MindMap_Stream.saveList(_fileName, _mindMap_FilePath + "/logfile/logfile.zl");
             // Reads the saved map; its Tree rebuilds the node hierarchy, and Mini holds the
             // collapsed nodes.
             MindMap_Map _map = MindMap_Stream.openMap(_fileName);//读取
@@ -454,7 +454,7 @@ namespace 心智图1._0
         private void test()
         {
             // The icon is loaded at its file size and then copied at 110x88 for the centre topic.
-            Bitmap _bitmap = new Bitmap(_mindMap_FilePath + "\\Image\\CenterImage\\图标 (1).png");
+            Bitmap _bitmap = new Bitmap(_mindMap_FilePath + "/Image/CenterImage/图标 (1).png");
             _bitmap = new Bitmap(_bitmap, 110, 88);
 
             // The position is a placeholder; NewDock moves the node to the canvas centre.
@@ -482,6 +482,7 @@ namespace 心智图1._0
             _pictureBox.MouseDown += new MouseEventHandler(PictureBox_MouseDown);
             _pictureBox.MouseDoubleClick += new MouseEventHandler(PictureBox_MouseDoubleClick);
             _pictureBox.MouseUp += new MouseEventHandler(PictureBox_MouseUp);
+            _pictureBox.MouseMove += new MouseEventHandler(AddNewNodeWhenDropFather);
             // Each page's drawing surface is cleared to white and kept in _mindMap_Image, at the
             // same index as this page's picture box.
             Bitmap _bitmap = new Bitmap(1754, 1240);

@@ -27,12 +27,12 @@ namespace 心智图1._0
         /// These are loaded once, when the class is first used. If a file is missing from the Image
         /// folder, the Bitmap constructor throws and the class fails to initialise.
         /// </summary>
-        private static Bitmap _linkicon = new Bitmap(MindMap_Stream.GetMindMapPath() + "\\Image\\link.png");
-        private static Bitmap _fileicon = new Bitmap(MindMap_Stream.GetMindMapPath() + "\\Image\\file.png");
-        private static Bitmap _noteicon = new Bitmap(MindMap_Stream.GetMindMapPath() + "\\Image\\note.png");
-        private static Bitmap _lockicon = new Bitmap(MindMap_Stream.GetMindMapPath() + "\\Image\\lock.png");
-        private static Bitmap _seeUpicon = new Bitmap(MindMap_Stream.GetMindMapPath() + "\\Image\\seeUp.png");
-        private static Bitmap _seeDownicon = new Bitmap(MindMap_Stream.GetMindMapPath() + "\\Image\\SeeDown.png");
+        private static Bitmap _linkicon = new Bitmap(MindMap_Stream.GetMindMapPath() + "/Image/link.png");
+        private static Bitmap _fileicon = new Bitmap(MindMap_Stream.GetMindMapPath() + "/Image/file.png");
+        private static Bitmap _noteicon = new Bitmap(MindMap_Stream.GetMindMapPath() + "/Image/note.png");
+        private static Bitmap _lockicon = new Bitmap(MindMap_Stream.GetMindMapPath() + "/Image/lock.png");
+        private static Bitmap _seeUpicon = new Bitmap(MindMap_Stream.GetMindMapPath() + "/Image/seeUp.png");
+        private static Bitmap _seeDownicon = new Bitmap(MindMap_Stream.GetMindMapPath() + "/Image/SeeDown.png");
         private Bitmap _nodeImage = null;
         private bool _visible = true;
         private bool _selected = false;
@@ -53,7 +53,7 @@ namespace 心智图1._0
         Rectangle _iconRectangle = new Rectangle(1, 1, 1, 1);
         Point _nodeCenter = new Point();
         private static string _borderPath = MindMap_Stream.GetMindMapPath();
-        private static Bitmap centerborder=new Bitmap(_borderPath+"\\Image\\border.png");
+        private static Bitmap centerborder=new Bitmap(_borderPath+"/Image/border.png");
         private bool _seeUp = false;
         private bool _seeDown = false;
         private int _borderType = 0;
@@ -302,7 +302,7 @@ namespace 心智图1._0
             if (type == MindMap_Type.Mini)
             {
                 // Mini nodes get their own border bitmap loaded from file.
-                Border = new Bitmap(_borderPath + "\\Image\\border.png");
+                Border = new Bitmap(_borderPath + "/Image/border.png");
             }
             this.Type = type;  
             DrawNodeImage(0, 0);
@@ -361,7 +361,7 @@ namespace 心智图1._0
             _message = new MindMap_Message(word, backgroundImage, x, y);
             _message.OriginalBackGroundImage = backgroundImage;
             _message.Font = new System.Drawing.Font("宋体", 26F, System.Drawing.FontStyle.Bold);
-            Border = new Bitmap(_borderPath + "\\Image\\border.png");
+            Border = new Bitmap(_borderPath + "/Image/border.png");
             Type = MindMap_Type.Center;
             // The root is at least 110x88, even with short text.
             DrawNodeImage(110,88);
@@ -1693,7 +1693,7 @@ namespace 心智图1._0
                 // The root's background is stretched to the new node size and its border reloaded
                 // from file.
                 _message.BackGroundImage = new Bitmap(_message.OriginalBackGroundImage,new Size(Width,Height)) ;
-                Border = new Bitmap(_borderPath + "\\Image\\border.png");
+                Border = new Bitmap(_borderPath + "/Image/border.png");
             }
             if (_message.Font != null)
             {

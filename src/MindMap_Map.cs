@@ -8,7 +8,7 @@ namespace 心智图1._0
     /// Serializable, so every field of the map container is written out with it.
     /// </summary>
     [Serializable]
-    internal class MindMap_Map1
+    internal class MindMap_Map
     {
         private MindMap_Message tree;
         /// <summary>
@@ -16,12 +16,11 @@ namespace 心智图1._0
         /// </summary>
         private List<MindMap_Message> mini = new List<MindMap_Message>();
         /// <summary>
-        /// Holds MindMap_Relation1 items, a different type from the MindMap_Relation list kept on
-        /// each node.
+        /// The page's relation lines, the same MindMap_Relation items the window keeps per page.
         /// </summary>
-        private List<MindMap_Relation1> relation = new List<MindMap_Relation1>();
+        private List<MindMap_Relation> relation = new List<MindMap_Relation>();
 
-        public MindMap_Map1()
+        public MindMap_Map()
         {
         }
 
@@ -49,7 +48,7 @@ namespace 心智图1._0
             }
         }
 
-        internal List<MindMap_Relation1> Relation
+        internal List<MindMap_Relation> Relation
         {
             get
             {
