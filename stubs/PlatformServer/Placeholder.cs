@@ -1,0 +1,1 @@
+class PlatformServerPlaceholder { static void Main() { } }
