@@ -554,10 +554,10 @@ namespace 心智图1._0
             if (_mindMap_SelectedNode != null && _mindMap_SelectedNode.Type != MindMap_Type.Line && _mindMap_SelectedNode.Type != MindMap_Type.Mini && !_mindMap_SelectedNode.Locked)
             {
                 MindMap_Node child = null;
-                // Under the map root, of type Tree, the new sibling is a Father topic coloured by
+                // Under the map root, of type Center, the new sibling is a Father topic coloured by
                 // sibling count. Elsewhere it is a Child in the parent's colour, or coloured by
                 // count under a Mini topic.
-                if (_mindMap_SelectedNode.Parents.Type != MindMap_Type.Tree && _mindMap_SelectedNode.Type != MindMap_Type.Mini)
+                if (_mindMap_SelectedNode.Parents.Type != MindMap_Type.Center && _mindMap_SelectedNode.Type != MindMap_Type.Mini)
                 {
                     child = new MindMap_Node("子主题", _mindMap_SelectedNode.X, 0, MindMap_Type.Child);
 
@@ -682,7 +682,7 @@ namespace 心智图1._0
                     // The tab title is the file name without folder and extension, so
                     // C:\maps\plan.ixzt gives plan. It is read from the selected tab, so this
                     // holds when index is the selected tab.
-                    DrawWork.SelectedDockContainerItem.Text = (_mindMap_Name[DrawWork.SelectedDockTab].Substring(_mindMap_Name[DrawWork.SelectedDockTab].LastIndexOf('\\') + 1, _mindMap_Name[DrawWork.SelectedDockTab].LastIndexOf('.') - _mindMap_Name[DrawWork.SelectedDockTab].LastIndexOf('\\') - 1));
+                    DrawWork.SelectedDockContainerItem.Text = System.IO.Path.GetFileNameWithoutExtension(_mindMap_Name[DrawWork.SelectedDockTab]);
                 }
             }
             else

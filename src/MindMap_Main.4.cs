@@ -65,7 +65,7 @@ namespace 心智图1._0
         private void CutImage(MindMap_Node node)
         {
             System.Windows.Forms.IDataObject data = new System.Windows.Forms.DataObject();
-            data.SetData(DataFormats.Bitmap, false, node.Mmm.Image);
+            data.SetData(typeof(Bitmap).FullName, false, node.Mmm.Image);
             System.Windows.Forms.Clipboard.SetDataObject(data, false);
             if (node.Type == MindMap_Type.Image)
             {
@@ -826,7 +826,7 @@ namespace 心智图1._0
                 return;
             }
             InHistory();
-            if (_mindMap_SelectedNode.Type == MindMap_Type.Bubble)
+            if (_mindMap_SelectedNode.Type == MindMap_Type.Center)
             {
                 AddChildNodeToCenter();
             }

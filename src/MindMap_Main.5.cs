@@ -131,7 +131,7 @@ namespace 心智图1._0
             {
                 string message = DrawWork.SelectedDockContainerItem.Text;
                 if (message.EndsWith("*"))
-                    message =message.Substring(0, message.IndexOf("*") - 1);
+                    message =message.Substring(0, message.IndexOf("*"));
                 DialogResult dialogResult = MessageBox.Show(this, "已经修改了" + message + "，是否保存?", "保存提示", MessageBoxButtons.YesNoCancel);
                 // A non-empty password forces a save whatever the answer, Cancel included, and the
                 // tab then goes on to close.

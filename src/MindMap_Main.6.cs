@@ -127,9 +127,9 @@ namespace 心智图1._0
         #region 自动布局
         private void MindMap_autoLayout_Click(object sender, EventArgs e)
         {
-            // With nothing selected, or a None node selected, the whole tree of the current tab is
+            // With nothing selected, or the centre selected, the whole tree of the current tab is
             // laid out. A Mini node is laid out as its own main node.
-            if (_mindMap_SelectedNode == null ||_mindMap_SelectedNode.Type == MindMap_Type.None )
+            if (_mindMap_SelectedNode == null ||_mindMap_SelectedNode.Type == MindMap_Type.Center )
             {
                 layoutMainNode(_mindMap_Tree[DrawWork.SelectedDockTab]);
             }
@@ -808,7 +808,7 @@ namespace 心智图1._0
                 }
                 // Root-type nodes offer a line whenever the pointer is beyond either side edge.
                 // The line starts from the bottom corner on that side.
-                if (previousNode.Type == MindMap_Type.None || previousNode.Type == MindMap_Type.Mini)
+                if (previousNode.Type == MindMap_Type.Center || previousNode.Type == MindMap_Type.Mini)
                 {
                     if (e.X < previousNode.X)
                     {
@@ -830,8 +830,9 @@ namespace 心智图1._0
                     dragLineStart = new Point(previousNode.X + previousNode.Width, previousNode.Y + previousNode.Height);
                     // For a node drawn right of its reference point, a new line is offered only
                     // inside a box 20 px to the right of its bottom-right corner and 10 px above
-                    // or below it. No line is offered while an ancestor is collapsed.
-                    if (!isFatherContract(previousNode) && e.X > dragLineStart.X && e.X < dragLineStart.X + 20 && e.Y > dragLineStart.Y - 10 && e.Y < dragLineStart.Y + 10)
+                    // or below it; once dragged (isNewNode) it stays while the pointer is on that side.
+                    // No line is offered while an ancestor is collapsed.
+                    if (!isFatherContract(previousNode) && e.X > dragLineStart.X && (isNewNode || e.X < dragLineStart.X + 20 && e.Y > dragLineStart.Y - 10 && e.Y < dragLineStart.Y + 10))
                     {
                         isLine = true;
                     }
@@ -843,7 +844,7 @@ namespace 心智图1._0
                 else
                 {
                     dragLineStart = new Point(previousNode.X, previousNode.Y + previousNode.Height);
-                    if (!isFatherContract(previousNode) && e.X < dragLineStart.X && e.X > dragLineStart.X - 20 && e.Y > dragLineStart.Y - 10 && e.Y < dragLineStart.Y + 10)
+                    if (!isFatherContract(previousNode) && e.X < dragLineStart.X && (isNewNode || e.X > dragLineStart.X - 20 && e.Y > dragLineStart.Y - 10 && e.Y < dragLineStart.Y + 10))
                     {
                         isLine = true;
                     }

@@ -39,7 +39,7 @@ namespace 心智图1._0
 		void mindMap_help_Click(object sender, EventArgs e)										// 帮助
 		{
 			// 获取到当前程序运行路径
-			string tfloderpath = Environment.CurrentDirectory + @"\help.chm";
+			string tfloderpath = Environment.CurrentDirectory + "/help.chm";
 
 			System.Diagnostics.Process.Start("explorer", tfloderpath);
 		}
@@ -312,7 +312,7 @@ private void ConnectToServer()
     using (ZmqContext ctx = ZmqContext.Create())
     using (ZmqSocket req = ctx.CreateSocket(SocketType.REQ))
     {
-        req.Connect("tcp://203.0.113.26:30008");
+        req.Connect(Properties.Settings.Default.ServerAddress);
         req.Linger = TimeSpan.FromMilliseconds(2000);
         String text = "platform=7547" + "[zjh]version=1.01" + "[zjh]runcnt=1";
 	    if (SendStatus.Sent != req.Send(text, Encoding.Unicode, TimeSpan.FromMilliseconds(2000)))

@@ -48,7 +48,7 @@ namespace 心智图1._0
         private List<List<MindMap_Node>> _mindMap_FlashNode = new List<List<MindMap_Node>>();//闪烁的节点
         private MindMap_Relation _mindMap_selectRelation;//选中的联系
         private List<List<MindMap_Relation>> _mindMap_Relation = new List<List<MindMap_Relation>>();//联系
-        private bool _mindMap_selectR = true;//只有选中主图窗口才能添加联系
+        private bool _mindMap_selectR = false;//只有选中主图窗口才能添加联系
         private bool _mindMap_ToRelation = false;//要添加联系
         private bool _mindMap_EditMessage = false;//添加格式刷
         /// <summary>
@@ -430,12 +430,9 @@ namespace 心智图1._0
             MindMap_Node _node = new MindMap_Node(_map.Tree);//生成树
             //将新建的节点加入画布
             NewDock(_node);
-            // Takes the text between the last backslash and the last dot as the tab title. For
-            // "C:\maps\plan.ixzt" the backslash is at 7 and the dot at 12, giving Substring(8, 4)
-            // = "plan". The path must have a dot after its last backslash, or the length goes
-            // negative and Substring throws.
+            // The tab title is the file name without folder and extension: "C:\maps\plan.ixzt" gives "plan".
             string _tempName=_fileName;
-            _tempName = _tempName.Substring(_tempName.LastIndexOf("\\") + 1, _tempName.LastIndexOf(".") - _tempName.LastIndexOf("\\") - 1);
+            _tempName = System.IO.Path.GetFileNameWithoutExtension(_tempName);
             ((BaseItem)DrawWork.SelectedDockContainerItem).Text = _tempName;
             _mindMap_Name.Add(_fileName);
             //初始化
@@ -445,6 +442,7 @@ namespace 心智图1._0
                 // page being loaded.
                 _mindMap_MiniNode[_mindMap_MiniNode.Count - 1].Add(new MindMap_Node(mess));
             }
+            _mindMap_Relation[_mindMap_Relation.Count - 1] = _map.Relation;//联系
             this.InitSrvAccess();
 
         }

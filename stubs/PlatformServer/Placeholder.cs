@@ -1,1 +1,0 @@
-class PlatformServerPlaceholder { static void Main() { } }
