@@ -17,6 +17,7 @@ namespace Calendar
         private ButtonX buttonX1;
         private ListBox listBox1;
         private ButtonX buttonX2;
+        private ButtonX buttonX3;
         private List<string> schedule = new List<string>();
 
         public Calender()
@@ -46,14 +47,13 @@ namespace Calendar
         private void buttonX1_Click(object sender, EventArgs e)
         {
             // 空的提醒不添加。
-            if (this.reminder.Text.Trim() == "")
+            if (this.reminder.Text.Trim() != "")
             {
-                this.reminder.Focus();
-                return;
+                this.schedule.Add(this.Day + this.reminder.Text.Trim());
+                this.reminder.Text = "";
+                this.Save();
             }
-            this.schedule.Add(this.Day + this.reminder.Text.Trim());
-            this.reminder.Text = "";
-            this.Save();
+            this.reminder.Focus();
         }
 
         private void buttonX2_Click(object sender, EventArgs e)
@@ -79,6 +79,7 @@ namespace Calendar
             this.buttonX1 = new ButtonX();
             this.listBox1 = new ListBox();
             this.buttonX2 = new ButtonX();
+            this.buttonX3 = new ButtonX();
             base.SuspendLayout();
             this.monthCalendar1.Font = new Font("宋体", 8f);
             this.monthCalendar1.Location = new Point(12, 12);
@@ -113,17 +114,28 @@ namespace Calendar
             this.listBox1.TabIndex = 4;
             this.buttonX2.AccessibleRole = AccessibleRole.PushButton;
             this.buttonX2.ColorTable = eButtonColor.OrangeWithBackground;
-            this.buttonX2.Location = new Point(395, 178);
+            this.buttonX2.Location = new Point(314, 178);
             this.buttonX2.Name = "buttonX2";
             this.buttonX2.Size = new Size(75, 23);
             this.buttonX2.Style = eDotNetBarStyle.Metro;
             this.buttonX2.TabIndex = 5;
             this.buttonX2.Text = "删除";
             this.buttonX2.Click += new EventHandler(this.buttonX2_Click);
+            this.buttonX3.AccessibleRole = AccessibleRole.PushButton;
+            this.buttonX3.ColorTable = eButtonColor.OrangeWithBackground;
+            this.buttonX3.DialogResult = DialogResult.Cancel;
+            this.buttonX3.Location = new Point(395, 178);
+            this.buttonX3.Name = "buttonX3";
+            this.buttonX3.Size = new Size(75, 23);
+            this.buttonX3.Style = eDotNetBarStyle.Metro;
+            this.buttonX3.TabIndex = 6;
+            this.buttonX3.Text = "关闭";
             base.AcceptButton = this.buttonX1;
+            base.CancelButton = this.buttonX3;
             base.AutoScaleDimensions = new SizeF(6f, 12f);
             base.AutoScaleMode = AutoScaleMode.Font;
             base.ClientSize = new Size(482, 213);
+            base.Controls.Add(this.buttonX3);
             base.Controls.Add(this.buttonX2);
             base.Controls.Add(this.listBox1);
             base.Controls.Add(this.buttonX1);

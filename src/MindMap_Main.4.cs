@@ -116,13 +116,13 @@ namespace 心智图1._0
                 mmn.ChangeBorder(null);
                 if (selectednode != null && !selectednode.Locked)
                 {
-                    if (selectednode.Type == MindMap_Type.Bubble || selectednode.Type == MindMap_Type.Mini)
+                    if (selectednode.Type == MindMap_Type.Center || selectednode.Type == MindMap_Type.Mini)
                     {
                         //将右边的节点镜像到左边
                         if(mmn.X>selectednode.X+selectednode.Width/2)
                          MirroringMove(mmn);
 
-                        // The node goes to the left of a bubble or floating target, 30 px away,
+                        // The node goes to the left of a centre or floating target, 30 px away,
                         // and 150 px above its centre line. For a target at (400,300) and a node
                         // 100x40, it lands at (270,130).
                         MoveNodes(selectednode.X - mmn.Width - 30, selectednode.Y - 150 - (mmn.Height / 2), mmn);

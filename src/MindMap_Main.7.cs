@@ -64,7 +64,7 @@ namespace 心智图1._0
 				txt.Visible = false;
 				txt.Dispose();
 				this._mindMap_selectRelation.Message = txt.Text;
-				txt = null;
+				this.tbr = null;
 				this._mindMap_ScheduleKey = true;
 			}
 

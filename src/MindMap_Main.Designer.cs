@@ -285,7 +285,6 @@ namespace 心智图1._0
             this.ribbonBar22.Dock = System.Windows.Forms.DockStyle.Left;
             this.ribbonBar22.Items.AddRange(new DevComponents.DotNetBar.BaseItem[] { this.new_m, this.open_m, this.save_m });
             this.ribbonBar22.Name = "ribbonBar22";
-            this.ribbonBar22.Size = new System.Drawing.Size(152, 100);
             this.ribbonBar22.Text = "文件";
             this.new_m.Name = "new_m";
             this.new_m.Text = "新建";
@@ -299,7 +298,6 @@ namespace 心智图1._0
             this.ribbonBar23.Dock = System.Windows.Forms.DockStyle.Left;
             this.ribbonBar23.Items.AddRange(new DevComponents.DotNetBar.BaseItem[] { this.paintPreview_m, this.paint_m });
             this.ribbonBar23.Name = "ribbonBar23";
-            this.ribbonBar23.Size = new System.Drawing.Size(124, 100);
             this.ribbonBar23.Text = "打印";
             this.paintPreview_m.Name = "paintPreview_m";
             this.paintPreview_m.Text = "打印预览";
@@ -310,7 +308,6 @@ namespace 心智图1._0
             this.ribbonBar24.Dock = System.Windows.Forms.DockStyle.Left;
             this.ribbonBar24.Items.AddRange(new DevComponents.DotNetBar.BaseItem[] { this.outto_m, this.exit_m });
             this.ribbonBar24.Name = "ribbonBar24";
-            this.ribbonBar24.Size = new System.Drawing.Size(124, 100);
             this.ribbonBar24.Text = "导出";
             this.outto_m.Name = "outto_m";
             this.outto_m.Text = "导出图片";
@@ -328,7 +325,6 @@ namespace 心智图1._0
             this.ribbonBar1.Dock = System.Windows.Forms.DockStyle.Left;
             this.ribbonBar1.Items.AddRange(new DevComponents.DotNetBar.BaseItem[] { this.MindMap_revocation, this.MindMap_redo });
             this.ribbonBar1.Name = "ribbonBar1";
-            this.ribbonBar1.Size = new System.Drawing.Size(104, 100);
             this.ribbonBar1.Text = "撤销";
             this.MindMap_revocation.Name = "MindMap_revocation";
             this.MindMap_revocation.Text = "撤销";
@@ -339,7 +335,6 @@ namespace 心智图1._0
             this.ribbonBar2.Dock = System.Windows.Forms.DockStyle.Left;
             this.ribbonBar2.Items.AddRange(new DevComponents.DotNetBar.BaseItem[] { this.MindMap_cut, this.MindMap_copy, this.MindMap_parste, this.MindMap_delete });
             this.ribbonBar2.Name = "ribbonBar2";
-            this.ribbonBar2.Size = new System.Drawing.Size(200, 100);
             this.ribbonBar2.Text = "剪贴板";
             this.MindMap_cut.Name = "MindMap_cut";
             this.MindMap_cut.Text = "剪切";
@@ -356,7 +351,6 @@ namespace 心智图1._0
             this.ribbonBar3.Dock = System.Windows.Forms.DockStyle.Left;
             this.ribbonBar3.Items.AddRange(new DevComponents.DotNetBar.BaseItem[] { this.MindMap_equationEditor, this.MindMap_pinyinEditor, this.MindMap_phoneticEditor, this.MindMap_preferences });
             this.ribbonBar3.Name = "ribbonBar3";
-            this.ribbonBar3.Size = new System.Drawing.Size(332, 100);
             this.ribbonBar3.Text = "编辑器";
             this.MindMap_equationEditor.Name = "MindMap_equationEditor";
             this.MindMap_equationEditor.Text = "公式编辑器";
@@ -379,7 +373,6 @@ namespace 心智图1._0
             this.ribbonBar5.Dock = System.Windows.Forms.DockStyle.Left;
             this.ribbonBar5.Items.AddRange(new DevComponents.DotNetBar.BaseItem[] { this.MindMap_showProperty });
             this.ribbonBar5.Name = "ribbonBar5";
-            this.ribbonBar5.Size = new System.Drawing.Size(76, 100);
             this.ribbonBar5.Text = "面板";
             this.MindMap_showProperty.Name = "MindMap_showProperty";
             this.MindMap_showProperty.Text = "属性面板";
@@ -387,7 +380,6 @@ namespace 心智图1._0
             this.ribbonBar6.Dock = System.Windows.Forms.DockStyle.Left;
             this.ribbonBar6.Items.AddRange(new DevComponents.DotNetBar.BaseItem[] { this.MindMap_flash });
             this.ribbonBar6.Name = "ribbonBar6";
-            this.ribbonBar6.Size = new System.Drawing.Size(56, 100);
             this.ribbonBar6.Text = "闪烁";
             this.MindMap_flash.Name = "MindMap_flash";
             this.MindMap_flash.Text = "闪烁";
@@ -395,7 +387,6 @@ namespace 心智图1._0
             this.ribbonBar7.Dock = System.Windows.Forms.DockStyle.Left;
             this.ribbonBar7.Items.AddRange(new DevComponents.DotNetBar.BaseItem[] { this.MindMap_showAll, this.MindMap_enlarge, this.MindMap_narrow, this.buttonItem4, this.MindMap_refresh });
             this.ribbonBar7.Name = "ribbonBar7";
-            this.ribbonBar7.Size = new System.Drawing.Size(288, 100);
             this.ribbonBar7.Text = "显示";
             this.MindMap_showAll.Name = "MindMap_showAll";
             this.MindMap_showAll.Text = "显示全图";
@@ -421,7 +412,6 @@ namespace 心智图1._0
             this.ribbonBar8.Dock = System.Windows.Forms.DockStyle.Left;
             this.ribbonBar8.Items.AddRange(new DevComponents.DotNetBar.BaseItem[] { this.MindMap_parentsNode, this.MindMap_childNode, this.MindMap_miniNode, this.MindMap_upNode, this.MindMap_downNode });
             this.ribbonBar8.Name = "ribbonBar8";
-            this.ribbonBar8.Size = new System.Drawing.Size(322, 100);
             this.ribbonBar8.Text = "主题";
             this.MindMap_parentsNode.Name = "MindMap_parentsNode";
             this.MindMap_parentsNode.Text = "父主题";
@@ -441,7 +431,6 @@ namespace 心智图1._0
             this.ribbonBar10.Dock = System.Windows.Forms.DockStyle.Left;
             this.ribbonBar10.Items.AddRange(new DevComponents.DotNetBar.BaseItem[] { this.MindMap_iconToNode, this.MindMap_imageToNode });
             this.ribbonBar10.Name = "ribbonBar10";
-            this.ribbonBar10.Size = new System.Drawing.Size(104, 100);
             this.ribbonBar10.Text = "图片";
             this.MindMap_iconToNode.Name = "MindMap_iconToNode";
             this.MindMap_iconToNode.Text = "图标";
@@ -452,7 +441,6 @@ namespace 心智图1._0
             this.ribbonBar9.Dock = System.Windows.Forms.DockStyle.Left;
             this.ribbonBar9.Items.AddRange(new DevComponents.DotNetBar.BaseItem[] { this.MindMap_supperLinkToNode, this.MindMap_borderToNode, this.MindMap_dataToNode, this.MindMap_linkToNode, this.MindMap_notesToNode });
             this.ribbonBar9.Name = "ribbonBar9";
-            this.ribbonBar9.Size = new System.Drawing.Size(255, 100);
             this.ribbonBar9.Text = "附加";
             this.MindMap_supperLinkToNode.Name = "MindMap_supperLinkToNode";
             this.MindMap_supperLinkToNode.Text = "超链接";
@@ -478,7 +466,6 @@ namespace 心智图1._0
             this.ribbonBar13.Dock = System.Windows.Forms.DockStyle.Left;
             this.ribbonBar13.Items.AddRange(new DevComponents.DotNetBar.BaseItem[] { this.MindMap_autoLayout });
             this.ribbonBar13.Name = "ribbonBar13";
-            this.ribbonBar13.Size = new System.Drawing.Size(76, 100);
             this.ribbonBar13.Text = "布局";
             this.MindMap_autoLayout.Name = "MindMap_autoLayout";
             this.MindMap_autoLayout.Text = "自动布局";
@@ -486,7 +473,6 @@ namespace 心智图1._0
             this.ribbonBar11.Dock = System.Windows.Forms.DockStyle.Left;
             this.ribbonBar11.Items.AddRange(new DevComponents.DotNetBar.BaseItem[] { this.MindMap_up, this.MindMap_down, this.MindMap_left, this.MindMap_right });
             this.ribbonBar11.Name = "ribbonBar11";
-            this.ribbonBar11.Size = new System.Drawing.Size(200, 100);
             this.ribbonBar11.Text = "移动";
             this.MindMap_up.Name = "MindMap_up";
             this.MindMap_up.Text = "上移";
@@ -503,7 +489,6 @@ namespace 心智图1._0
             this.ribbonBar12.Dock = System.Windows.Forms.DockStyle.Left;
             this.ribbonBar12.Items.AddRange(new DevComponents.DotNetBar.BaseItem[] { this.MindMap_upExchange, this.MindMap_downExchange, this.MindMap_leftExchange, this.MindMap_rightExchange });
             this.ribbonBar12.Name = "ribbonBar12";
-            this.ribbonBar12.Size = new System.Drawing.Size(280, 100);
             this.ribbonBar12.Text = "交换";
             this.MindMap_upExchange.Name = "MindMap_upExchange";
             this.MindMap_upExchange.Text = "向上交换";
@@ -526,7 +511,6 @@ namespace 心智图1._0
             this.ribbonBar16.Dock = System.Windows.Forms.DockStyle.Left;
             this.ribbonBar16.Items.AddRange(new DevComponents.DotNetBar.BaseItem[] { this.MindMap_seeUp, this.MindMap_seeDown });
             this.ribbonBar16.Name = "ribbonBar16";
-            this.ribbonBar16.Size = new System.Drawing.Size(196, 100);
             this.ribbonBar16.Text = "显示隐藏";
             this.MindMap_seeUp.Name = "MindMap_seeUp";
             this.MindMap_seeUp.Text = "向上显示隐藏";
@@ -537,7 +521,6 @@ namespace 心智图1._0
             this.ribbonBar15.Dock = System.Windows.Forms.DockStyle.Left;
             this.ribbonBar15.Items.AddRange(new DevComponents.DotNetBar.BaseItem[] { this.MindMap_seeCenter, this.MindMap_seeNode });
             this.ribbonBar15.Name = "ribbonBar15";
-            this.ribbonBar15.Size = new System.Drawing.Size(144, 100);
             this.ribbonBar15.Text = "分支";
             this.MindMap_seeCenter.Name = "MindMap_seeCenter";
             this.MindMap_seeCenter.Text = "展开分支";
@@ -548,7 +531,6 @@ namespace 心智图1._0
             this.ribbonBar14.Dock = System.Windows.Forms.DockStyle.Left;
             this.ribbonBar14.Items.AddRange(new DevComponents.DotNetBar.BaseItem[] { this.MindMap_focusCenter, this.MindMap_centerForThis, this.MindMap_unfoldAll, this.MindMap_shrinkAll });
             this.ribbonBar14.Name = "ribbonBar14";
-            this.ribbonBar14.Size = new System.Drawing.Size(306, 100);
             this.ribbonBar14.Text = "全图";
             this.MindMap_focusCenter.Name = "MindMap_focusCenter";
             this.MindMap_focusCenter.Text = "聚焦中心主题";
@@ -571,7 +553,6 @@ namespace 心智图1._0
             this.ribbonBar20.Dock = System.Windows.Forms.DockStyle.Left;
             this.ribbonBar20.Items.AddRange(new DevComponents.DotNetBar.BaseItem[] { this.buttonItem66, this.buttonItem61 });
             this.ribbonBar20.Name = "ribbonBar20";
-            this.ribbonBar20.Size = new System.Drawing.Size(104, 100);
             this.ribbonBar20.Text = "网络";
             this.buttonItem66.Name = "buttonItem66";
             this.buttonItem66.Text = "登录";
@@ -582,7 +563,6 @@ namespace 心智图1._0
             this.ribbonBar19.Dock = System.Windows.Forms.DockStyle.Left;
             this.ribbonBar19.Items.AddRange(new DevComponents.DotNetBar.BaseItem[] { this.MindMap_encryption });
             this.ribbonBar19.Name = "ribbonBar19";
-            this.ribbonBar19.Size = new System.Drawing.Size(56, 100);
             this.ribbonBar19.Text = "加密";
             this.MindMap_encryption.Name = "MindMap_encryption";
             this.MindMap_encryption.Text = "加密";
@@ -590,7 +570,6 @@ namespace 心智图1._0
             this.ribbonBar18.Dock = System.Windows.Forms.DockStyle.Left;
             this.ribbonBar18.Items.AddRange(new DevComponents.DotNetBar.BaseItem[] { this.MindMap_lockNode });
             this.ribbonBar18.Name = "ribbonBar18";
-            this.ribbonBar18.Size = new System.Drawing.Size(56, 100);
             this.ribbonBar18.Text = "锁定";
             this.MindMap_lockNode.Name = "MindMap_lockNode";
             this.MindMap_lockNode.Text = "锁定";
@@ -598,7 +577,6 @@ namespace 心智图1._0
             this.ribbonBar17.Dock = System.Windows.Forms.DockStyle.Left;
             this.ribbonBar17.Items.AddRange(new DevComponents.DotNetBar.BaseItem[] { this.MindMap_schedule, this._5S, this._10S, this._15S, this.Stop_Timer });
             this.ribbonBar17.Name = "ribbonBar17";
-            this.ribbonBar17.Size = new System.Drawing.Size(400, 100);
             this.ribbonBar17.Text = "日程与自动保存";
             this.MindMap_schedule.Name = "MindMap_schedule";
             this.MindMap_schedule.Text = "日程提醒";
@@ -624,7 +602,6 @@ namespace 心智图1._0
             this.ribbonBar21.Dock = System.Windows.Forms.DockStyle.Left;
             this.ribbonBar21.Items.AddRange(new DevComponents.DotNetBar.BaseItem[] { this.mindMap_help, this.buttonItem63, this.buttonItem64, this.my_name, this.About, this.Welcome });
             this.ribbonBar21.Name = "ribbonBar21";
-            this.ribbonBar21.Size = new System.Drawing.Size(356, 100);
             this.ribbonBar21.Text = "帮助";
             this.mindMap_help.Name = "mindMap_help";
             this.mindMap_help.Text = "帮助";
@@ -645,7 +622,6 @@ namespace 心智图1._0
             this.Welcome.Text = "欢迎";
             this.ribbonBar4.Dock = System.Windows.Forms.DockStyle.Left;
             this.ribbonBar4.Name = "ribbonBar4";
-            this.ribbonBar4.Size = new System.Drawing.Size(428, 100);
             this.ribbonBar4.Text = "欢迎";
             this.Help.Name = "Help";
             this.Help.Panel = this.ribbonPanel7;
@@ -654,7 +630,7 @@ namespace 心智图1._0
             this.ribbonControl1.Dock = System.Windows.Forms.DockStyle.Top;
             this.ribbonControl1.Items.AddRange(new DevComponents.DotNetBar.BaseItem[] { this.File, this.file_m, this.Edit, this.view, this.insert, this.Layout, this.navigation, this.Tools, this.Help });
             this.ribbonControl1.Name = "ribbonControl1";
-            this.ribbonControl1.Size = new System.Drawing.Size(1024, 150);
+            this.ribbonControl1.Size = new System.Drawing.Size(1024, 100);
             this.ribbonControl1.TitleText = "心智图";
             this.buttonItem2.Name = "buttonItem2";
             this.buttonItem2.Text = "学科图片";
@@ -678,7 +654,6 @@ namespace 心智图1._0
             this.itemContainer5.LayoutOrientation = DevComponents.DotNetBar.eOrientation.Vertical;
             this.itemContainer5.Name = "itemContainer5";
             this.itemContainer5.SubItems.AddRange(new DevComponents.DotNetBar.BaseItem[] { this.itemContainer6, this.itemContainer8 });
-            this.itemContainer6.LayoutOrientation = DevComponents.DotNetBar.eOrientation.Horizontal;
             this.itemContainer6.Name = "itemContainer6";
             this.itemContainer6.SubItems.AddRange(new DevComponents.DotNetBar.BaseItem[] { this.itemContainer7, this.galleryContainer2 });
             this.itemContainer7.LayoutOrientation = DevComponents.DotNetBar.eOrientation.Vertical;
@@ -686,7 +661,6 @@ namespace 心智图1._0
             this.itemContainer7.SubItems.AddRange(new DevComponents.DotNetBar.BaseItem[] { this.MindMap_newFile, this.MindMap_openFile, this.MindMap_saveFile, this.MindMap_paintPreview, this.MindMap_paint, this.MindMap_outTo });
             this.galleryContainer2.Name = "galleryContainer2";
             this.galleryContainer2.SubItems.AddRange(new DevComponents.DotNetBar.BaseItem[] { this.labelItem1, this.MindMap_clearList });
-            this.itemContainer8.LayoutOrientation = DevComponents.DotNetBar.eOrientation.Horizontal;
             this.itemContainer8.Name = "itemContainer8";
             this.itemContainer8.SubItems.AddRange(new DevComponents.DotNetBar.BaseItem[] { this.MindMap_save, this.MindMap_Exit });
             this.MindMap_newFile.Name = "MindMap_newFile";
@@ -813,12 +787,10 @@ namespace 心智图1._0
             this.itemContainer1.SubItems.AddRange(new DevComponents.DotNetBar.BaseItem[] { this.labelItem3, this.comboFont, this.comboFontSize, this.itemContainer3, this.itemContainer2, this.labelItem4, this.colorPickerDropDown1 });
             this.itemContainer3.Name = "itemContainer3";
             this.itemContainer3.SubItems.AddRange(new DevComponents.DotNetBar.BaseItem[] { this.itemContainer4 });
-            this.itemContainer4.LayoutOrientation = DevComponents.DotNetBar.eOrientation.Horizontal;
             this.itemContainer4.Name = "itemContainer4";
             this.itemContainer4.SubItems.AddRange(new DevComponents.DotNetBar.BaseItem[] { this.buttonFontBold, this.buttonFontItalic, this.buttonFontUnderline });
             this.itemContainer2.Name = "itemContainer2";
             this.itemContainer2.SubItems.AddRange(new DevComponents.DotNetBar.BaseItem[] { this.itemContainer9 });
-            this.itemContainer9.LayoutOrientation = DevComponents.DotNetBar.eOrientation.Horizontal;
             this.itemContainer9.Name = "itemContainer9";
             this.itemContainer9.SubItems.AddRange(new DevComponents.DotNetBar.BaseItem[] { this.buttonAlignLeft, this.buttonAlignCenter, this.buttonAlignRight });
             this.labelItem3.Name = "labelItem3";
@@ -896,7 +868,7 @@ namespace 心智图1._0
             this.dockSite7.Name = "dockSite7";
             this.dockSite8.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.dockSite8.Name = "dockSite8";
-            this.contextMenuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.插入ToolStripMenuItem, this.添加子主题ToolStripMenuItem, this.toolStripSeparator1, this.公式编辑器ToolStripMenuItem, this.拼音编辑器ToolStripMenuItem, this.音标编辑器ToolStripMenuItem, this.简图编辑器MenuItem1, this.toolStripSeparator2, this.剪切ToolStripMenuItem, this.复制ToolStripMenuItem, this.粘贴ToolStripMenuItem, this.删除ToolStripMenuItem, this.toolStripSeparator3, this.数据MenuItem, this.笔记MenuItem, this.超链接ToolStripMenuItem, this.删除图标MenuItem4, this.联系MenuItem5, this.边界MenuItem6, this.toolStripSeparator4, this.全部收缩ToolStripMenuItem, this.全部展开ToolStripMenuItem, this.向上显示隐藏ToolStripMenuItem, this.向下显示隐藏ToolStripMenuItem, this.toolStripSeparator5, this.聚焦中心主题MenuItem3, this.toolStripSeparator6, this.显示全图MenuItem3, this.原图大小MenuItem7, this.放大MenuItem8, this.缩小MenuItem9, this.刷新MenuItem10, this.toolStripSeparator7, this.自动布局MenuItem });
+            this.contextMenuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.插入ToolStripMenuItem, this.添加子主题ToolStripMenuItem, this.toolStripSeparator1, this.公式编辑器ToolStripMenuItem, this.拼音编辑器ToolStripMenuItem, this.音标编辑器ToolStripMenuItem, this.简图编辑器MenuItem1, this.toolStripSeparator2, this.剪切ToolStripMenuItem, this.复制ToolStripMenuItem, this.粘贴ToolStripMenuItem, this.删除ToolStripMenuItem, this.toolStripSeparator3, this.数据MenuItem, this.笔记MenuItem, this.超链接ToolStripMenuItem, this.删除图标MenuItem4, this.联系MenuItem5, this.边界MenuItem6, this.toolStripSeparator7, this.向上显示隐藏ToolStripMenuItem, this.向下显示隐藏ToolStripMenuItem, this.全部收缩ToolStripMenuItem, this.全部展开ToolStripMenuItem, this.toolStripSeparator5, this.聚焦中心主题MenuItem3, this.toolStripSeparator6, this.显示全图MenuItem3, this.原图大小MenuItem7, this.放大MenuItem8, this.缩小MenuItem9, this.刷新MenuItem10, this.toolStripSeparator4, this.自动布局MenuItem });
             this.contextMenuStrip1.Name = "contextMenuStrip1";
             this.toolStripSeparator1.Name = "toolStripSeparator1";
             this.toolStripSeparator2.Name = "toolStripSeparator2";
@@ -1064,7 +1036,7 @@ namespace 心智图1._0
             this.倍粗ToolStripMenuItem.Text = "倍粗";
             this.倍粗ToolStripMenuItem.Click += new System.EventHandler(this.倍粗ToolStripMenuItem_Click);
             this.倍粗ToolStripMenuItem1.Name = "倍粗ToolStripMenuItem1";
-            this.倍粗ToolStripMenuItem1.Text = "倍粗";
+            this.倍粗ToolStripMenuItem1.Text = "三倍粗";
             this.倍粗ToolStripMenuItem1.Click += new System.EventHandler(this.倍粗ToolStripMenuItem1_Click);
             this.极粗ToolStripMenuItem.Name = "极粗ToolStripMenuItem";
             this.极粗ToolStripMenuItem.Text = "极粗";
@@ -1567,7 +1539,7 @@ namespace 心智图1._0
 
         private void MindMap_Exit_Click(object sender, EventArgs e)
         {
-            Application.Exit();
+            this.Close();
         }
 
         private void MindMap_Main_FormClosing(object sender, FormClosingEventArgs e)

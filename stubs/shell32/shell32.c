@@ -44,7 +44,7 @@ int SHGetFileInfo(const char *path, unsigned attributes, SHFILEINFO *info, unsig
         29 * s / 32, 31 * s / 32, 2 * s / 32, 31 * s / 32 };
     RectF band = { 0, 15 * s / 32, s, 11 * s / 32 };
 
-    if (!info || !(flags & SHGFI_ICON) || GdipCreateBitmapFromScan0(s, s, 0, 0x26200A, NULL, &bmp))
+    if (!(flags & SHGFI_ICON) || GdipCreateBitmapFromScan0(s, s, 0, 0x26200A, NULL, &bmp))
         return 0;
     for (; ext[n]; n++)
         hash = hash * 31 + tolower((unsigned char)ext[n]);

@@ -105,6 +105,16 @@ namespace 心智图1._0.Tests
         }
 
         [Fact]
+        public void Formula_with_nothing_selected_becomes_a_floating_topic()
+        {
+            w.Set("_mindMap_SelectedNode", null);
+            Dialogs.OnShown<MindMap_Equation>(f => { Dialogs.Find(f, "formula").Text = "a_1"; Dialogs.Press(f, "buttonX1"); });
+            w.Click("MindMap_equationEditor_Click");
+            MindMap_Node floating = Assert.Single(w.Get<List<List<MindMap_Node>>>("_mindMap_MiniNode")[0]);
+            Assert.NotNull(floating.Image);
+        }
+
+        [Fact]
         public void Empty_formula_or_cancel_leaves_the_topic()
         {
             Bitmap before = topic.Image;

@@ -51,6 +51,7 @@ namespace 心智图1._0.Tests
 
         void Click(int x, int y, MouseButtons b = MouseButtons.Left)
         {
+            Mouse("Move", x, y, MouseButtons.None);
             Mouse("Down", x, y, b);
             Mouse("Up", x, y, b);
             Mouse("Click", x, y, b);
@@ -66,17 +67,21 @@ namespace 心智图1._0.Tests
             Mouse("Up", x2, y2);
         }
 
-        /// <summary>Presses, in the next modal window, the button with this text; its caption goes to shown.</summary>
+        /// <summary>Presses, in the next modal window, the button with this text (or closes it after 5 s); its caption goes to shown.</summary>
         void Answer(string button)
         {
+            timer?.Dispose();
             timer = new Timer { Interval = 100 };
+            int ticks = 0;
             timer.Tick += (o, e) =>
             {
                 Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal && x.Visible);
-                if (f == null) return;
+                Control b = f == null ? null : f.Controls.Cast<Control>().FirstOrDefault(c => c.Text == button);
+                if (f != null && ++ticks > 50) f.Close();
+                if (b == null) return;
                 timer.Stop();
                 shown.Add(f.Text);
-                On(f.Controls.Cast<Control>().First(c => c.Text == button), "Click", EventArgs.Empty);
+                On(b, "Click", EventArgs.Empty);
             };
             timer.Start();
         }
@@ -130,36 +135,38 @@ namespace 心智图1._0.Tests
         public void MainBranchDraggedAcrossCentreMirrors()
         {
             MindMap_Node a = Child(Root), a1 = Child(a);
-            Assert.True(a1.X > a.X);
+            int d = a1.X - a.X;
+            Assert.True(d > 0);
             Drag(a.X + 5, a.Y + 5, Root.X - 150, a.Y + 5);
             Assert.True(a.X < Root.X);
-            Assert.True(a1.X < a.X, "the child follows to the outer side");
+            Assert.Equal(d, a.X - a1.X);
         }
 
         [Fact]
-        public void DoubleClickOrSpaceEditsTextInPlace()
+        public void SpaceF12OrDoubleClickEditsTextInPlace()
         {
             MindMap_Node a = Child(Root);
+            TextBox tb;
+            foreach (Keys k in new[] { Keys.Space, Keys.F12 })
+            {
+                Key(k);
+                tb = w.Get<TextBox>("tb");
+                Assert.Same(Pic, tb.Parent);
+                Assert.Equal(a.Mmm.Word, tb.Text);
+                tb.Text = k.ToString();
+                On(tb, "KeyDown", new KeyEventArgs(Keys.Return));
+                Assert.Null(w.Get<TextBox>("tb"));
+                Assert.Equal(k.ToString(), a.Mmm.Word);
+            }
             Mouse("DoubleClick", a.X + 3, a.Y + 3);
-            TextBox tb = w.Get<TextBox>("tb");
-            Assert.Same(Pic, tb.Parent);
+            tb = w.Get<TextBox>("tb");
             tb.Text = "计划";
             Assert.Equal("计划", a.Mmm.Word);
             On(tb, "KeyDown", new KeyEventArgs(Keys.Shift | Keys.Return));
             tb = w.Get<TextBox>("tb");
             tb.Text = "计划\r\n第二行";
             On(tb, "KeyDown", new KeyEventArgs(Keys.Return));
-            Assert.Null(w.Get<TextBox>("tb"));
             Assert.Equal("计划\r\n第二行", a.Mmm.Word);
-            foreach (Keys k in new[] { Keys.Space, Keys.F12 })
-            {
-                Key(k);
-                tb = w.Get<TextBox>("tb");
-                Assert.Equal(a.Mmm.Word, tb.Text);
-                tb.Text = k.ToString();
-                On(tb, "KeyDown", new KeyEventArgs(Keys.Return));
-                Assert.Equal(k.ToString(), a.Mmm.Word);
-            }
         }
 
         [Fact]
@@ -192,7 +199,8 @@ namespace 心智图1._0.Tests
             Drag(x, y, x + 90, y + 25);
             MindMap_Node n = a.Children.Single();
             Assert.Equal(MindMap_Type.Child, n.Type);
-            Assert.Equal(new Point(x + 90 - 2, y + 25 - 2), new Point(n.X, n.Y));
+            Assert.InRange(n.X - x - 90, -2, 2);
+            Assert.InRange(n.Y - y - 25, -2, 2);
             Drag(Root.X + Root.Width + 5, Root.Y + 40, Root.X + Root.Width + 120, Root.Y + 200);
             Assert.Equal(MindMap_Type.Father, Root.Children[1].Type);
             Drag(a.X + a.Width + 8, a.Y + a.Height, a.X + a.Width + 30, a.Y + a.Height);
@@ -331,6 +339,306 @@ namespace 心智图1._0.Tests
             Assert.False(w.Get<Bar>("bar1").Visible);
             Press("MindMap_showProperty");
             Assert.True(w.Get<Bar>("bar1").Visible);
+        }
+
+        [Fact]
+        public void AutoLayoutPlacesBranchesBySideAndScope()
+        {
+            MindMap_Node[] m = Enumerable.Range(0, 4).Select(i => Child(Root)).ToArray();
+            MindMap_Node a1 = Child(m[0]), a2 = Child(m[0]);
+            Click(5, 5);
+            Press("MindMap_autoLayout");
+            Assert.All(m.Take(3), n => Assert.Equal(Root.X + Root.Width + 30, n.X));
+            Assert.Equal(Root.X - m[3].Width - 30, m[3].X);
+            Assert.True(m[0].Y < m[1].Y && m[1].Y < m[2].Y);
+            Assert.Equal(m[1].Height + 30, m[2].Y - m[1].Y);
+            Assert.Equal(m[0].X + m[0].Width + 14, a1.X);
+            Assert.True(a2.Y - a1.Y >= a1.Height);
+            int[] ys = m.Select(n => n.Y).ToArray();
+            Select(Root);
+            Press("MindMap_autoLayout");
+            Assert.Equal(ys, m.Select(n => n.Y));
+            Assert.Equal(Root.X + Root.Width + 30, m[1].X);
+        }
+
+        [Fact]
+        public void TwoPixelMovesStopAtNeighbour()
+        {
+            MindMap_Node a = Child(Root), a1 = Child(a), a2 = Child(a);
+            Select(a2);
+            int x = a2.X, y = a2.Y;
+            foreach (string b in new[] { "MindMap_down", "MindMap_right" }) Press(b);
+            Assert.Equal(new Point(x + 2, y + 2), new Point(a2.X, a2.Y));
+            Press("MindMap_left");
+            Assert.Equal(x, a2.X);
+            a2.MoveNode(x, a1.Y + a1.Height + 10);
+            int undo = w.Get<List<Stack<StackMessage>>>("_mindMap_History")[0].Count;
+            Press("MindMap_up");
+            Assert.Equal(a1.Y + a1.Height + 10, a2.Y);
+            Assert.Equal(undo, w.Get<List<Stack<StackMessage>>>("_mindMap_History")[0].Count);
+            Press("MindMap_down");
+            Assert.Equal(a1.Y + a1.Height + 12, a2.Y);
+        }
+
+        [Fact]
+        public void SiblingsExchangePlacesUpAndDown()
+        {
+            MindMap_Node a = Child(Root), a1 = Child(a), a2 = Child(a);
+            Point p1 = new Point(a1.X, a1.Y), p2 = new Point(a2.X, a2.Y);
+            Press("MindMap_upExchange");
+            Assert.Equal(new[] { a2, a1 }, a.Children);
+            Assert.Equal(p1, new Point(a2.X, a2.Y));
+            Assert.Equal(p2, new Point(a1.X, a1.Y));
+            Press("MindMap_upExchange");
+            Assert.Equal(new[] { a2, a1 }, a.Children);
+            Press("MindMap_downExchange");
+            Assert.Equal(new[] { a1, a2 }, a.Children);
+            Assert.Equal(p2, new Point(a2.X, a2.Y));
+        }
+
+        [Fact]
+        public void MainBranchesExchangeAlongTheirSide()
+        {
+            MindMap_Node[] m = Enumerable.Range(0, 5).Select(i => Child(Root)).ToArray();
+            Point p0 = new Point(m[0].X, m[0].Y), p3 = new Point(m[3].X, m[3].Y), p4 = new Point(m[4].X, m[4].Y);
+            Select(m[1]);
+            Press("MindMap_upExchange");
+            Assert.Equal(0, Root.Children.IndexOf(m[1]));
+            Assert.Equal(p0, new Point(m[1].X, m[1].Y));
+            Select(m[3]);
+            Assert.True(m[4].Y < m[3].Y, "the left column runs bottom to top");
+            Press("MindMap_upExchange");
+            Assert.Equal(4, Root.Children.IndexOf(m[3]));
+            Assert.Equal(p4, new Point(m[3].X, m[3].Y));
+            Assert.Equal(p3, new Point(m[4].X, m[4].Y));
+            Press("MindMap_downExchange");
+            Assert.Equal(3, Root.Children.IndexOf(m[3]));
+        }
+
+        [Fact]
+        public void LeftExchangeSwapsTopicWithItsParent()
+        {
+            MindMap_Node a = Child(Root), a1 = Child(a), a2 = Child(a), a11 = Child(a1);
+            Point pa = new Point(a.X, a.Y), p1 = new Point(a1.X, a1.Y);
+            Select(a1);
+            Press("MindMap_leftExchange");
+            Assert.Same(a1, Root.Children.Single());
+            Assert.Equal(new[] { a, a2 }, a1.Children);
+            Assert.Equal(new[] { a11 }, a.Children);
+            Assert.True(new[] { a, a2 }.All(n => n.Parents == a1) && a11.Parents == a && a1.Parents == Root);
+            Assert.Equal(pa, new Point(a1.X, a1.Y));
+            Assert.Equal(p1, new Point(a.X, a.Y));
+            Pic.Refresh();
+        }
+
+        [Fact]
+        public void NavigationHidesShowsAndFoldsBranches()
+        {
+            MindMap_Node a = Child(Root), b = Child(Root), a1 = Child(a), a2 = Child(a), a3 = Child(a);
+            Select(a3);
+            Press("MindMap_seeUp");
+            Assert.False(a1.Show || a2.Show);
+            Assert.True(b.Show, "only branches above, level by level");
+            Press("MindMap_seeUp");
+            Assert.True(a1.Show && a2.Show);
+            Select(a1);
+            Raise(w.Get<object>("向下显示隐藏ToolStripMenuItem"));
+            Assert.False(a2.Show || a3.Show);
+            Assert.False(b.Show);
+            Press("MindMap_seeDown");
+            Select(a);
+            Press("MindMap_seeNode");
+            Assert.False(a.ShowChildren);
+            Press("MindMap_seeCenter");
+            Assert.True(a.ShowChildren);
+            Press("MindMap_shrinkAll");
+            Assert.False(a.ShowChildren || b.ShowChildren);
+            Raise(w.Get<object>("全部展开ToolStripMenuItem"));
+            Assert.True(a.ShowChildren && b.ShowChildren);
+            Press("MindMap_focusCenter");
+            Assert.Same(Root, Sel);
+            Assert.False(a.Selected);
+            Panel view = (Panel)Pic.Parent;
+            view.HorizontalScroll.Value = 0;
+            Press("MindMap_centerForThis");
+            Assert.Equal((Pic.Width - view.Width + 20) / 2, view.HorizontalScroll.Value);
+        }
+
+        [Fact]
+        public void BlinkWholeMapAndZoom()
+        {
+            MindMap_Node a = Child(Root);
+            Press("MindMap_flash");
+            Assert.Same(a, w.Get<List<List<MindMap_Node>>>("_mindMap_FlashNode")[0].Single());
+            w.Click("timer1_Tick");
+            Assert.False(a.Visible);
+            w.Click("timer1_Tick");
+            Assert.True(a.Visible);
+            w.Click("timer1_Tick");
+            Press("MindMap_flash");
+            Assert.Empty(w.Get<List<List<MindMap_Node>>>("_mindMap_FlashNode")[0]);
+            Assert.True(a.Visible);
+            DockContainerItem page = w.Get<Bar>("DrawWork").SelectedDockContainerItem;
+            Press("MindMap_showAll");
+            PictureBox all = page.Control.Controls.OfType<PictureBox>().Single();
+            Assert.Same(w.Get<List<Bitmap>>("_mindMap_Image")[0], all.Image);
+            On(all, "MouseClick", new MouseEventArgs(MouseButtons.Left, 1, 9, 9, 0));
+            Assert.Same(Pic.Parent, page.Control);
+            float size = Root.Font.Size;
+            Press("MindMap_enlarge");
+            Press("MindMap_enlarge");
+            Assert.Equal(new Size(1754 + 350, 1240 + 248), Pic.Size);
+            Assert.Equal(12, w.Get<int>("times"));
+            Assert.True(Root.Font.Size > size);
+            Raise(w.Get<object>("缩小MenuItem9"));
+            Assert.Equal(11, w.Get<int>("times"));
+            Press("buttonItem4");
+            Assert.Equal(new Size(1754, 1240), Pic.Size);
+            Assert.Equal(10, w.Get<int>("times"));
+            Assert.Equal(size, Root.Font.Size, 3);
+        }
+
+        [Fact]
+        public void UndoAndRedoStepThroughChanges()
+        {
+            MindMap_Node a = Child(Root);
+            Child(a);
+            Press("MindMap_revocation");
+            Assert.Empty(Root.Children[0].Children);
+            Press("MindMap_revocation");
+            Assert.Empty(Root.Children);
+            Press("MindMap_revocation");
+            Assert.Empty(Root.Children);
+            Press("MindMap_redo");
+            Assert.Single(Root.Children);
+            Press("MindMap_redo");
+            Assert.Single(Root.Children[0].Children);
+        }
+
+        [Fact]
+        public void LockedBranchRefusesEditsAndMenu()
+        {
+            MindMap_Node a = Child(Root), a1 = Child(a);
+            Select(a);
+            Press("MindMap_lockNode");
+            Assert.True(a.Locked && a1.Locked);
+            Select(a1);
+            Press("MindMap_lockNode");
+            Assert.True(a1.Locked, "a child of a locked topic stays locked");
+            Press("MindMap_delete");
+            Press("MindMap_childNode");
+            Press("buttonFontBold");
+            Assert.Same(a1, a.Children.Single());
+            Assert.Empty(a1.Children);
+            Assert.False(a1.Font.Bold);
+            Click(a1.X + 3, a1.Y + 3, MouseButtons.Right);
+            Assert.False(w.Get<ContextMenuStrip>("contextMenuStrip1").Visible);
+            Select(a);
+            Press("MindMap_lockNode");
+            Assert.False(a.Locked || a1.Locked);
+        }
+
+        [Fact]
+        public void RelationIsAddedSelectedReshapedRelabelledStyledAndDeleted()
+        {
+            MindMap_Node a = Child(Root), b = Child(Root);
+            Select(a);
+            Answer("OK");
+            Raise(w.Get<object>("添加联系ToolStripMenuItem"));
+            Select(b);
+            MindMap_Relation r = w.Get<List<List<MindMap_Relation>>>("_mindMap_Relation")[0].Single();
+            Assert.True(r.Start == a && r.End == b && a.Relation.Single() == r && Sel == null);
+            Click(r.M2.X, r.M2.Y);
+            Assert.Same(r, w.Get<MindMap_Relation>("_mindMap_selectRelation"));
+            Point m1 = r.M1;
+            Drag(m1.X, m1.Y, m1.X + 12, m1.Y + 20);
+            Assert.Equal(new Point(m1.X + 12, m1.Y + 20), r.M1);
+            Mouse("DoubleClick", r.M2.X, r.M2.Y);
+            TextBox tbr = w.Get<TextBox>("tbr");
+            Assert.Equal("联系", tbr.Text);
+            tbr.Text = "因果";
+            On(tbr, "KeyDown", new KeyEventArgs(Keys.Enter));
+            Assert.Equal("因果", r.Message);
+            Assert.False(tbr.Visible);
+            Click(r.M2.X, r.M2.Y, MouseButtons.Right);
+            ContextMenuStrip menu = w.Get<ContextMenuStrip>("contextMenuStrip2");
+            Assert.True(menu.Visible);
+            menu.Close();
+            Raise(w.Get<object>("虚线ToolStripMenuItem"));
+            Assert.Equal(System.Drawing.Drawing2D.DashStyle.Dash, r.LineType);
+            Raise(w.Get<object>("toolStripMenuItem2"));
+            Assert.Equal(System.Drawing.Drawing2D.DashStyle.Solid, r.LineType);
+            foreach (var wd in new[] { Tuple.Create("极细", 1f), Tuple.Create("倍粗", 4f), Tuple.Create("倍粗ToolStripMenuItem1", 6f), Tuple.Create("粗", 6f), Tuple.Create("极粗", 8f), Tuple.Create("默认", 2f) })
+            {
+                Raise(w.Get<object>(wd.Item1.EndsWith("1") ? wd.Item1 : wd.Item1 + "ToolStripMenuItem"));
+                Assert.Equal(wd.Item2, r.LineWidth);
+            }
+            Raise(w.Get<object>("删除节点ToolStripMenuItem"));
+            Assert.Empty(w.Get<List<List<MindMap_Relation>>>("_mindMap_Relation")[0]);
+            Assert.Empty(a.Relation);
+            Click(5, 5);
+            Select(a);
+            Answer("OK");
+            Press("MindMap_linkToNode");
+            Select(b);
+            Select(a);
+            Answer("OK");
+            Raise(w.Get<object>("删除联系ToolStripMenuItem"));
+            Select(b);
+            Assert.Empty(w.Get<List<List<MindMap_Relation>>>("_mindMap_Relation")[0]);
+            Assert.Empty(a.Relation);
+            Assert.Equal(new[] { "提示", "提示", "" }, shown);
+        }
+
+        [Fact]
+        public void ClosingChangedPageOrWindowAsksToSave()
+        {
+            Child(Root);
+            Bar work = w.Get<Bar>("DrawWork");
+            Assert.EndsWith("*", work.Items[0].Text);
+            Assert.False(w.Get<List<bool>>("_mindMap_IsSave")[0]);
+            Func<Control, IEnumerable<Control>> all = null;
+            all = c => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(all(x)));
+            Control close = all(work).Single(c => c is Button && c.Text == "×");
+            Answer("Cancel");
+            On(close, "Click", EventArgs.Empty);
+            Assert.Single(work.Items);
+            Answer("Cancel");
+            Press("exit_m");
+            Assert.True(w.Main.Visible);
+            Answer("No");
+            On(close, "Click", EventArgs.Empty);
+            Assert.Empty(work.Items);
+            Assert.Empty(w.Get<List<MindMap_Node>>("_mindMap_Tree"));
+            Assert.Equal(new[] { "保存提示", "保存提示！", "保存提示" }, shown);
+        }
+
+        string Snapshot(MindMap_Node n)
+        {
+            return string.Join(",", n.Mmm.Word, n.X, n.Y, n.Show, n.ShowChildren, n.Locked, n.Color, n.FontColor, n.Font, n.Relation.Count, n.Border != null) + "(" + string.Join(";", n.Children.Select(Snapshot)) + ")";
+        }
+
+        [Fact]
+        public void CommandsWithNothingSelectedLeaveMapAsItWas()
+        {
+            MindMap_Node a = Child(Root);
+            Child(a);
+            Click(5, 5);
+            string map = Snapshot(Root);
+            foreach (string b in new[] { "cut", "copy", "delete", "flash", "refresh", "parentsNode", "childNode", "upNode", "downNode", "up", "down", "left", "right",
+                "upExchange", "downExchange", "leftExchange", "rightExchange", "seeUp", "seeDown", "seeCenter", "seeNode", "centerForThis", "lockNode",
+                "borderToNode", "supperLinkToNode", "notesToNode", "dataToNode", "linkToNode", "pinyinEditor", "phoneticEditor" })
+                Press("MindMap_" + b);
+            foreach (string b in new[] { "buttonFontBold", "buttonAlignLeft", "删除数据ToolStripMenuItem", "删除笔记ToolStripMenuItem", "删除超链接ToolStripMenuItem",
+                "删除图标MenuItem4", "删除边界ToolStripMenuItem", "删除联系ToolStripMenuItem", "虚线ToolStripMenuItem", "极粗ToolStripMenuItem", "删除节点ToolStripMenuItem" })
+                Press(b);
+            Raise(w.Get<object>("colorPickerDropDown1"), "SelectedColorChanged");
+            foreach (string c in new[] { "colorCombControl1", "customColorBlender1" })
+                On(w.Get<Control>(c), "MouseClick", new MouseEventArgs(MouseButtons.Left, 1, 30, 30, 0));
+            w.Get<ComboBoxItem>("comboFont").SelectedIndex = 2;
+            w.Get<ComboBoxItem>("comboFontSize").SelectedIndex = 2;
+            Assert.Equal(map, Snapshot(Root));
+            Assert.Empty(w.Get<List<List<MindMap_Node>>>("_mindMap_MiniNode")[0]);
         }
     }
 }

@@ -1,0 +1,14 @@
+#!/bin/bash
+# Starts the mind-map editor with its stand-ins: the printer (CUPS with cups-pdf), the platform
+# server, and stubs/bin (explorer, msgwnd.exe, update.exe) on PATH; stops what it started when
+# the editor exits. Usage: ./start.sh [map.ixzt]
+here="$(cd "$(dirname "$0")" && pwd)"
+exe="$here/src/bin/Debug/net48/MindMap.exe"
+server="$here/stubs/PlatformServer/bin/Debug/net48/PlatformServer.exe"
+[ -f "$exe" ] && [ -f "$server" ] || dotnet build "$here/MindMap.sln" -v q --nologo || exit 1
+export PATH="$here/stubs/bin:$PATH"
+cups=$("$here/stubs/printer/printer.sh")
+mono "$server" >> "${MINDMAP_STUB_LOG:-/tmp/mindmap-stubs.log}" 2>&1 &
+srv=$!
+trap 'kill $srv $cups 2>/dev/null' EXIT
+mono "$exe" "$@"
