@@ -18,7 +18,15 @@ namespace DevComponents.DotNetBar
         public ElementStyle Style { get; } = new ElementStyle();
     }
 
-    public class LabelX : Label { public ElementStyle BackgroundStyle { get; } = new ElementStyle(); }
+    /// <summary>A label that draws its text unwrapped, so a line taller than the box still shows.</summary>
+    public class LabelX : Label
+    {
+        public ElementStyle BackgroundStyle { get; } = new ElementStyle();
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            TextRenderer.DrawText(e.Graphics, Text, Font, ClientRectangle, ForeColor, TextFormatFlags.NoClipping);
+        }
+    }
 
     public class ButtonX : Button
     {
