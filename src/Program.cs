@@ -13,6 +13,8 @@ namespace 心智图1._0
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            // Mono ends the program on an exception in an event handler; .NET Framework shows this dialog and goes on.
+            Application.ThreadException += (s, e) => new ThreadExceptionDialog(e.Exception).ShowDialog();
             Application.Run(args.Length > 0 ? new MindMap_Main(args[0]) : new MindMap_Main());
         }
     }

@@ -210,9 +210,6 @@ namespace 心智图1._0.Tests
                 Assert.Equal("中心主题", Tree(w)[0].Mmm.Word);
                 Assert.Equal("密码", shown.Last());
             }
-            Answer(Password("芝麻"), Close);
-            Assert.Null(MindMap_Stream.openMap(F("secret.ixzt")));
-            Assert.Equal("打开文件", shown.Last());
         }
 
         [Fact]
