@@ -96,7 +96,7 @@ namespace 心智图1._0.Tests
         }
 
         [Fact]
-        public void Equation_editor_puts_the_formula_on_the_topic()
+        public void EquationEditorPutsTheFormulaOnTheTopic()
         {
             string file = null;
             Dialogs.OnShown<MindMap_Equation>(f => { Dialogs.Find(f, "formula").Text = "x^2+y_1 中文"; Dialogs.Press(f, "buttonX1"); file = f.Filepath; });
@@ -105,7 +105,7 @@ namespace 心智图1._0.Tests
         }
 
         [Fact]
-        public void Formula_with_nothing_selected_becomes_a_floating_topic()
+        public void FormulaWithNothingSelectedBecomesAFloatingTopic()
         {
             w.Set("_mindMap_SelectedNode", null);
             Dialogs.OnShown<MindMap_Equation>(f => { Dialogs.Find(f, "formula").Text = "a_1"; Dialogs.Press(f, "buttonX1"); });
@@ -115,7 +115,7 @@ namespace 心智图1._0.Tests
         }
 
         [Fact]
-        public void Empty_formula_or_cancel_leaves_the_topic()
+        public void EmptyFormulaOrCancelLeavesTheTopic()
         {
             Bitmap before = topic.Image;
             Dialogs.OnShown<MindMap_Equation>(f => Dialogs.Press(f, "buttonX1"));
@@ -132,7 +132,7 @@ namespace 心智图1._0.Tests
         }
 
         [Fact]
-        public void Pinyin_editor_puts_the_annotated_word_on_the_topic()
+        public void PinyinEditorPutsTheAnnotatedWordOnTheTopic()
         {
             Bitmap drawn = null;
             Dialogs.OnShown<SpellForm>(f =>
@@ -147,7 +147,7 @@ namespace 心智图1._0.Tests
         }
 
         [Fact]
-        public void Phonetic_editor_puts_the_transcribed_word_on_the_topic()
+        public void PhoneticEditorPutsTheTranscribedWordOnTheTopic()
         {
             Bitmap drawn = null;
             Dialogs.OnShown<SoundmarkForm>(f =>
@@ -161,7 +161,7 @@ namespace 心智图1._0.Tests
         }
 
         [Fact]
-        public void Formula_raises_superscripts_lowers_subscripts_and_draws_empty_as_the_skipped_box()
+        public void FormulaRaisesSuperscriptsLowersSubscriptsAndDrawsEmptyAsTheSkippedBox()
         {
             Bitmap plain = Formula("x"), sup = Formula("x^2"), sub = Formula("x_{12}");
             Rectangle x = Dialogs.Ink(plain, new Rectangle(Point.Empty, plain.Size));
@@ -174,7 +174,7 @@ namespace 心智图1._0.Tests
         }
 
         [Fact]
-        public void Pinyin_is_centred_over_its_own_character()
+        public void PinyinIsCentredOverItsOwnCharacter()
         {
             Bitmap drawn = null;
             SpellForm f = new SpellForm("中i", new Font("宋体", 18f));

@@ -68,7 +68,7 @@ namespace 心智图1._0.Tests
         }
 
         [Fact]
-        public void New_makes_a_page_whose_centre_has_the_picked_picture_and_none_when_closed()
+        public void NewMakesAPageWhoseCentreHasThePickedPictureAndNoneWhenClosed()
         {
             w.Main.Show();
             Bar dock = w.Get<Bar>("DrawWork");
@@ -86,7 +86,7 @@ namespace 心智图1._0.Tests
         }
 
         [Fact]
-        public void Icon_goes_on_the_topic_at_twice_its_text_height_or_floats_at_the_last_click_and_can_be_deleted()
+        public void IconGoesOnTheTopicAtTwiceItsTextHeightOrFloatsAtTheLastClickAndCanBeDeleted()
         {
             int width = topic.Width;
             Pick<MindMap_Icon>(-1);
@@ -115,7 +115,7 @@ namespace 心智图1._0.Tests
         }
 
         [Fact]
-        public void Gallery_and_subject_pictures_go_on_the_topic_and_relayout_or_float_at_the_last_click()
+        public void GalleryAndSubjectPicturesGoOnTheTopicAndRelayoutOrFloatAtTheLastClick()
         {
             MindMap_Node centre = w.Get<List<MindMap_Node>>("_mindMap_Tree")[0];
             w.Set("_mindMap_SelectedNode", centre);
@@ -150,7 +150,7 @@ namespace 心智图1._0.Tests
         }
 
         [Fact]
-        public void Picture_sizes_follow_its_shape_and_its_handles_resize_it_to_at_least_10px()
+        public void PictureSizesFollowItsShapeAndItsHandlesResizeItToAtLeast10px()
         {
             int y = topic.Y;
             topic.AddImage(new Bitmap(30, 90));
@@ -176,7 +176,7 @@ namespace 心智图1._0.Tests
         }
 
         [Fact]
-        public void Link_shows_the_link_or_file_icon_and_a_click_on_it_runs_explorer()
+        public void LinkShowsTheLinkOrFileIconAndAClickOnItRunsExplorer()
         {
             string log = Path.GetTempFileName();
             Environment.SetEnvironmentVariable("MINDMAP_STUB_LOG", log);
@@ -209,7 +209,7 @@ namespace 心智图1._0.Tests
         static string Bin([CallerFilePath] string here = "") { return Path.GetFullPath(Path.GetDirectoryName(here) + "/../../stubs/bin"); }
 
         [Fact]
-        public void Empty_or_cancelled_link_changes_nothing()
+        public void EmptyOrCancelledLinkChangesNothing()
         {
             Answer<MindMap_AddLink>("MindMap_supperLinkToNode_Click", "  ", "buttonX1");
             Answer<MindMap_AddLink>("MindMap_supperLinkToNode_Click", "www.example.com", "buttonX2");
@@ -217,7 +217,7 @@ namespace 心智图1._0.Tests
         }
 
         [Fact]
-        public void Note_shows_its_icon_its_balloon_on_the_upper_half_and_can_be_deleted()
+        public void NoteShowsItsIconItsBalloonOnTheUpperHalfAndCanBeDeleted()
         {
             int height = topic.Height;
             Answer<MindMap_EditNote>("MindMap_notesToNode_Click", "第一行\n第二行", "buttonX2");
@@ -237,7 +237,7 @@ namespace 心智图1._0.Tests
         }
 
         [Fact]
-        public void Data_is_shown_under_the_topic_unless_unchanged_or_cancelled_and_can_be_deleted()
+        public void DataIsShownUnderTheTopicUnlessUnchangedOrCancelledAndCanBeDeleted()
         {
             int height = topic.Height;
             Answer<MindMap_DataInput>("MindMap_dataToNode_Click", "", "buttonX1");

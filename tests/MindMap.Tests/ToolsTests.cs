@@ -41,7 +41,7 @@ namespace 心智图1._0.Tests
         }
 
         [Fact]
-        public void Reminders_for_two_days_survive_closing_and_restart_and_one_is_deleted()
+        public void RemindersForTwoDaysSurviveClosingAndRestartAndOneIsDeleted()
         {
             Dialogs.OnShown<Calender>(f => { Add(f, Day1, "交作业 homework"); Add(f, Day2, "开会"); Add(f, Day2, "复习"); f.Close(); });
             w.Click("MindMap_schedule_Click");
@@ -61,7 +61,7 @@ namespace 心智图1._0.Tests
         }
 
         [Fact]
-        public void Reminder_store_keeps_days_apart_refuses_empty_entries_and_deletes_only_the_chosen_day()
+        public void ReminderStoreKeepsDaysApartRefusesEmptyEntriesAndDeletesOnlyTheChosenDay()
         {
             Calender c = new Calender();
             Add(c, Day1, "复习");
@@ -78,7 +78,7 @@ namespace 心智图1._0.Tests
         }
 
         [Fact]
-        public void About_shows_version_1_01()
+        public void AboutShowsVersion101()
         {
             string version = null;
             Dialogs.OnShown<AboutMindMap>(f => { version = Dialogs.Find(f, "version").Text; Dialogs.Press(f, "buttonX1"); });
@@ -89,7 +89,7 @@ namespace 心智图1._0.Tests
         static string Repo([CallerFilePath] string here = "") { return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(here), "../..")); }
 
         [Fact]
-        public void Help_opens_the_help_file_with_explorer()
+        public void HelpOpensTheHelpFileWithExplorer()
         {
             string log = Path.GetTempFileName();
             Environment.SetEnvironmentVariable("MINDMAP_STUB_LOG", log);
@@ -100,7 +100,7 @@ namespace 心智图1._0.Tests
         }
 
         [Fact]
-        public void Team_link_update_and_welcome_run_without_a_server()
+        public void TeamLinkUpdateAndWelcomeRunWithoutAServer()
         {
             w.Main.Show();
             w.Click("buttonItem63_Click");
