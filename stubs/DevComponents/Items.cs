@@ -9,8 +9,6 @@ using System.Windows.Forms;
 
 namespace DevComponents.DotNetBar
 {
-    public enum eButtonStyle { Default, ImageAndText, TextOnlyAlways }
-    public enum eImagePosition { Left, Top, Right, Bottom }
     public enum eOrientation { Horizontal, Vertical }
     public enum eCornerType { Square, Rounded, Diagonal }
     public enum eButtonColor { OrangeWithBackground, BlueWithBackground, Orange, Blue }
@@ -53,8 +51,7 @@ namespace DevComponents.DotNetBar
     /// <summary>An item: shown by the control or item holding it as a small control (its view).</summary>
     public class BaseItem : Component
     {
-        static readonly ToolTip tips = new ToolTip();
-        string text = "", tooltip; bool visible = true, enabled = true;
+        string text = ""; bool visible = true, enabled = true;
         internal bool check;
         internal Control view, face, page;
         internal object Owner;
@@ -63,7 +60,6 @@ namespace DevComponents.DotNetBar
         public virtual string Text { get { return text; } set { text = value ?? ""; Sync(); } }
         public bool Visible { get { return visible; } set { visible = value; Sync(); } }
         public bool Enabled { get { return enabled; } set { enabled = value; Sync(); } }
-        public string Tooltip { get { return tooltip; } set { tooltip = value; Sync(); } }
         public bool Checked { get { return check; } set { check = value; Sync(); if (value && this is PageItem) (Owner as TabHost)?.Select((PageItem)this); } }
         public SubItemsCollection SubItems { get; }
         public event EventHandler Click, MouseEnter, MouseLeave, MouseHover;
@@ -88,7 +84,6 @@ namespace DevComponents.DotNetBar
             view.Visible = visible; view.Enabled = enabled;
             if (face == null) return;
             face.Text = text;
-            tips.SetToolTip(face, tooltip);
             CheckBox b = face as CheckBox;
             if (b != null) { b.Checked = check; b.BackColor = check ? Color.FromArgb(255, 205, 120) : Color.Empty; }
         }
@@ -120,7 +115,7 @@ namespace DevComponents.DotNetBar
             {
                 if (i is ItemContainer) { if (to.Count > 0) to.Add(new ToolStripSeparator()); Menu(to, i.SubItems); continue; }
                 if (i is LabelItem) { to.Add(new ToolStripLabel(i.Text)); continue; }
-                ToolStripMenuItem m = new ToolStripMenuItem(i.Text, (i as ButtonItem)?.Image) { Checked = i.Checked, Enabled = i.Enabled, ToolTipText = i.Tooltip };
+                ToolStripMenuItem m = new ToolStripMenuItem(i.Text, (i as ButtonItem)?.Image) { Checked = i.Checked, Enabled = i.Enabled };
                 m.Click += (s, e) => i.PerformClick();
                 Menu(m.DropDownItems, i.SubItems);
                 to.Add(m);
@@ -135,8 +130,6 @@ namespace DevComponents.DotNetBar
         public Image Image { get { return image; } set { image = value; Scale(); } }
         public Size ImageFixedSize { get { return fixedSize; } set { fixedSize = value; Scale(); } }
         public Size Size { get { return size; } set { size = value; Scale(); } }
-        public eButtonStyle ButtonStyle { get; set; }
-        public eImagePosition ImagePosition { get; set; }
         void Scale()
         {
             Size s = size.IsEmpty ? fixedSize : new Size(size.Width - 8, size.Height - 8);
