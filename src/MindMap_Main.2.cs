@@ -706,6 +706,7 @@ namespace 心智图1._0
                     password=""; 
                 }
                 _mindMap_IsSave[index] = true;
+                DrawWork.Items[index].Text = System.IO.Path.GetFileNameWithoutExtension(_mindMap_Name[index]);
             }
         }
         /// <summary>

@@ -160,6 +160,8 @@ namespace 心智图1._0
             _mindMap_FlashNode.RemoveAt(DrawWork.SelectedDockTab);
             _mindMap_Canvas.RemoveAt(DrawWork.SelectedDockTab);
             _mindMap_Relation.RemoveAt(DrawWork.SelectedDockTab);
+            _mindMap_History.RemoveAt(DrawWork.SelectedDockTab);
+            _mindMap_New.RemoveAt(DrawWork.SelectedDockTab);
             DrawWork.Items.RemoveAt(DrawWork.SelectedDockTab);
         }
 

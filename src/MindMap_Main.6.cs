@@ -284,7 +284,7 @@ namespace 心智图1._0
             {
                 foreach (MindMap_Node child in father.Children)
                 {
-                    totalHeight += calculateScope(child, temp);
+                    totalHeight += calculateScope(child, tempHeight);
                 }
                 if (totalHeight < father.Height + tempHeight)
                 {

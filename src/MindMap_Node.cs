@@ -1841,7 +1841,7 @@ namespace 心智图1._0
             // is removed; null means none matched.
             foreach (MindMap_Relation mmr in Relation)
             {
-                if (mmr.End == end)
+                if (mmr.End.Mmm == end.Mmm)
                 {
                     Relation.Remove(mmr);
                     return mmr;

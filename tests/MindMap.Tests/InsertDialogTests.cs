@@ -41,7 +41,7 @@ namespace 心智图1._0.Tests
         static Color Middle(Bitmap b) { return b.GetPixel(b.Width / 2, b.Height / 2); }
 
         /// <summary>Clicks the picture button at index in the next picture dialog (or 取消 for -1); gives the clicked file.</summary>
-        static Func<string> Pick<T>(int index, string ok = null) where T : Form
+        internal static Func<string> Pick<T>(int index, string ok = null) where T : Form
         {
             string file = "";
             Dialogs.OnShown<T>(f =>

@@ -362,6 +362,16 @@ namespace 心智图1._0.Tests
         }
 
         [Fact]
+        public void AutoLayoutGivesABranchItsLeavesHeightsEachWithThePad()
+        {
+            MindMap_Node a = Child(Root), b = Child(Root), a1 = Child(a), a2 = Child(a);
+            Click(5, 5);
+            Press("MindMap_autoLayout");
+            int scope = Math.Max(a1.Height + 30 + a2.Height + 30, a.Height + 30);
+            Assert.Equal(scope - scope / 2 + a.Height, b.Y - a.Y);
+        }
+
+        [Fact]
         public void TwoPixelMovesStopAtNeighbour()
         {
             MindMap_Node a = Child(Root), a1 = Child(a), a2 = Child(a);
@@ -590,6 +600,11 @@ namespace 心智图1._0.Tests
             Assert.Equal(new[] { "提示", "提示", "" }, shown);
         }
 
+        static Control CloseButton(Control c)
+        {
+            return c.Controls.Cast<Control>().Select(x => x is Button && x.Text == "×" ? x : CloseButton(x)).FirstOrDefault(x => x != null);
+        }
+
         [Fact]
         public void ClosingChangedPageOrWindowAsksToSave()
         {
@@ -597,9 +612,7 @@ namespace 心智图1._0.Tests
             Bar work = w.Get<Bar>("DrawWork");
             Assert.EndsWith("*", work.Items[0].Text);
             Assert.False(w.Get<List<bool>>("_mindMap_IsSave")[0]);
-            Func<Control, IEnumerable<Control>> all = null;
-            all = c => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(all(x)));
-            Control close = all(work).Single(c => c is Button && c.Text == "×");
+            Control close = CloseButton(work);
             Answer("Cancel");
             On(close, "Click", EventArgs.Empty);
             Assert.Single(work.Items);
@@ -611,6 +624,21 @@ namespace 心智图1._0.Tests
             Assert.Empty(work.Items);
             Assert.Empty(w.Get<List<MindMap_Node>>("_mindMap_Tree"));
             Assert.Equal(new[] { "保存提示", "保存提示！", "保存提示" }, shown);
+        }
+
+        [Fact]
+        public void ClosedPageTakesItsUndoHistoryAlong()
+        {
+            Child(Root);
+            InsertDialogTests.Pick<CenterList>(0);
+            Press("MindMap_newFile");
+            MindMap_Node second = w.Get<List<MindMap_Node>>("_mindMap_Tree")[1];
+            Bar work = w.Get<Bar>("DrawWork");
+            work.SelectedDockTab = 0;
+            Answer("No");
+            On(CloseButton(work), "Click", EventArgs.Empty);
+            Press("MindMap_revocation");
+            Assert.Same(second, Root);
         }
 
         string Snapshot(MindMap_Node n)

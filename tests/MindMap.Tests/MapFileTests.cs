@@ -151,6 +151,21 @@ namespace 心智图1._0.Tests
         }
 
         [Fact]
+        public void SavingANamedMapDropsItsMarkerSoTheNextChangeCountsAgain()
+        {
+            using (Window w = new Window())
+            {
+                PictureBox pic = w.Get<List<PictureBox>>("_mindMap_Canvas")[0];
+                w.Get<List<string>>("_mindMap_Name")[0] = F("plan.ixzt");
+                w.Call("PictureBox_MouseDown", pic, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                w.Click("MindMap_saveFile_Click");
+                Assert.Equal("plan", Tab(w));
+                w.Call("PictureBox_MouseDown", pic, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                Assert.False(w.Get<List<bool>>("_mindMap_IsSave")[0]);
+            }
+        }
+
+        [Fact]
         public void StartWithFileAndOpenBringEverythingBack()
         {
             using (Window w = new Window())
@@ -181,6 +196,28 @@ namespace 心智图1._0.Tests
         }
 
         [Fact]
+        public void RelationOfAReopenedMapIsDeletedFromItsTopicsMenu()
+        {
+            using (Window w = new Window())
+            {
+                Build(w);
+                Answer(FileDialog(F("map.ixzt")));
+                w.Click("MindMap_saveFile_Click");
+            }
+            using (Window w = new Window(F("map.ixzt")))
+            {
+                MindMap_Node child = Tree(w)[0].Children[0], mini = w.Get<List<List<MindMap_Node>>>("_mindMap_MiniNode")[0][0];
+                Select(w, child);
+                Answer(Close);
+                w.Click("删除联系ToolStripMenuItem_Click");
+                Select(w, mini);
+                w.Call("PictureBox_MouseClick", w.Get<List<PictureBox>>("_mindMap_Canvas")[0], new MouseEventArgs(MouseButtons.Left, 1, mini.X + 2, mini.Y + 2, 0));
+                Assert.Empty(w.Get<List<List<MindMap_Relation>>>("_mindMap_Relation")[0]);
+                Assert.Empty(child.Relation);
+            }
+        }
+
+        [Fact]
         public void OpenRefusesFileThatIsNoMap()
         {
             File.WriteAllText(F("text.ixzt"), "只是一段文字");
@@ -190,6 +227,18 @@ namespace 心智图1._0.Tests
                 w.Click("MindMap_openFile_Click");
                 Assert.Single(Tree(w));
                 Assert.Equal("打开文件", shown[1]);
+            }
+        }
+
+        [Fact]
+        public void StartWithFileThatIsNoMapOpensAPlainWindow()
+        {
+            File.WriteAllText(F("notes.txt"), "只是一段文字");
+            Answer(Close);
+            using (Window w = new Window(F("notes.txt")))
+            {
+                Assert.Equal("中心主题", Tree(w).Single().Mmm.Word);
+                Assert.Equal("心智图1", Tab(w));
             }
         }
 
