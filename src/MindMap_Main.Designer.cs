@@ -1487,6 +1487,13 @@ namespace 心智图1._0
 
         private void MindMap_rightExchange_Click(object sender, EventArgs e)
         {
+            MindMap_Node node = _mindMap_SelectedNode;
+            if (node != null && node.HasChildren())
+            {
+                _mindMap_SelectedNode = node.Children[0];
+                MindMap_leftExchange_Click(sender, e);
+                _mindMap_SelectedNode = node;
+            }
         }
 
         private void MindMap_openFile_Click(object sender, EventArgs e)

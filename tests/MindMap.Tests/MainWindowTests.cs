@@ -442,6 +442,20 @@ namespace 心智图1._0.Tests
         }
 
         [Fact]
+        public void RightExchangeSwapsTopicWithItsFirstChild()
+        {
+            MindMap_Node a = Child(Root), a1 = Child(a), a1b = Child(a), a2 = Child(a1);
+            Select(a2);
+            Press("MindMap_rightExchange");
+            Assert.Same(a2, a1.Children.Single());
+            Select(a);
+            Press("MindMap_rightExchange");
+            Assert.Same(a1, Root.Children.Single());
+            Assert.Equal(new[] { a, a1b }, a1.Children);
+            Assert.Equal(new[] { a2 }, a.Children);
+        }
+
+        [Fact]
         public void NavigationHidesShowsAndFoldsBranches()
         {
             MindMap_Node a = Child(Root), b = Child(Root), a1 = Child(a), a2 = Child(a), a3 = Child(a);
