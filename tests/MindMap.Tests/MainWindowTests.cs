@@ -633,8 +633,10 @@ namespace 心智图1._0.Tests
             Answer("Cancel");
             Press("exit_m");
             Assert.True(w.Main.Visible);
+            Control page = Pic.Parent;
             Answer("No");
             On(close, "Click", EventArgs.Empty);
+            page.Dispose(); // a closed page is no longer shown, nor disposed with the window
             Assert.Empty(work.Items);
             Assert.Empty(w.Get<List<MindMap_Node>>("_mindMap_Tree"));
             Assert.Equal(new[] { "保存提示", "保存提示！", "保存提示" }, shown);
