@@ -15,10 +15,6 @@ namespace 心智图1._0
         private int count;
 
         /// <summary>
-        /// 计划任务键
-        /// </summary>
-
-        /// <summary>
         /// 判断输入类型 
         /// </summary>
         private char kongzhi;

@@ -20,7 +20,7 @@ namespace 心智图1._0
         public const string NameCardFile = "namecard.t";
 
         /// <summary>
-        /// MindMap.exe 所在的目录（CodeBase 是原位置，测试时 Location 是影子副本）。
+        /// MindMap.exe 所在的目录。
         /// </summary>
         public static string GetMindMapPath()
         {

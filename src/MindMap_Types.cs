@@ -5,7 +5,7 @@ namespace 心智图1._0
 
     internal enum MindMap_Type
     {
-        None, Root, Tree, Center, Father, Child, Mini, Bubble, Line, Image, Icon
+        None, Center, Father, Child, Mini, Line, Image, Icon
     }
 
     internal enum Align

@@ -71,61 +71,39 @@ namespace DevComponents.DotNetBar.Controls
 
 namespace DevComponents.DotNetBar.ColorPickers
 {
-    /// <summary>Colours by hue (across) and lightness (down), the last column grey; in cells, or blended; a click picks one.</summary>
+    /// <summary>A fixed palette in cells, the selected colour in a band below; a click picks one.</summary>
     public class ColorGrid : Control
     {
-        const int Cols = 10, Rows = 7;
-        readonly bool blend;
-        Bitmap picture;
+        const int Cols = 6, Rows = 4;
+        static readonly Color[] palette = { Color.Black, Color.DimGray, Color.Gray, Color.Silver, Color.Gainsboro, Color.White,
+            Color.DarkRed, Color.Red, Color.OrangeRed, Color.Orange, Color.Gold, Color.Yellow,
+            Color.DarkGreen, Color.Green, Color.LimeGreen, Color.Teal, Color.DeepSkyBlue, Color.Cyan,
+            Color.Navy, Color.Blue, Color.RoyalBlue, Color.Purple, Color.Magenta, Color.Pink };
         Color selected = Color.Black;
-        internal ColorGrid(bool blend) { this.blend = blend; DoubleBuffered = true; Size = new Size(200, 150); }
+        public ColorGrid() { DoubleBuffered = true; Size = new Size(200, 150); }
         public Color SelectedColor { get { return selected; } set { selected = value; Invalidate(); } }
         public event EventHandler SelectedColorChanged;
 
         int Band { get { return Height - 14; } }
-        Color At(float fx, float fy)
-        {
-            fx = Math.Max(0, Math.Min(0.999f, fx)); fy = Math.Max(0, Math.Min(0.999f, fy));
-            if (!blend) { fx = ((int)(fx * Cols) + 0.5f) / Cols; fy = ((int)(fy * Rows) + 0.5f) / Rows; }
-            bool grey = fx >= (Cols - 1f) / Cols;
-            float h = grey ? 0 : fx * 360 * Cols / (Cols - 1), l = 1 - fy, c = grey ? 0 : 1 - Math.Abs(2 * l - 1);
-            float x = c * (1 - Math.Abs(h / 60 % 2 - 1)), m = l - c / 2;
-            float[] rgb = new float[3];
-            int k = (int)(h / 60) % 6, a = new[] { 0, 1, 1, 2, 2, 0 }[k], b = new[] { 1, 0, 2, 1, 0, 2 }[k];
-            rgb[a] = c; rgb[b] = x;
-            return Color.FromArgb((int)((rgb[0] + m) * 255), (int)((rgb[1] + m) * 255), (int)((rgb[2] + m) * 255));
-        }
         protected override void OnPaint(PaintEventArgs e)
         {
-            if (picture == null || picture.Size != new Size(Width, Band))
-            {
-                picture = new Bitmap(Math.Max(1, Width), Math.Max(1, Band));
-                for (int y = 0; y < picture.Height; y++)
-                    for (int x = 0; x < picture.Width; x++)
-                        picture.SetPixel(x, y, At(x / (float)Width, y / (float)Band));
-                if (!blend)
-                    using (Graphics g = Graphics.FromImage(picture))
-                        for (int i = 1; i < Math.Max(Cols, Rows); i++)
-                        {
-                            g.DrawLine(Pens.White, i * Width / Cols, 0, i * Width / Cols, Band);
-                            g.DrawLine(Pens.White, 0, i * Band / Rows, Width, i * Band / Rows);
-                        }
-            }
-            e.Graphics.DrawImage(picture, 0, 0);
+            for (int i = 0; i < palette.Length; i++)
+                using (SolidBrush b = new SolidBrush(palette[i]))
+                    e.Graphics.FillRectangle(b, i % Cols * Width / Cols, i / Cols * Band / Rows, Width / Cols - 1, Band / Rows - 1);
             using (SolidBrush b = new SolidBrush(selected)) e.Graphics.FillRectangle(b, 0, Band + 2, Width, 12);
         }
         protected override void OnMouseClick(MouseEventArgs e)
         {
             base.OnMouseClick(e);
             if (e.Y >= Band) return;
-            SelectedColor = At(e.X / (float)Width, e.Y / (float)Band);
+            SelectedColor = palette[e.X * Cols / Width + e.Y * Rows / Band * Cols];
             SelectedColorChanged?.Invoke(this, EventArgs.Empty);
         }
     }
 
-    public class ColorCombControl : ColorGrid { public ColorCombControl() : base(false) { } }
+    public class ColorCombControl : ColorGrid { }
 
-    public class CustomColorBlender : ColorGrid { public CustomColorBlender() : base(true) { } }
+    public class CustomColorBlender : ColorGrid { }
 }
 
 namespace DevComponents.AdvTree

@@ -194,7 +194,7 @@ namespace DevComponents.DotNetBar
         public eTabStripAlignment TabAlignment
         {
             get { return alignment; }
-            set { alignment = value; vertical = value == eTabStripAlignment.Left || value == eTabStripAlignment.Right; PerformLayout(); }
+            set { alignment = value; vertical = value == eTabStripAlignment.Left; PerformLayout(); }
         }
         public bool ReorderTabsEnabled { get; set; }
         public bool TabStripTabStop { get; set; }

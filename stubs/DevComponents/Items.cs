@@ -10,14 +10,14 @@ using System.Windows.Forms;
 namespace DevComponents.DotNetBar
 {
     public enum eOrientation { Horizontal, Vertical }
-    public enum eCornerType { Square, Rounded, Diagonal }
-    public enum eButtonColor { OrangeWithBackground, BlueWithBackground, Orange, Blue }
-    public enum eDotNetBarStyle { StyleManagerControlled, Office2007, Office2010, Metro }
-    public enum eItemAlignment { Near, Center, Far }
+    public enum eCornerType { Square }
+    public enum eButtonColor { OrangeWithBackground }
+    public enum eDotNetBarStyle { StyleManagerControlled, Metro }
+    public enum eItemAlignment { Far }
     public enum eColorSchemePart { None, PanelBackground, PanelBackground2, PanelBorder, PanelText }
-    public enum eBorderType { None, SingleLine, Etched }
-    public enum eTabStripAlignment { Top, Bottom, Left, Right }
-    public enum eSuperTabLayoutType { SingleLine, SingleLineFit, MultiLine }
+    public enum eBorderType { None, SingleLine }
+    public enum eTabStripAlignment { Left }
+    public enum eSuperTabLayoutType { SingleLineFit }
 
     public class StyleColor { public eColorSchemePart ColorSchemePart { get; set; } }
 
@@ -51,7 +51,7 @@ namespace DevComponents.DotNetBar
     /// <summary>An item: shown by the control or item holding it as a small control (its view).</summary>
     public class BaseItem : Component
     {
-        string text = ""; bool visible = true, enabled = true;
+        string text = ""; bool visible = true;
         internal bool check;
         internal Control view, face, page;
         internal object Owner;
@@ -59,7 +59,6 @@ namespace DevComponents.DotNetBar
         public string Name { get; set; }
         public virtual string Text { get { return text; } set { text = value ?? ""; Sync(); } }
         public bool Visible { get { return visible; } set { visible = value; Sync(); } }
-        public bool Enabled { get { return enabled; } set { enabled = value; Sync(); } }
         public bool Checked { get { return check; } set { check = value; Sync(); if (value && this is PageItem) (Owner as TabHost)?.Select((PageItem)this); } }
         public SubItemsCollection SubItems { get; }
         public event EventHandler Click, MouseEnter, MouseLeave, MouseHover;
@@ -81,7 +80,7 @@ namespace DevComponents.DotNetBar
         internal virtual void Sync()
         {
             if (view == null) return;
-            view.Visible = visible; view.Enabled = enabled;
+            view.Visible = visible;
             if (face == null) return;
             face.Text = text;
             CheckBox b = face as CheckBox;
@@ -115,7 +114,7 @@ namespace DevComponents.DotNetBar
             {
                 if (i is ItemContainer) { if (to.Count > 0) to.Add(new ToolStripSeparator()); Menu(to, i.SubItems); continue; }
                 if (i is LabelItem) { to.Add(new ToolStripLabel(i.Text)); continue; }
-                ToolStripMenuItem m = new ToolStripMenuItem(i.Text, (i as ButtonItem)?.Image) { Checked = i.Checked, Enabled = i.Enabled };
+                ToolStripMenuItem m = new ToolStripMenuItem(i.Text, (i as ButtonItem)?.Image) { Checked = i.Checked };
                 m.Click += (s, e) => i.PerformClick();
                 Menu(m.DropDownItems, i.SubItems);
                 to.Add(m);
@@ -203,14 +202,9 @@ namespace DevComponents.DotNetBar
         {
             PerformClick();
             ContextMenuStrip m = new ContextMenuStrip();
-            ColorPickers.ColorGrid g = new ColorPickers.ColorGrid(false) { SelectedColor = SelectedColor };
+            ColorPickers.ColorGrid g = new ColorPickers.ColorGrid() { SelectedColor = SelectedColor };
             m.Items.Add(new ToolStripControlHost(g));
             g.SelectedColorChanged += (s, e) => { m.Close(); Pick(g.SelectedColor); };
-            m.Items.Add("其他颜色...").Click += (s, e) =>
-            {
-                using (ColorDialog d = new ColorDialog { Color = SelectedColor })
-                    if (d.ShowDialog() == DialogResult.OK) Pick(d.Color);
-            };
             m.Show(view, 0, view.Height);
         }
         void Pick(Color c) { SelectedColor = c; SelectedColorChanged?.Invoke(this, EventArgs.Empty); }

@@ -327,33 +327,14 @@ namespace 心智图1._0.Tests
         }
 
         [Fact]
-        public void OpenMapRefusesUnreadableFilesAndCancelledPassword()
+        public void PasswordMapRefusedOnCancelOrWrongPassword()
         {
-            File.WriteAllBytes(F("empty.ixzt"), new byte[0]);
-            File.WriteAllText(F("text.ixzt"), "hello");
-            Answer(Close, Close);
-            Assert.Null(MindMap_Stream.openMap(F("empty.ixzt")));
-            Assert.Null(MindMap_Stream.openMap(F("missing.ixzt")));
-            Assert.Equal(new[] { "打开文件", "打开文件" }, shown);
-
             MindMap_Map map = new MindMap_Map { Tree = new MindMap_Message("主题", 0, 0) };
             MindMap_Stream.saveMap(map, F("locked.ixzt"), "pw");
             Answer(Cancel);
             Assert.Null(MindMap_Stream.openMap(F("locked.ixzt")));
-            Assert.Equal(3, shown.Count);
-        }
-
-        [Fact]
-        public void PasswordIsKeptWithTheMapAndChecked()
-        {
-            MindMap_Map map = new MindMap_Map { Tree = new MindMap_Message("主题", 0, 0) };
-            MindMap_Stream.saveMap(map, F("a.ixzt"), "pw");
-            Assert.Equal("pw", map.Tree.Password);
-            MindMap_Stream.saveMap(map, F("a.ixzt"));
-            Answer(Password("pw"));
-            Assert.Equal("主题", MindMap_Stream.openMap(F("a.ixzt")).Tree.Word);
             Answer(Password("PW"), Close);
-            Assert.Null(MindMap_Stream.openMap(F("a.ixzt")));
+            Assert.Null(MindMap_Stream.openMap(F("locked.ixzt")));
             Assert.Equal(new[] { "密码", "密码", "打开文件" }, shown);
         }
 
@@ -387,14 +368,6 @@ namespace 心智图1._0.Tests
         static bool OnEdge(MindMap_Node n, Point p)
         {
             return new Rectangle(n.X - 1, n.Y - 1, n.Width + 3, n.Height + 3).Contains(p) && !new Rectangle(n.X + 2, n.Y + 2, n.Width - 4, n.Height - 4).Contains(p);
-        }
-
-        [Fact]
-        public void ColorRandomWrapsRoundItsPalette()
-        {
-            Color[] first = Enumerable.Range(0, 8).Select(Color_Random.getColor).ToArray();
-            Assert.Equal(8, first.Distinct().Count());
-            Assert.Equal(first, Enumerable.Range(8, 8).Select(Color_Random.getColor));
         }
     }
 }

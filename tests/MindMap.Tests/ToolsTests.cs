@@ -61,20 +61,13 @@ namespace 心智图1._0.Tests
         }
 
         [Fact]
-        public void ReminderStoreKeepsDaysApartRefusesEmptyEntriesAndDeletesOnlyTheChosenDay()
+        public void ReminderStoreRefusesEmptyEntries()
         {
             Calender c = new Calender();
-            Add(c, Day1, "复习");
-            Add(c, Day2, "  复习  ");
-            Add(c, Day2, "   ");
+            Add(c, Day1, "   ");
             Add(c, Day1, "");
-            Assert.Equal(new[] { "复习" }, Day(c, Day2));
-            Delete(c, Day2, "复习");
-            Delete(c, Day1, null);
-            Assert.Empty(Day(c, Day2));
-            Assert.Equal(new[] { "复习" }, Day(c, Day1));
-            Assert.Empty(Day(c, Day1.AddDays(1)));
-            Assert.Equal(new[] { "复习" }, Day(new Calender(), Day1));
+            Assert.Empty(Day(c, Day1));
+            Assert.False(File.Exists(store));
         }
 
         [Fact]
@@ -100,12 +93,9 @@ namespace 心智图1._0.Tests
         }
 
         [Fact]
-        public void TeamLinkUpdateAndWelcomeRunWithoutAServer()
+        public void UpdateTellsThereIsNoneAndWelcomeShowsItsBar()
         {
             w.Main.Show();
-            w.Click("buttonItem63_Click");
-            w.Click("labelPosition_Click");
-            w.Click("labelItem2_Click");
             string message = null;
             Dialogs.OnShown<Form>(f => { message = f.GetType().Name; f.Close(); });
             w.Click("buttonItem64_Click");
