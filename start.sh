@@ -1,7 +1,8 @@
 #!/bin/bash
 # Starts the mind-map editor with its stand-ins: the printer (CUPS with cups-pdf), the platform
 # server, and stubs/bin (explorer, msgwnd.exe, update.exe) on PATH; stops what it started when
-# the editor exits. Usage: ./start.sh [map.ixzt]
+# the editor exits. Runs the editor in the exe's folder, as a Windows shortcut does, so it finds
+# help.chm there; a map argument is made absolute first. Usage: ./start.sh [map.ixzt]
 here="$(cd "$(dirname "$0")" && pwd)"
 exe="$here/src/bin/Debug/net48/MindMap.exe"
 server="$here/stubs/PlatformServer/bin/Debug/net48/PlatformServer.exe"
@@ -11,4 +12,6 @@ cups=$("$here/stubs/printer/printer.sh")
 mono "$server" >> "${MINDMAP_STUB_LOG:-/tmp/mindmap-stubs.log}" 2>&1 &
 srv=$!
 trap 'kill $srv $cups 2>/dev/null' EXIT
+[ $# -eq 0 ] || set -- "$(realpath -m "$1")" "${@:2}"
+cd "$(dirname "$exe")"
 mono "$exe" "$@"
