@@ -33,6 +33,7 @@ namespace 心智图1._0
             tabControl1.SelectedTab = tabItem3;
             //载入边框
             LoadBorder();
+            LoadRecentList();
             // Uses the same two centring passes as the reset-view command, so startup and reset
             // leave the same view.
             for (int i = 0; i < 2; i++)

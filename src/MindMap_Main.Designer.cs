@@ -683,6 +683,7 @@ namespace 心智图1._0
             this.MindMap_outTo.Click += new System.EventHandler(this.MindMap_outTo_Click);
             this.MindMap_clearList.Name = "MindMap_clearList";
             this.MindMap_clearList.Text = "清除列表";
+            this.MindMap_clearList.Click += new System.EventHandler(this.MindMap_clearList_Click);
             this.MindMap_save.Name = "MindMap_save";
             this.MindMap_save.Text = "保存";
             this.MindMap_save.Click += new System.EventHandler(this.MindMap_saveFile_Click);
@@ -1503,38 +1504,71 @@ namespace 心智图1._0
             mindMap.CheckFileExists = true;
             if (mindMap.ShowDialog() == DialogResult.OK)
             {
-                for (int i = 0; i < _mindMap_Name.Count; i++)
+                this.OpenMap(mindMap.FileName);
+            }
+        }
+
+        /// <summary>
+        /// 打开心智图文件：已打开的切换到它的页，否则记入最近使用的文档并新开一页。
+        /// </summary>
+        private void OpenMap(string fileName)
+        {
+            for (int i = 0; i < _mindMap_Name.Count; i++)
+            {
+                if (_mindMap_Name[i].Equals(fileName))
                 {
-                    if (_mindMap_Name[i].Equals(mindMap.FileName))
-                    {
-                        DrawWork.SelectedDockTab = i;
-                        return;
-                    }
-                }
-                MindMap_Stream.saveList(mindMap.FileName, _mindMap_FilePath + "/logfile/logfile.zl");
-                MindMap_Map temp = MindMap_Stream.openMap(mindMap.FileName);
-                if (temp == null)
-                {
+                    DrawWork.SelectedDockTab = i;
                     return;
                 }
-                MindMap_Node tempTree = new MindMap_Node(temp.Tree);
-                this.NewDock(tempTree);
-                string tempstr = mindMap.FileName;
-                tempstr = System.IO.Path.GetFileNameWithoutExtension(tempstr);
-                DrawWork.SelectedDockContainerItem.Text = tempstr;
-                this._mindMap_Name.Add(mindMap.FileName);
-                foreach (MindMap_Message temptree in temp.Mini)
-                {
-                    _mindMap_MiniNode[_mindMap_MiniNode.Count - 1].Add(new MindMap_Node(temptree));
-                }
-                _mindMap_Relation.RemoveAt(_mindMap_Relation.Count - 1);
-                _mindMap_Relation.Add(temp.Relation);
-                for (int i = 0; i < 2; i++)
-                {
-                    this.HToCenter();
-                    this.VToCenter();
-                }
             }
+            MindMap_Stream.saveList(fileName, _mindMap_FilePath + "/logfile/logfile.zl");
+            this.LoadRecentList();
+            MindMap_Map temp = MindMap_Stream.openMap(fileName);
+            if (temp == null)
+            {
+                return;
+            }
+            MindMap_Node tempTree = new MindMap_Node(temp.Tree);
+            this.NewDock(tempTree);
+            string tempstr = fileName;
+            tempstr = System.IO.Path.GetFileNameWithoutExtension(tempstr);
+            DrawWork.SelectedDockContainerItem.Text = tempstr;
+            this._mindMap_Name.Add(fileName);
+            foreach (MindMap_Message temptree in temp.Mini)
+            {
+                _mindMap_MiniNode[_mindMap_MiniNode.Count - 1].Add(new MindMap_Node(temptree));
+            }
+            _mindMap_Relation.RemoveAt(_mindMap_Relation.Count - 1);
+            _mindMap_Relation.Add(temp.Relation);
+            for (int i = 0; i < 2; i++)
+            {
+                this.HToCenter();
+                this.VToCenter();
+            }
+        }
+
+        /// <summary>
+        /// 最近使用的文档：logfile.zl 里的文件列在“最近使用的文档”和“清除列表”之间，点一项即打开它。
+        /// </summary>
+        private void LoadRecentList()
+        {
+            while (galleryContainer2.SubItems.Count > 2)
+            {
+                galleryContainer2.SubItems.RemoveAt(1);
+            }
+            foreach (string file in MindMap_Stream.ReadFromFile("logfile/logfile.zl").Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                DevComponents.DotNetBar.ButtonItem item = new DevComponents.DotNetBar.ButtonItem();
+                item.Text = System.IO.Path.GetFileName(file);
+                item.Click += delegate { this.OpenMap(file); };
+                galleryContainer2.SubItems.Insert(galleryContainer2.SubItems.Count - 1, item);
+            }
+        }
+
+        private void MindMap_clearList_Click(object sender, EventArgs e)
+        {
+            MindMap_Stream.WriteToFile("", "logfile/logfile.zl");
+            this.LoadRecentList();
         }
 
         private void MindMap_saveFile_Click(object sender, EventArgs e)

@@ -195,6 +195,54 @@ namespace 心智图1._0.Tests
             }
         }
 
+        static string[] Recent(Window w) { return w.Get<GalleryContainer>("galleryContainer2").SubItems.Cast<BaseItem>().Select(i => i.Text).ToArray(); }
+
+        static void Press(BaseItem item) { typeof(BaseItem).GetMethod("PerformClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(item, null); }
+
+        [Fact]
+        public void RecentMapsAreListedNewestFirstAndOpenFromTheMenu()
+        {
+            using (Window w = new Window())
+            {
+                w.Main.Show();
+                Answer(FileDialog(F("map.ixzt")));
+                w.Click("MindMap_saveFile_Click");
+                File.Copy(F("map.ixzt"), F("a.ixzt"));
+                File.Copy(F("map.ixzt"), F("b.ixzt"));
+                Answer(FileDialog(F("a.ixzt")));
+                w.Click("MindMap_openFile_Click");
+                Answer(FileDialog(F("b.ixzt")));
+                w.Click("MindMap_openFile_Click");
+                Assert.Equal(new[] { "最近使用的文档", "b.ixzt", "a.ixzt" }, Recent(w).Take(3));
+            }
+            using (Window w = new Window())
+            {
+                w.Main.Show();
+                Assert.Equal(new[] { "b.ixzt", "a.ixzt" }, Recent(w).Skip(1).Take(2));
+                Press(w.Get<GalleryContainer>("galleryContainer2").SubItems[2]);
+                Assert.Equal(2, Tree(w).Count);
+                Assert.Equal("a", Tab(w));
+                Assert.Equal(new[] { "a.ixzt", "b.ixzt" }, Recent(w).Skip(1).Take(2));
+            }
+        }
+
+        [Fact]
+        public void ClearListEmptiesTheRecentMapsForGood()
+        {
+            MindMap_Stream.saveList(F("a.ixzt"), MindMap_Stream.GetMindMapPath() + "/logfile/logfile.zl");
+            using (Window w = new Window())
+            {
+                w.Main.Show();
+                Press(w.Get<ButtonItem>("MindMap_clearList"));
+                Assert.Equal(new[] { "最近使用的文档", "清除列表" }, Recent(w));
+            }
+            using (Window w = new Window())
+            {
+                w.Main.Show();
+                Assert.Equal(new[] { "最近使用的文档", "清除列表" }, Recent(w));
+            }
+        }
+
         [Fact]
         public void RelationOfAReopenedMapIsDeletedFromItsTopicsMenu()
         {
