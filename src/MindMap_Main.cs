@@ -427,7 +427,12 @@ namespace 心智图1._0
             // Reads the saved map; its Tree rebuilds the node hierarchy, and Mini holds the
             // collapsed nodes.
             MindMap_Map _map = MindMap_Stream.openMap(_fileName);//读取
-            if (_map == null) { test(); this.InitSrvAccess(); return; }
+            if (_map == null)
+            {
+                test();
+                this.InitSrvAccess();
+                return;
+            }
             MindMap_Node _node = new MindMap_Node(_map.Tree);//生成树
             //将新建的节点加入画布
             NewDock(_node);
