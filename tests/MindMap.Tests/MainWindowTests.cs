@@ -649,12 +649,18 @@ namespace 心智图1._0.Tests
             InsertDialogTests.Pick<CenterList>(0);
             Press("MindMap_newFile");
             MindMap_Node second = w.Get<List<MindMap_Node>>("_mindMap_Tree")[1];
+            w.Set("_mindMap_SelectedNode", second);
+            Press("MindMap_childNode");
+            string before = Snapshot(second);
             Bar work = w.Get<Bar>("DrawWork");
             work.SelectedDockTab = 0;
             Answer("No");
             On(CloseButton(work), "Click", EventArgs.Empty);
             Press("MindMap_revocation");
-            Assert.Same(second, Root);
+            Assert.Empty(Root.Children);
+            Assert.Equal(second.Mmm.Word, Root.Mmm.Word);
+            Press("MindMap_redo");
+            Assert.Equal(before, Snapshot(Root));
         }
 
         string Snapshot(MindMap_Node n)
