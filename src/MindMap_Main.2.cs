@@ -45,12 +45,13 @@ namespace 心智图1._0
         private MindMap_Node selectNode(int x, int y, MindMap_Node tree)
         {
             // The topic is tested before its children, so it wins where they overlap, and the
-            // first hit in child order is returned. Show and ShowChildren are not checked here.
-            if (tree.isEnterNode(x, y))
+            // first hit in child order is returned. Hidden topics and collapsed children, which
+            // are not drawn, are not hit.
+            if (tree.Show && tree.isEnterNode(x, y))
             {
                 return tree;
             }
-            if (tree.Children.Count != 0)
+            if (tree.Show && tree.Children.Count != 0 && tree.ShowChildren)
             {
                 foreach (MindMap_Node a in tree.Children)
                 {
@@ -517,7 +518,7 @@ namespace 心智图1._0
                 // Otherwise all siblings before the selected one are raised by that height plus 20
                 // to make room.
                 int index = parent.Children.IndexOf(_mindMap_SelectedNode) - 1;
-                if (index > 0 && (_mindMap_SelectedNode.Y - (parent.Children[index].Y + parent.Children[index].Height)) > ((child.Height + 40)))
+                if (index >= 0 && (_mindMap_SelectedNode.Y - (parent.Children[index].Y + parent.Children[index].Height)) > ((child.Height + 40)))
                 {
                     child.MoveNode(_mindMap_SelectedNode.X, (_mindMap_SelectedNode.Y - 20 - child.Height));
                 }
@@ -587,7 +588,7 @@ namespace 心智图1._0
                 // without moving anything.
                 if (index < parent.Children.Count && (parent.Children[index].Y - (_mindMap_SelectedNode.Y + _mindMap_SelectedNode.Height)) > (child.Height + 40))
                 {
-                    child.MoveNode(_mindMap_SelectedNode.X, (_mindMap_SelectedNode.Y + 20 + child.Height));
+                    child.MoveNode(_mindMap_SelectedNode.X, (_mindMap_SelectedNode.Y + 20 + _mindMap_SelectedNode.Height));
                 }
                 else
                 {
@@ -601,7 +602,7 @@ namespace 心智图1._0
                         }
                         parent.Children[i].Y = parent.Children[i].Y + 20 + child.Height;
                     }
-                    child.MoveNode(_mindMap_SelectedNode.X, (_mindMap_SelectedNode.Y + 20 + child.Height));
+                    child.MoveNode(_mindMap_SelectedNode.X, (_mindMap_SelectedNode.Y + 20 + _mindMap_SelectedNode.Height));
                 }
                 child.AddParents(parent);
                 // Adding one places the new topic directly after the selected one.
@@ -752,7 +753,9 @@ namespace 心智图1._0
                     bi.Name = index + "";
                     bi.Size = new Size(55, 55);
                     Bitmap bmp = new Bitmap(55, 55);
-                    mmb.DrawBorder(index, Graphics.FromImage(bmp), 2, 10, 50, 30, null);
+                    Graphics g = Graphics.FromImage(bmp);
+                    mmb.DrawBorder(index, g, 2, 10, 50, 30, null);
+                    g.Dispose();
                     bi.Image = bmp;
                     bi.Click += new EventHandler(border_Click);
                     ic.SubItems.Add(bi);

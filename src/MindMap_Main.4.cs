@@ -294,7 +294,8 @@ namespace 心智图1._0
             {
                 // The buffer is wiped white on every paint, so everything must be redrawn each
                 // time.
-                Graphics.FromImage(_mindMap_Image[DrawWork.SelectedDockTab]).Clear(Color.White);
+                Graphics buffer = Graphics.FromImage(_mindMap_Image[DrawWork.SelectedDockTab]);
+                buffer.Clear(Color.White);
 
                 foreach (MindMap_Relation mmr in _mindMap_Relation[DrawWork.SelectedDockTab])
                 {
@@ -310,27 +311,31 @@ namespace 心智图1._0
                         mmr.font = new Font("宋体", 10);
                     }
                     Size size = g.MeasureString(mmr.Message, mmr.font).ToSize();
-                    g.DrawString(mmr.Message, mmr.font, new SolidBrush(Color.Black), mmr.M2.X - size.Width / 2, mmr.M2.Y - size.Height / 2);
+                    g.DrawString(mmr.Message, mmr.font, Brushes.Black, mmr.M2.X - size.Width / 2, mmr.M2.Y - size.Height / 2);
                     // These 6x6 handles and the 3 px margin around the label are the same
                     // rectangles PictureBox_MouseDown hit-tests.
                     if (_mindMap_selectR && _mindMap_selectRelation == mmr)
                     {
                         g.DrawRectangle(pen, mmr.M1.X - 3, mmr.M1.Y - 3, 6, 6);
-                        g.DrawRectangle(new Pen(Color.Aquamarine, 1f), mmr.M2.X - size.Width / 2 - 3, mmr.M2.Y - size.Height / 2 - 3, size.Width + 6, size.Height + 6);
+                        g.DrawRectangle(Pens.Aquamarine, mmr.M2.X - size.Width / 2 - 3, mmr.M2.Y - size.Height / 2 - 3, size.Width + 6, size.Height + 6);
                         g.DrawRectangle(pen, mmr.M3.X - 3, mmr.M3.Y - 3, 6, 6);
                     }
+                    g.Dispose();
+                    pen.Dispose();
                 }
-                reDrawMindMap(_mindMap_Tree[DrawWork.SelectedDockTab], Graphics.FromImage(_mindMap_Image[DrawWork.SelectedDockTab]));
+                reDrawMindMap(_mindMap_Tree[DrawWork.SelectedDockTab], buffer);
                 {
                     // The image is drawn at half size, centred under the root, 40 px below it. A
                     // 200x100 image draws 100x50 at root.X + root.Width/2 - 50.
                     Bitmap bitmap = new Bitmap(_mindMap_wimage, _mindMap_wimage.Width / 2, _mindMap_wimage.Height / 2);
-                    Graphics.FromImage(_mindMap_Image[DrawWork.SelectedDockTab]).DrawImage(bitmap, _mindMap_Tree[DrawWork.SelectedDockTab].X + _mindMap_Tree[DrawWork.SelectedDockTab].Width / 2 - bitmap.Width / 2, _mindMap_Tree[DrawWork.SelectedDockTab].Y + _mindMap_Tree[DrawWork.SelectedDockTab].Height + 40);
+                    buffer.DrawImage(bitmap, _mindMap_Tree[DrawWork.SelectedDockTab].X + _mindMap_Tree[DrawWork.SelectedDockTab].Width / 2 - bitmap.Width / 2, _mindMap_Tree[DrawWork.SelectedDockTab].Y + _mindMap_Tree[DrawWork.SelectedDockTab].Height + 40);
+                    bitmap.Dispose();
                 }
                 foreach (var item in _mindMap_MiniNode[DrawWork.SelectedDockTab])
                 {
-                    reDrawMindMap(item, Graphics.FromImage(_mindMap_Image[DrawWork.SelectedDockTab]));
+                    reDrawMindMap(item, buffer);
                 }
+                buffer.Dispose();
                 e.Graphics.DrawImage(_mindMap_Image[DrawWork.SelectedDockTab], 0, 0);
 
                 if (previousNode != null && isLine)
@@ -394,9 +399,9 @@ namespace 心智图1._0
 
             foreach (MindMap_Relation mmr in _mindMap_Relation[DrawWork.SelectedDockTab])
             {
-                // Labels are measured with 宋体 13 on a 1x1 scratch bitmap, only to get the hit
-                // rectangle.
-                Size msg = Graphics.FromImage(new Bitmap(1, 1)).MeasureString(mmr.Message, new Font("宋体", 13f)).ToSize();
+                // Labels are measured with 宋体 13 on the 1x1 bitmap of _mindMap_Measure, only to get
+                // the hit rectangle.
+                Size msg = _mindMap_Measure.MeasureString(mmr.Message, new Font("宋体", 13f)).ToSize();
 
                 Rectangle rm2 = new Rectangle(mmr.M2.X - msg.Width / 2 - 3, mmr.M2.Y - msg.Height / 2 - 3, msg.Width + 6, msg.Height + 6);
 
@@ -456,6 +461,7 @@ namespace 心智图1._0
                 {
                     _mindMap_selectRelation.Message = tbr.Text;
                     tbr.Visible = false;
+                    tbr.Dispose();
                     tbr = null;
                 }
                 _mindMap_selectRelation = null;
@@ -856,11 +862,11 @@ namespace 心智图1._0
 
         private void MindMap_flash_Click(object sender, EventArgs e)
         {
-            InHistory();
             if (_mindMap_SelectedNode == null || _mindMap_SelectedNode.Locked)
             {
                 return;
             }
+            InHistory();
             
                 
             if (_mindMap_FlashNode[DrawWork.SelectedDockTab].Count != 0)

@@ -257,7 +257,7 @@ namespace 心智图1._0
                 
                 Bitmap image = new Bitmap(mee.Filepath);
                 // An image of exactly 26x32 pixels is ignored, and nothing is added or refreshed.
-                if (image.Width == 26 && image.Height == 32) return;
+                if (image.Width == 26 && image.Height == 32) { image.Dispose(); return; }
                 // Locked, icon and image nodes receive nothing. The else-if below covers only the
                 // no-selection case, so these fall through to the refresh.
                 if (_mindMap_SelectedNode != null && !_mindMap_SelectedNode.Locked && _mindMap_SelectedNode.Type != MindMap_Type.Icon && _mindMap_SelectedNode.Type != MindMap_Type.Image)
@@ -279,6 +279,7 @@ namespace 心智图1._0
                     this._mindMap_MiniNode[DrawWork.SelectedDockTab].Add(temp);
                 }
                 _mindMap_Canvas[DrawWork.SelectedDockTab].Refresh();
+                image.Dispose();
                 image = null;
             }
         }
@@ -578,9 +579,9 @@ namespace 心智图1._0
             
             if (_mindMap_selectR)
             {
-                // Text is measured on a throwaway 1x1 bitmap, since only the font metrics matter
-                // here.
-                System.Drawing.Size s = (Graphics.FromImage(new Bitmap(1, 1)).MeasureString(_mindMap_selectRelation.Message, new Font("宋体", 13))).ToSize();
+                // Text is measured on the 1x1 bitmap of _mindMap_Measure, since only the font
+                // metrics matter here.
+                System.Drawing.Size s = (_mindMap_Measure.MeasureString(_mindMap_selectRelation.Message, new Font("宋体", 13))).ToSize();
                 this.tbr = new TextBox();
                 // Text that measures 0x0 gets a 20x20 box so it stays visible and clickable.
                 if (s.Height != 0 || s.Width != 0)
@@ -649,7 +650,7 @@ namespace 心智图1._0
                         _mindMap_ScheduleKey = false;
 
                         this.tb = new TextBox();
-                        System.Drawing.Size s = (Graphics.FromImage(new Bitmap(1, 1)).MeasureString(_mindMap_SelectedNode.Mmm.Word, _mindMap_SelectedNode.Font)).ToSize();
+                        System.Drawing.Size s = (_mindMap_Measure.MeasureString(_mindMap_SelectedNode.Mmm.Word, _mindMap_SelectedNode.Font)).ToSize();
                         if (s.Height != 0 || s.Width != 0)
                         {
                             tb.Size = s;
@@ -690,6 +691,8 @@ namespace 心智图1._0
                 }
             }
         }
+        /// <summary>A Graphics on a 1x1 bitmap, kept only to measure text with.</summary>
+        private static readonly Graphics _mindMap_Measure = Graphics.FromImage(new Bitmap(1, 1));
         /// <summary>
         /// 文本框输入触发事件
         /// 输入的时候，实时的刷新
@@ -703,8 +706,7 @@ namespace 心智图1._0
                 return;
             }
             TextBox s = sender as TextBox;
-            Graphics.FromImage(new Bitmap(1, 1)).MeasureString("ab", this._mindMap_SelectedNode.Font).ToSize();
-            System.Drawing.Size size = (Graphics.FromImage(new Bitmap(1, 1)).MeasureString(s.Text, this._mindMap_SelectedNode.Font)).ToSize();
+            System.Drawing.Size size = (_mindMap_Measure.MeasureString(s.Text, this._mindMap_SelectedNode.Font)).ToSize();
             // Centre, X and width are read before ChangeMessage, which can resize the node; the
             // differences below are measured against these values.
             int cx = (_mindMap_SelectedNode.X + _mindMap_SelectedNode.Width / 2);
@@ -782,11 +784,12 @@ namespace 心智图1._0
 
                 _mindMap_SelectedNode.Mmm.Word = _mindMap_SelectedNode.Mmm.Word + "\r\n";
                 tb.Visible = false;
+                tb.Dispose();
                 tb = null;
                 this.tb = new TextBox();
                 // Measured with an extra line break so the new box already has room for the line
                 // just started.
-                System.Drawing.Size size = (Graphics.FromImage(new Bitmap(1, 1)).MeasureString(_mindMap_SelectedNode.Mmm.Word + "\r\n", _mindMap_SelectedNode.Font)).ToSize();
+                System.Drawing.Size size = (_mindMap_Measure.MeasureString(_mindMap_SelectedNode.Mmm.Word + "\r\n", _mindMap_SelectedNode.Font)).ToSize();
                 if (size.Height != 0 || size.Width != 0)
                 {
                     tb.Size = size;

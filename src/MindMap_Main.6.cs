@@ -101,7 +101,9 @@ namespace 心智图1._0
                     // The border bitmap is drawn at the node's current size, so it is drawn again
                     // only when a border is chosen.
                     Bitmap border = new Bitmap(_mindMap_SelectedNode.Width, _mindMap_SelectedNode.Height);
-                    mmb.DrawBorder(Convert.ToInt32(borderType.Name), Graphics.FromImage(border), 0, 0, border.Width, border.Height, null);
+                    Graphics g = Graphics.FromImage(border);
+                    mmb.DrawBorder(Convert.ToInt32(borderType.Name), g, 0, 0, border.Width, border.Height, null);
+                    g.Dispose();
                     _mindMap_SelectedNode.ChangeBorder(border);
                     _mindMap_SelectedNode.BorderType = Convert.ToInt32(borderType.Name);
                     _mindMap_Canvas[DrawWork.SelectedDockTab].Refresh();
@@ -879,7 +881,7 @@ namespace 心智图1._0
 
         private MindMap_Node getPreviousNodeFromMini(MouseEventArgs e)
         {
-            MindMap_Node tempNode = new MindMap_Node();
+            MindMap_Node tempNode = null;
             foreach (MindMap_Node node in _mindMap_MiniNode[DrawWork.SelectedDockTab])
             {
                 tempNode = getPreviousNode(e, node);
@@ -888,7 +890,6 @@ namespace 心智图1._0
                     break;
                 }
             }
-            // With no mini nodes the freshly built node is returned rather than null.
             return tempNode;
         }
         private MindMap_Node getPreviousNode(MouseEventArgs e, MindMap_Node father)
@@ -982,9 +983,9 @@ namespace 心智图1._0
         {
             if (_mindMap_SelectedNode.Type == MindMap_Type.Father)
             {
-                // tempIndex is the first child lying left of the parent, or 0 if none does. It
-                // marks the bottom of the left column and, minus one, the last entry on the right.
-                int tempIndex = 0;
+                // tempIndex is the first child lying left of the parent, or the child count if none
+                // does. It marks the bottom of the left column and, minus one, the last entry on the right.
+                int tempIndex = _mindMap_SelectedNode.Parents.Children.Count;
                 for (int i = 0; i < _mindMap_SelectedNode.Parents.Children.Count; i++)
                 {
                     if (_mindMap_SelectedNode.Parents.Children[i].X < _mindMap_SelectedNode.Parents.X)

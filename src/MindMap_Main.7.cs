@@ -39,15 +39,17 @@ namespace 心智图1._0
 		void mindMap_help_Click(object sender, EventArgs e)										// 帮助
 		{
 			// 获取到当前程序运行路径
-			string tfloderpath = Environment.CurrentDirectory + "/help.chm";
+			string tfloderpath = Application.StartupPath + "/help.chm";
 
-			System.Diagnostics.Process.Start("explorer", tfloderpath);
+			System.Diagnostics.Process.Start("explorer", "\"" + tfloderpath + "\"");
 		}
 		void tbr_TextChanged(object sender, EventArgs e)
 		{
 			TextBox txt = sender as TextBox;
-			Size mindmap_size0 =  System.Drawing.Graphics.FromImage(new Bitmap(1, 1)).MeasureString("ab",  new Font("宋体", 13)).ToSize();
-			Size mindmap_size = System.Drawing.Graphics.FromImage(new Bitmap(1, 1)).MeasureString(txt.Text,  new Font("宋体", 13)).ToSize();
+			Font font = new Font("宋体", 13);
+			Size mindmap_size0 =  _mindMap_Measure.MeasureString("ab",  font).ToSize();
+			Size mindmap_size = _mindMap_Measure.MeasureString(txt.Text,  font).ToSize();
+			font.Dispose();
 			if (mindmap_size.Width == 0) {
 				txt.Size = mindmap_size0;
 			} else {
@@ -139,7 +141,11 @@ void customColorBlender1_SelectedColorChanged_1(object sender, EventArgs e)
 {
 	if (this._mindMap_SelectedNode != null && this._mindMap_SelectedNode.Border != null) {
 		CustomColorBlender customColor = sender as CustomColorBlender;
-		this.mmb.DrawBorder(this._mindMap_SelectedNode.BorderType, Graphics.FromImage(this._mindMap_SelectedNode.Border), 0, 0, this._mindMap_SelectedNode.Border.Width, this._mindMap_SelectedNode.Border.Height, new SolidBrush(customColor.SelectedColor));
+		Graphics g = Graphics.FromImage(this._mindMap_SelectedNode.Border);
+		SolidBrush brush = new SolidBrush(customColor.SelectedColor);
+		this.mmb.DrawBorder(this._mindMap_SelectedNode.BorderType, g, 0, 0, this._mindMap_SelectedNode.Border.Width, this._mindMap_SelectedNode.Border.Height, brush);
+		g.Dispose();
+		brush.Dispose();
 	}
 }
 
@@ -320,12 +326,12 @@ private void ConnectToServer()
             return;
         }
         string result = req.Receive(Encoding.Unicode, TimeSpan.FromMilliseconds(2000));
-        iUploadClientInfoSuccess = null == result ? 1 : 2;
         if (!String.IsNullOrEmpty(result))
         {
             this.parseNameValue(result, ref nameValueListSrv);
             MindMap_Stream.WriteToFile(result, "xz.t");
         }
+        iUploadClientInfoSuccess = null == result ? 1 : 2;
 
         return;
     }

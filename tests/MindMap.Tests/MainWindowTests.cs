@@ -409,7 +409,10 @@ namespace 心智图1._0.Tests
         [Fact]
         public void MainBranchesExchangeAlongTheirSide()
         {
-            MindMap_Node[] m = Enumerable.Range(0, 5).Select(i => Child(Root)).ToArray();
+            MindMap_Node[] m = Enumerable.Range(0, 2).Select(i => Child(Root)).ToArray();
+            Press("MindMap_downExchange");
+            Assert.Equal(1, Root.Children.IndexOf(m[1]));
+            m = m.Concat(Enumerable.Range(0, 3).Select(i => Child(Root))).ToArray();
             Point p0 = new Point(m[0].X, m[0].Y), p3 = new Point(m[3].X, m[3].Y), p4 = new Point(m[4].X, m[4].Y);
             Select(m[1]);
             Press("MindMap_upExchange");

@@ -87,9 +87,11 @@ namespace 心智图1._0.Tests
             string log = Path.GetTempFileName();
             Environment.SetEnvironmentVariable("MINDMAP_STUB_LOG", log);
             Environment.SetEnvironmentVariable("PATH", Repo() + "/stubs/bin:" + Environment.GetEnvironmentVariable("PATH"));
-            w.Click("mindMap_help_Click");
+            string here = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = Path.GetTempPath();
+            try { w.Click("mindMap_help_Click"); } finally { Environment.CurrentDirectory = here; }
             for (int i = 0; i < 50 && File.ReadAllText(log) == ""; i++) Thread.Sleep(100);
-            Assert.Equal("explorer " + Environment.CurrentDirectory + "/help.chm", File.ReadAllText(log).Trim());
+            Assert.Equal("explorer " + Application.StartupPath + "/help.chm", File.ReadAllText(log).Trim());
         }
 
         [Fact]
