@@ -1446,7 +1446,7 @@ namespace 心智图1._0
 
         private void MindMap_leftExchange_Click(object sender, EventArgs e)
         {
-            if (_mindMap_SelectedNode != null && _mindMap_SelectedNode.Mmm.BackGroundImage == null && _mindMap_SelectedNode.Type != MindMap_Type.Mini && _mindMap_SelectedNode.Parents.Parents != null)
+            if (_mindMap_SelectedNode != null && _mindMap_SelectedNode.Mmm.BackGroundImage == null && _mindMap_SelectedNode.Type != MindMap_Type.Mini && _mindMap_SelectedNode.HasParents() && _mindMap_SelectedNode.Parents.Parents != null)
             {
                 MindMap_Node parents = _mindMap_SelectedNode.Parents;
                 MindMap_Node gparents = parents.Parents;
@@ -1732,7 +1732,7 @@ namespace 心智图1._0
                 {
                     return;
                 }
-                if (DrawWork.SelectedDockTab >= 0 || _mindMap_SelectedNode.Type != MindMap_Type.Image)
+                if (DrawWork.SelectedDockTab >= 0 && (_mindMap_SelectedNode == null || _mindMap_SelectedNode.Type != MindMap_Type.Image))
                 {
                     MindMap_Message tempa = null;
                     Bitmap tempb = null;

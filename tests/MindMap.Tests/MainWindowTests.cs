@@ -298,6 +298,20 @@ namespace 心智图1._0.Tests
         }
 
         [Fact]
+        public void FloatingPictureTakesNoPastedTopicAndNoLeftExchange()
+        {
+            MindMap_Node a = Child(Root), pic = new MindMap_Node(new Bitmap(40, 30), 200, 200);
+            w.Get<List<List<MindMap_Node>>>("_mindMap_MiniNode")[0].Add(pic);
+            Press("MindMap_copy");
+            Select(pic);
+            Assert.Same(pic, Sel);
+            Press("MindMap_parste");
+            Assert.Empty(pic.Children);
+            Press("MindMap_leftExchange");
+            Assert.Null(pic.Parents);
+        }
+
+        [Fact]
         public void PropertyPanelSetsFontSizeStyleAlignmentAndColours()
         {
             MindMap_Node a = Child(Root), a1 = Child(a);
