@@ -1113,15 +1113,14 @@ namespace 心智图1._0
                                 {
                                     cNode.AddNoderBorder();
                                 }
-
-                                if (_mindMap_Dkey == 'R')
-                                {
-                                    _mindMap_Dkey = 'L';
-                                }
-                                else if (_mindMap_Dkey == 'L')
-                                {
-                                    _mindMap_Dkey = 'R';
-                                }
+                            }
+                            if (_mindMap_Dkey == 'R')
+                            {
+                                _mindMap_Dkey = 'L';
+                            }
+                            else if (_mindMap_Dkey == 'L')
+                            {
+                                _mindMap_Dkey = 'R';
                             }
                             this._mindMap_SelectNodeX = _mindMap_SelectedNode.X;
                             this._mindMap_SelectNodeY = _mindMap_SelectedNode.Y;

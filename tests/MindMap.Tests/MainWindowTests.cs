@@ -143,6 +143,19 @@ namespace 心智图1._0.Tests
         }
 
         [Fact]
+        public void MainBranchWithTwoSubtopicsDraggedAcrossCentreMirrorsOnce()
+        {
+            MindMap_Node a = Child(Root), a1 = Child(a), a2 = Child(a);
+            int x = Root.X + Root.Width / 2, y = a.Y + 5;
+            Mouse("Move", a.X + 5, y, MouseButtons.None);
+            Mouse("Down", a.X + 5, y);
+            Mouse("Move", x - 100, y);
+            Mouse("Move", x - 150, y);
+            Mouse("Up", x - 150, y);
+            Assert.True(a1.X < a.X && a2.X < a.X);
+        }
+
+        [Fact]
         public void SpaceF12OrDoubleClickEditsTextInPlace()
         {
             MindMap_Node a = Child(Root);
