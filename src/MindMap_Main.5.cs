@@ -490,6 +490,10 @@ namespace 心智图1._0
         /// <param name="e"></param>
         private void buttonItem3_Click(object sender, EventArgs e)
         {
+            if (DrawWork.SelectedDockTab < 0)
+            {
+                return;
+            }
             MindMap_Gallery mig = new MindMap_Gallery(_mindMap_FilePath + "/Image/图片库");
             if (mig.ShowDialog() == DialogResult.OK)
             {
@@ -539,6 +543,10 @@ namespace 心智图1._0
         /// <param name="e"></param>
         private void buttonItem2_Click(object sender, EventArgs e)
         {
+            if (DrawWork.SelectedDockTab < 0)
+            {
+                return;
+            }
             MindMap_ClassImage mci = new MindMap_ClassImage(_mindMap_FilePath);
             if (mci.ShowDialog() == DialogResult.OK)
             {

@@ -1262,6 +1262,10 @@ namespace 心智图1._0
 
         private void MindMap_upNode_Click(object sender, EventArgs e)
         {
+            if (DrawWork.SelectedDockTab < 0)
+            {
+                return;
+            }
             this.InHistory();
             this.AddUpNode();
             if (_mindMap_SelectedNode != null && _mindMap_SelectedNode.NodeBorder != null)
@@ -1273,6 +1277,10 @@ namespace 心智图1._0
 
         private void MindMap_downNode_Click(object sender, EventArgs e)
         {
+            if (DrawWork.SelectedDockTab < 0)
+            {
+                return;
+            }
             this.InHistory();
             this.AddDownNode();
             if (_mindMap_SelectedNode != null && _mindMap_SelectedNode.NodeBorder != null)
@@ -1284,7 +1292,7 @@ namespace 心智图1._0
 
         private void 图片ToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if(_mindMap_SelectedNode != null && _mindMap_SelectedNode.Locked){
+            if(DrawWork.SelectedDockTab < 0 || _mindMap_SelectedNode != null && _mindMap_SelectedNode.Locked){
                 return;
             }
             OpenFileDialog ofd = new OpenFileDialog();
@@ -1842,6 +1850,10 @@ namespace 心智图1._0
 
         private void paint_m_Click(object sender, EventArgs e)
         {
+            if (this.DrawWork.SelectedDockTab < 0)
+            {
+                return;
+            }
             System.Drawing.Printing.PrintDocument pd 
                 = new System.Drawing.Printing.PrintDocument();
             pd.PrintPage 

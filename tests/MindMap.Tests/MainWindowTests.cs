@@ -693,6 +693,26 @@ namespace 心智图1._0.Tests
             Assert.Equal(before, Snapshot(Root));
         }
 
+        [Fact]
+        public void CommandsWithNoPageOpenDoNothing()
+        {
+            Bar work = w.Get<Bar>("DrawWork");
+            Control page = Pic.Parent;
+            On(CloseButton(work), "Click", EventArgs.Empty);
+            page.Dispose();
+            Assert.Empty(work.Items);
+            InsertDialogTests.Pick<MindMap_Gallery>(0);
+            Answer("OK");
+            foreach (string b in new[] { "MindMap_parste", "MindMap_upNode", "MindMap_downNode", "buttonItem1", "buttonItem3", "paint_m" })
+                Press(b);
+            timer.Stop();
+            Assert.Empty(shown);
+            InsertDialogTests.Pick<CenterList>(0);
+            Press("MindMap_newFile");
+            Press("buttonItem3");
+            Assert.Single(w.Get<List<List<MindMap_Node>>>("_mindMap_MiniNode")[0]);
+        }
+
         string Snapshot(MindMap_Node n)
         {
             return string.Join(",", n.Mmm.Word, n.X, n.Y, n.Show, n.ShowChildren, n.Locked, n.Color, n.FontColor, n.Font, n.Relation.Count, n.Border != null) + "(" + string.Join(";", n.Children.Select(Snapshot)) + ")";
