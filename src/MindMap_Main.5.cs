@@ -163,6 +163,7 @@ namespace 心智图1._0
             _mindMap_Relation.RemoveAt(DrawWork.SelectedDockTab);
             _mindMap_History.RemoveAt(DrawWork.SelectedDockTab);
             _mindMap_New.RemoveAt(DrawWork.SelectedDockTab);
+            _mindMap_Lines.RemoveAt(DrawWork.SelectedDockTab);
             // The later tabs move down one place; their undo/redo entries follow them.
             for (int i = DrawWork.SelectedDockTab; i < _mindMap_History.Count; i++)
                 foreach (StackMessage sm in _mindMap_History[i].Concat(_mindMap_New[i]))

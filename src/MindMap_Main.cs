@@ -531,6 +531,7 @@ namespace 心智图1._0
             _mindMap_History.Add(new Stack<StackMessage>());
             _mindMap_New.Add(new Stack<StackMessage>());
             _mindMap_Relation.Add(new List<MindMap_Relation>());
+            _mindMap_Lines.Add(new List<Bitmap>());
 
             _pictureBox.Focus();
 
