@@ -144,7 +144,14 @@ namespace 心智图1._0
 		{
 			this.itemPanel1.AutoScroll = true;
 			// The panel is cleared before the leaf check, so clicking a folder that has subfolders
-			// leaves it empty.
+			// leaves it empty. The thumbnails it held are disposed first.
+			foreach (ItemContainer itemContainer in this.itemPanel1.Items)
+			{
+				foreach (ButtonItem buttonItem in itemContainer.SubItems)
+				{
+					buttonItem.Image.Dispose();
+				}
+			}
 			this.itemPanel1.Items.Clear();
 			Node node = e.Node;
 			if (node.Nodes.Count != 0)

@@ -1160,8 +1160,9 @@ namespace 心智图1._0
             if(cl.ImageFileName.Equals("")){
                 return;
             }
-            Bitmap image = new Bitmap(_mindMap_FilePath + "/Image/CenterImage/" + cl.ImageFileName);
-            image = new Bitmap(image, 110, 88);
+            Bitmap file = new Bitmap(_mindMap_FilePath + "/Image/CenterImage/" + cl.ImageFileName);
+            Bitmap image = new Bitmap(file, 110, 88);
+            file.Dispose();
             MindMap_Node tempMMN = new MindMap_Node("中心主题", image, 0, 0);
             NewDock(tempMMN);
             _mindMap_Name.Add("temp" + DrawWork.Items.Count + ".ixzt");
@@ -1666,6 +1667,7 @@ namespace 心智图1._0
             e.Graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
             e.Graphics.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
             e.Graphics.DrawImage(bmp, -20, 0);
+            bmp.Dispose();
         }
 
         private void Welcome_MouseEnter(object sender, EventArgs e)

@@ -458,8 +458,9 @@ namespace 心智图1._0
         private void test()
         {
             // The icon is loaded at its file size and then copied at 110x88 for the centre topic.
-            Bitmap _bitmap = new Bitmap(_mindMap_FilePath + "/Image/CenterImage/图标 (1).png");
-            _bitmap = new Bitmap(_bitmap, 110, 88);
+            Bitmap _file = new Bitmap(_mindMap_FilePath + "/Image/CenterImage/图标 (1).png");
+            Bitmap _bitmap = new Bitmap(_file, 110, 88);
+            _file.Dispose();
 
             // The position is a placeholder; NewDock moves the node to the canvas centre.
             MindMap_Node _node = new MindMap_Node("中心主题", _bitmap, 0, 0);
@@ -498,6 +499,7 @@ namespace 心智图1._0
             _node.X = _bitmap.Width / 2 - _node.Width / 2;
             _node.Y = _bitmap.Height / 2 - _node.Height / 2;
             _node.DrawNode(_graphics);
+            _graphics.Dispose();
 
             Panel _panel = new Panel();
             _panel.Size = _pictureBox.Size;
