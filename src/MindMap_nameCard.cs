@@ -5,6 +5,7 @@ namespace 心智图1._0
     using System.ComponentModel;
     using System.Drawing;
     using System.Net;
+    using System.Net.Sockets;
     using System.Runtime.CompilerServices;
     using System.Windows.Forms;
 
@@ -107,11 +108,12 @@ namespace 心智图1._0
             string[] strArray = nameCard.Split(separator);
             this.Name_show.Text = strArray[0];
             IPHostEntry local = Dns.GetHostEntry(Dns.GetHostName());
-            // With several addresses the second one is shown, otherwise the first. Address order
-            // comes from the system's resolver. An empty list makes index 0 throw.
-            if (local.AddressList.Length > 1)
+            // The first IPv4 address other than loopback is shown, otherwise the first address.
+            // Address order comes from the system's resolver. An empty list makes index 0 throw.
+            IPAddress lan = Array.Find(local.AddressList, a => a.AddressFamily == AddressFamily.InterNetwork && !IPAddress.IsLoopback(a));
+            if (lan != null)
             {
-                this.IP_show.Text = local.AddressList[1].ToString();
+                this.IP_show.Text = lan.ToString();
             }
             else
             {
