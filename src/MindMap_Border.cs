@@ -190,11 +190,11 @@ namespace 心智图1._0
                 }
             }
 
-            for (int i = width; i > 0; i--)
+            for (int i = radius * 2; i > 0; i--)
             {
                 // isTop true gives the arc above the centre. It runs from the right end (i =
-                // width) back towards the left, so it continues the outline from where pointTops
-                // ends.
+                // radius*2, one less than an odd width, so no column lies beyond the radius) back
+                // towards the left, so it continues the outline from where pointTops ends.
                 Point tempPoint1 = new Point(initPoint.X + i, calculatePointY(initPoint.X + i, point1, radius, center, true));
                 pointBottoms.Add(tempPoint1);
             }

@@ -368,6 +368,21 @@ namespace 心智图1._0.Tests
             Assert.True(w.Get<Bar>("bar1").Visible);
         }
 
+        /// <summary>A message box shape drawn at (20, 20) on a white 200x200 picture.</summary>
+        static Bitmap MessageBox(Action<MindMap_Border, Graphics> draw)
+        {
+            Bitmap b = new Bitmap(200, 200);
+            using (Graphics g = Graphics.FromImage(b)) { g.Clear(Color.White); draw(new MindMap_Border(), g); }
+            return b;
+        }
+
+        [Fact]
+        public void EllipseMessageBoxOfOddWidthStaysInItsBox()
+        {
+            Bitmap b = MessageBox((m, g) => m.drawEllipseMessageBox(g, new Point(20, 20), 121, 90, 0, Brushes.Yellow));
+            Assert.Equal(Rectangle.Empty, Dialogs.Ink(b, new Rectangle(0, 0, 200, 18)));
+        }
+
         [Fact]
         public void AutoLayoutPlacesBranchesBySideAndScope()
         {
