@@ -261,6 +261,7 @@ namespace 心智图1._0
             path.AddArc(initPoint.X + widthUnit / 2 * 7, initPoint.Y + lengthUnit * 9, widthUnit * 4, lengthUnit * 4, 340, 210);
             path.AddArc(initPoint.X + widthUnit / 2 * 3, initPoint.Y + lengthUnit * 9, widthUnit * 2, lengthUnit * 3, 340, 240);
             path.AddArc(initPoint.X + widthUnit * 1, initPoint.Y + lengthUnit * 6, widthUnit * 3, lengthUnit * 4, 140, 140);
+            path.CloseFigure();
             // Each AddEllipse is a separate closed figure, making three shrinking bubbles below
             // the body: 2, then 4/3, then 2/3 units. For arrow 0 they step left (4, 3.5, 3
             // widthUnits) and for arrow 1 they step right (4, 5, 6).
@@ -276,7 +277,6 @@ namespace 心智图1._0
                 path.AddEllipse(initPoint.X + widthUnit * 5, initPoint.Y + length + lengthUnit / 2 * 15, widthUnit / 3 * 4, lengthUnit / 3 * 4);
                 path.AddEllipse(initPoint.X + widthUnit * 6, initPoint.Y + length + lengthUnit / 2 * 20, widthUnit / 3 * 2, lengthUnit / 3 * 2);
             }
-            path.CloseFigure();
             graphics.DrawPath(pen, path);
             if (fillColor != null)
             {
@@ -732,6 +732,7 @@ namespace 心智图1._0
             graphicsPath.AddArc(initPoint.X + width/6*5, initPoint.Y+height/4*3, width/3, height/2, 400, 200);
             graphicsPath.AddArc(initPoint.X + width/2, initPoint.Y+height/4*3, width/3, height/2, 10, 150);
             graphicsPath.AddArc(initPoint.X +width/6, initPoint.Y +height/4 * 3, width/3, height/2, 40, 200); 
+            graphicsPath.CloseFigure();
             graphics.DrawPath(pen, graphicsPath); //绘制图形
             if (fillColor != null)
             {

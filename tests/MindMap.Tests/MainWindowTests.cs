@@ -384,6 +384,26 @@ namespace 心智图1._0.Tests
         }
 
         [Fact]
+        public void CloudOutlinesAreClosed()
+        {
+            Bitmap body = MessageBox((m, g) => m.drawCloudMessageBox(g, new Point(20, 20), 100, 90, 2, null));
+            Bitmap cloud = MessageBox((m, g) => m.drawCloudMessageBox(g, new Point(20, 20), 100, 90, 0, null));
+            for (int x = 0; x < 200; x++)
+                for (int y = 0; y < 200; y++)
+                    Assert.True(body.GetPixel(x, y).GetBrightness() > 0.5f || cloud.GetPixel(x, y).GetBrightness() < 0.5f, "outline gap at " + x + "," + y);
+            Bitmap border = MessageBox((m, g) => m.drawCloud(g, new Pen(Color.Black, 2), new Point(20, 20), 120, 80, null));
+            HashSet<Point> outside = new HashSet<Point> { Point.Empty };
+            Queue<Point> next = new Queue<Point>(outside);
+            while (next.Count > 0)
+            {
+                Point p = next.Dequeue();
+                foreach (Point n in new[] { new Point(p.X + 1, p.Y), new Point(p.X - 1, p.Y), new Point(p.X, p.Y + 1), new Point(p.X, p.Y - 1) })
+                    if (n.X >= 0 && n.Y >= 0 && n.X < 200 && n.Y < 200 && border.GetPixel(n.X, n.Y).GetBrightness() > 0.5f && outside.Add(n)) next.Enqueue(n);
+            }
+            Assert.DoesNotContain(new Point(100, 80), outside);
+        }
+
+        [Fact]
         public void AutoLayoutPlacesBranchesBySideAndScope()
         {
             MindMap_Node[] m = Enumerable.Range(0, 4).Select(i => Child(Root)).ToArray();
