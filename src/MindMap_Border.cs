@@ -69,6 +69,7 @@ namespace 心智图1._0
                 GraphicsPath path = new GraphicsPath();
                 path.AddLines(pointArray);
                 graphics.FillPath(fillColor, path);
+                path.Dispose();
             }
             
         }
@@ -147,6 +148,7 @@ namespace 心智图1._0
                 GraphicsPath path = new GraphicsPath();
                 path.AddLines(pointArray);
                 graphics.FillPath(fillColor, path);
+                path.Dispose();
             }
         }
 
@@ -231,6 +233,7 @@ namespace 心智图1._0
                 GraphicsPath path = new GraphicsPath();
                 path.AddLines(pointArray);
                 graphics.FillPath(fillColor, path);
+                path.Dispose();
             }
         }
 
@@ -646,6 +649,7 @@ namespace 心智图1._0
                 GraphicsPath path = new GraphicsPath();
                 path.AddLines(pointArray);
                 graphics.FillPath(fillColor, path);
+                path.Dispose();
             }
         }
 
@@ -705,8 +709,8 @@ namespace 心智图1._0
             if (fillColor != null)
             {
                 graphics.FillPath(fillColor, graphicsPath);
-                graphicsPath.Dispose();
             }
+            graphicsPath.Dispose();
         }
         public void drawEllipse(Graphics graphics,Pen pen,Point initPoint,int width,int height,Brush fillColor)
         {
@@ -717,8 +721,8 @@ namespace 心智图1._0
             if(fillColor != null)
             {
                 graphics.FillPath(fillColor, path);
-                path.Dispose();
             }
+            path.Dispose();
         }
         public void drawCloud(Graphics graphics,Pen pen,Point initPoint,int width,int height, Brush fillColor)
         {
@@ -737,8 +741,8 @@ namespace 心智图1._0
             if (fillColor != null)
             {
                 graphics.FillPath(fillColor, graphicsPath);
-                graphicsPath.Dispose();
             }
+            graphicsPath.Dispose();
         }
 
        
