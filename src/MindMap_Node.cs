@@ -493,7 +493,7 @@ namespace 心智图1._0
            Graphics g = Graphics.FromImage(nodeImage);
            g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
            _dataRectangle.Size = datasize;
-           g.DrawImage(tempimage, _nodeImage.Width / 2 - tempimage.Width / 2, 0);
+           g.DrawImage(tempimage, nodeImage.Width / 2 - tempimage.Width / 2, 0);
            g.DrawString(Data, new Font("宋体", 8, FontStyle.Italic),new SolidBrush(Color.Black), nodeImage.Width / 2 - datasize.Width / 2, nodeImage.Height-datasize.Height);
             return nodeImage;
         }
