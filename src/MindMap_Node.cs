@@ -467,6 +467,7 @@ namespace 心智图1._0
             g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
             _noteicon = new Bitmap(_noteicon, 18, 18);
             g.DrawImage(_noteicon, _nodeImage.Width-18, 0);
+            _noteRectangle = new Rectangle(_nodeImage.Width - 18, 0, 18, 18);
             g.DrawImage(tempimage, 0, 18);
             return nodeImage;
         }
@@ -494,6 +495,7 @@ namespace 心智图1._0
            g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
            _dataRectangle.Size = datasize;
            g.DrawImage(tempimage, nodeImage.Width / 2 - tempimage.Width / 2, 0);
+           _noteRectangle.X += nodeImage.Width / 2 - tempimage.Width / 2;
            g.DrawString(Data, new Font("宋体", 8, FontStyle.Italic),new SolidBrush(Color.Black), nodeImage.Width / 2 - datasize.Width / 2, nodeImage.Height-datasize.Height);
             return nodeImage;
         }
@@ -1294,7 +1296,8 @@ namespace 心智图1._0
         }
         public bool isEnterNote(int x, int y)
         {
-            return _noteRectangle.Contains(x, y);
+            // The note rectangle is kept relative to the node image, where DrawNotes put the icon.
+            return _noteRectangle.Contains(x - X, y - Y);
         }
         public bool isEnterLink(int x, int y)
         {

@@ -225,6 +225,7 @@ namespace 心智图1._0.Tests
             Answer<MindMap_EditNote>("MindMap_notesToNode_Click", "第一行\n第二行", "buttonX1");
             Assert.Equal("第一行\n第二行", topic.Notes);
             Assert.Equal(height + 18, topic.Height);
+            Assert.True(topic.isEnterNote(topic.X + topic.Width - 9, topic.Y + 9) && !topic.isEnterNote(topic.X + 5, topic.Y + 9));
             Click(topic.X + 5, topic.Y + topic.Height - 3);
             Assert.Null(w.Get<Panel>("balloonPanel"));
             Click(topic.X + 5, topic.Y + 3);
