@@ -262,7 +262,7 @@ namespace 心智图1._0
         private void RefreshCenter()
         {
             _nodeCenter.X=X+Width/2;
-            _nodeCenter.Y = X + Width / 2;
+            _nodeCenter.Y = Y + Height / 2;
         }
         public bool SeeUp
         {
