@@ -1165,17 +1165,15 @@ namespace 心智图1._0
                     // when its parent is unlocked, so a locked branch shows one icon at its top.
                     if (this.Type == MindMap_Type.Center || Type == MindMap_Type.Mini)
                     {
-                        // The shared lock icon is replaced by a 14x14 copy and drawn just left of
-                        // the node's top-left corner.
-                        _lockicon = new Bitmap(_lockicon, 14, 14);
-                        g.DrawImage(_lockicon, X - _lockicon.Width, Y);
+                        // The shared lock icon is drawn at 14x14 just left of the node's top-left
+                        // corner.
+                        g.DrawImage(_lockicon, X - 14, Y, 14, 14);
                     }
                     else if (this.HasParents())
                     {
                         if (!this.Parents.Locked)
                         {
-                            _lockicon = new Bitmap(_lockicon, 14, 14);
-                            g.DrawImage(_lockicon, X - _lockicon.Width, Y);
+                            g.DrawImage(_lockicon, X - 14, Y, 14, 14);
                         }
                     }
                 }
