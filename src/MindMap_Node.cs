@@ -959,7 +959,7 @@ namespace 心智图1._0
             MindMap_Node tdown=null;
             if (h.Y > selectednode.Y)
             {
-                tdown = h;
+                tdown = l;
             }
             else if (selectednode.Y < l.Y)
             {

@@ -404,6 +404,17 @@ namespace 心智图1._0.Tests
         }
 
         [Fact]
+        public void BoundaryFramesABranchWhoseSubtopicsAllLieBelowIt()
+        {
+            MindMap_Node a = Child(Root), b = Child(a), c = Child(a);
+            b.MoveNode(b.X, a.Y + 40);
+            c.MoveNode(c.X, a.Y + 120);
+            Select(a);
+            Press("MindMap_borderToNode");
+            Assert.True(a.Y + a.BorderY + a.NodeBorder.Height >= c.Y + c.Height, "frame ends above the lowest subtopic");
+        }
+
+        [Fact]
         public void AutoLayoutPlacesBranchesBySideAndScope()
         {
             MindMap_Node[] m = Enumerable.Range(0, 4).Select(i => Child(Root)).ToArray();
