@@ -1674,20 +1674,20 @@ namespace 心智图1._0
         /// <param name="font">字体</param>
         public void Resize(int times,int previousTimes,Font font)
         {
-            Width = Width / previousTimes * times;
-            Height = Height / previousTimes * times;
+            Width = Width * times / previousTimes;
+            Height = Height * times / previousTimes;
             if (_message.Image != null)
             {
-                _message.Image = new Bitmap(_message.OriginalImage, new Size(Image.Width / previousTimes * times, Image.Height / previousTimes * times));
+                _message.Image = new Bitmap(_message.OriginalImage, new Size(Image.Width * times / previousTimes, Image.Height * times / previousTimes));
             }
             if (_message.Icon != null)
             {
-                _message.Icon = new Bitmap(_message.OriginalIcon, new Size(Icon.Width / previousTimes * times, Icon.Height / previousTimes * times));
+                _message.Icon = new Bitmap(_message.OriginalIcon, new Size(Icon.Width * times / previousTimes, Icon.Height * times / previousTimes));
             }
             if (Equation != null)
             {
-                _message.Equation = new Bitmap(_message.OriginalImage, new Size(Equation.Width / previousTimes * times,
-                    Equation.Height / previousTimes * times));
+                _message.Equation = new Bitmap(_message.OriginalImage, new Size(Equation.Width * times / previousTimes,
+                    Equation.Height * times / previousTimes));
             }
             if (Type == MindMap_Type.Center)
             {
