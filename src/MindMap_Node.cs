@@ -541,6 +541,16 @@ namespace 心智图1._0
             System.Drawing.Bitmap wordImage = DrawString();
             int imagewidth = width;
             int imageheight = height;
+            // A node's own size given as the minimum already holds the note and data bands added
+            // at the end, so they come off it first and are not added twice.
+            if (Notes != null && !Notes.Equals(""))
+            {
+                imageheight -= 18;
+            }
+            if (Data != null && !Data.Equals(""))
+            {
+                imageheight -= Graphics.FromImage(new Bitmap(1, 1)).MeasureString(Data, new Font("宋体", 8, FontStyle.Italic)).ToSize().Height;
+            }
 
             if (Link != null && !Link.Equals(""))
             {

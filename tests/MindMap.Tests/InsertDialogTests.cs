@@ -225,6 +225,8 @@ namespace 心智图1._0.Tests
             Answer<MindMap_EditNote>("MindMap_notesToNode_Click", "第一行\n第二行", "buttonX1");
             Assert.Equal("第一行\n第二行", topic.Notes);
             Assert.Equal(height + 18, topic.Height);
+            topic.ChangeColor(Color.Red);
+            Assert.Equal(height + 18, topic.Height);
             Assert.True(topic.isEnterNote(topic.X + topic.Width - 9, topic.Y + 9) && !topic.isEnterNote(topic.X + 5, topic.Y + 9));
             Click(topic.X + 5, topic.Y + topic.Height - 3);
             Assert.Null(w.Get<Panel>("balloonPanel"));
@@ -246,6 +248,9 @@ namespace 心智图1._0.Tests
             Answer<MindMap_DataInput>("MindMap_dataToNode_Click", "42", "buttonX1");
             Assert.Equal("42", topic.Data);
             Assert.True(topic.Height > height);
+            int withData = topic.Height;
+            topic.ChangeColor(Color.Red);
+            Assert.Equal(withData, topic.Height);
             Answer<MindMap_DataInput>("MindMap_dataToNode_Click", "7", "buttonX2");
             Assert.Equal("42", topic.Data);
             w.Click("删除数据ToolStripMenuItem_Click");
