@@ -39,7 +39,7 @@ namespace 心智图1._0
 		void mindMap_help_Click(object sender, EventArgs e)										// 帮助
 		{
 			// 获取到当前程序运行路径
-			string tfloderpath = Application.StartupPath + "/help.chm";
+			string tfloderpath = _mindMap_FilePath + "/help.chm";
 
 			System.Diagnostics.Process.Start("explorer", "\"" + tfloderpath + "\"");
 		}

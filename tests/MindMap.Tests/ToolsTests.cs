@@ -91,7 +91,7 @@ namespace 心智图1._0.Tests
             Environment.CurrentDirectory = Path.GetTempPath();
             try { w.Click("mindMap_help_Click"); } finally { Environment.CurrentDirectory = here; }
             for (int i = 0; i < 50 && File.ReadAllText(log) == ""; i++) Thread.Sleep(100);
-            Assert.Equal("explorer " + Application.StartupPath + "/help.chm", File.ReadAllText(log).Trim());
+            Assert.Equal("explorer " + MindMap_Stream.GetMindMapPath() + "/help.chm", File.ReadAllText(log).Trim());
         }
 
         [Fact]
