@@ -7,7 +7,7 @@ namespace 心智图1._0
 {
     public class AboutMindMap : Office2007Form
     {
-        private LabelX titale;
+        private LabelX title;
         private LabelX version;
         private ButtonX buttonX1;
 
@@ -20,18 +20,18 @@ namespace 心智图1._0
 
         private void InitializeComponent()
         {
-            this.titale = new LabelX();
+            this.title = new LabelX();
             this.version = new LabelX();
             this.buttonX1 = new ButtonX();
             base.SuspendLayout();
-            this.titale.BackgroundStyle.Class = "";
-            this.titale.BackgroundStyle.CornerType = eCornerType.Square;
-            this.titale.Font = new Font("微软雅黑", 15.75f, FontStyle.Regular, GraphicsUnit.Point, 134);
-            this.titale.Location = new Point(90, 20);
-            this.titale.Name = "titale";
-            this.titale.Size = new Size(100, 30);
-            this.titale.TabIndex = 0;
-            this.titale.Text = "心智图";
+            this.title.BackgroundStyle.Class = "";
+            this.title.BackgroundStyle.CornerType = eCornerType.Square;
+            this.title.Font = new Font("微软雅黑", 15.75f, FontStyle.Regular, GraphicsUnit.Point, 134);
+            this.title.Location = new Point(90, 20);
+            this.title.Name = "title";
+            this.title.Size = new Size(100, 30);
+            this.title.TabIndex = 0;
+            this.title.Text = "心智图";
             this.version.BackgroundStyle.Class = "";
             this.version.BackgroundStyle.CornerType = eCornerType.Square;
             this.version.Location = new Point(90, 60);
@@ -53,7 +53,7 @@ namespace 心智图1._0
             base.ClientSize = new Size(260, 135);
             base.Controls.Add(this.buttonX1);
             base.Controls.Add(this.version);
-            base.Controls.Add(this.titale);
+            base.Controls.Add(this.title);
             base.FormBorderStyle = FormBorderStyle.FixedDialog;
             base.MaximizeBox = false;
             base.MinimizeBox = false;

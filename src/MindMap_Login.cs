@@ -17,7 +17,7 @@ namespace 心智图1._0
     public class MindMap_Login : Office2007Form
     {
         private IContainer components;
-        private LabelX titale;
+        private LabelX title;
         private LabelX labelX1;
         private TextBox textName;
         private LabelX labelX2;
@@ -88,21 +88,21 @@ namespace 心智图1._0
 
         private void InitializeComponent()
         {
-            this.titale = new LabelX();
+            this.title = new LabelX();
             this.labelX1 = new LabelX();
             this.textName = new TextBox();
             this.labelX2 = new LabelX();
             this.textPassword = new TextBox();
             this.buttonX1 = new ButtonX();
             base.SuspendLayout();
-            this.titale.BackgroundStyle.Class = "";
-            this.titale.BackgroundStyle.CornerType = eCornerType.Square;
-            this.titale.Font = new Font("微软雅黑", 15.75f, FontStyle.Regular, GraphicsUnit.Point, 134);
-            this.titale.Location = new Point(0x7a, 12);
-            this.titale.Name = "titale";
-            this.titale.Size = new Size(0x76, 0x1e);
-            this.titale.TabIndex = 0;
-            this.titale.Text = "用户登录";
+            this.title.BackgroundStyle.Class = "";
+            this.title.BackgroundStyle.CornerType = eCornerType.Square;
+            this.title.Font = new Font("微软雅黑", 15.75f, FontStyle.Regular, GraphicsUnit.Point, 134);
+            this.title.Location = new Point(0x7a, 12);
+            this.title.Name = "title";
+            this.title.Size = new Size(0x76, 0x1e);
+            this.title.TabIndex = 0;
+            this.title.Text = "用户登录";
             this.labelX1.BackgroundStyle.Class = "";
             this.labelX1.BackgroundStyle.CornerType = eCornerType.Square;
             this.labelX1.Location = new Point(50, 0x45);
@@ -143,7 +143,7 @@ namespace 心智图1._0
             base.Controls.Add(this.labelX2);
             base.Controls.Add(this.textName);
             base.Controls.Add(this.labelX1);
-            base.Controls.Add(this.titale);
+            base.Controls.Add(this.title);
             this.DoubleBuffered = true;
             base.Name = "MindMap_Login";
             this.Text = "心智图";

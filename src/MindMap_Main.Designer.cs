@@ -32,7 +32,7 @@ namespace 心智图1._0
             this.ribbonBar2 = new DevComponents.DotNetBar.RibbonBar();
             this.MindMap_cut = new DevComponents.DotNetBar.ButtonItem();
             this.MindMap_copy = new DevComponents.DotNetBar.ButtonItem();
-            this.MindMap_parste = new DevComponents.DotNetBar.ButtonItem();
+            this.MindMap_paste = new DevComponents.DotNetBar.ButtonItem();
             this.MindMap_delete = new DevComponents.DotNetBar.ButtonItem();
             this.ribbonBar3 = new DevComponents.DotNetBar.RibbonBar();
             this.MindMap_equationEditor = new DevComponents.DotNetBar.ButtonItem();
@@ -63,7 +63,7 @@ namespace 心智图1._0
             this.MindMap_iconToNode = new DevComponents.DotNetBar.ButtonItem();
             this.MindMap_imageToNode = new DevComponents.DotNetBar.ButtonItem();
             this.ribbonBar9 = new DevComponents.DotNetBar.RibbonBar();
-            this.MindMap_supperLinkToNode = new DevComponents.DotNetBar.ButtonItem();
+            this.MindMap_hyperlinkToNode = new DevComponents.DotNetBar.ButtonItem();
             this.MindMap_borderToNode = new DevComponents.DotNetBar.ButtonItem();
             this.MindMap_dataToNode = new DevComponents.DotNetBar.ButtonItem();
             this.MindMap_linkToNode = new DevComponents.DotNetBar.ButtonItem();
@@ -333,7 +333,7 @@ namespace 心智图1._0
             this.MindMap_redo.Text = "重做";
             this.MindMap_redo.Click += new System.EventHandler(this.MindMap_redo_Click);
             this.ribbonBar2.Dock = System.Windows.Forms.DockStyle.Left;
-            this.ribbonBar2.Items.AddRange(new DevComponents.DotNetBar.BaseItem[] { this.MindMap_cut, this.MindMap_copy, this.MindMap_parste, this.MindMap_delete });
+            this.ribbonBar2.Items.AddRange(new DevComponents.DotNetBar.BaseItem[] { this.MindMap_cut, this.MindMap_copy, this.MindMap_paste, this.MindMap_delete });
             this.ribbonBar2.Name = "ribbonBar2";
             this.ribbonBar2.Text = "剪贴板";
             this.MindMap_cut.Name = "MindMap_cut";
@@ -342,9 +342,9 @@ namespace 心智图1._0
             this.MindMap_copy.Name = "MindMap_copy";
             this.MindMap_copy.Text = "复制";
             this.MindMap_copy.Click += new System.EventHandler(this.MindMap_copy_Click);
-            this.MindMap_parste.Name = "MindMap_parste";
-            this.MindMap_parste.Text = "粘贴";
-            this.MindMap_parste.Click += new System.EventHandler(this.MindMap_parste_Click);
+            this.MindMap_paste.Name = "MindMap_paste";
+            this.MindMap_paste.Text = "粘贴";
+            this.MindMap_paste.Click += new System.EventHandler(this.MindMap_paste_Click);
             this.MindMap_delete.Name = "MindMap_delete";
             this.MindMap_delete.Text = "删除";
             this.MindMap_delete.Click += new System.EventHandler(this.MindMap_delete_Click);
@@ -439,12 +439,12 @@ namespace 心智图1._0
             this.MindMap_imageToNode.Text = "图片";
             this.MindMap_imageToNode.SubItems.AddRange(new DevComponents.DotNetBar.BaseItem[] { this.buttonItem2, this.buttonItem3, this.buttonItem1 });
             this.ribbonBar9.Dock = System.Windows.Forms.DockStyle.Left;
-            this.ribbonBar9.Items.AddRange(new DevComponents.DotNetBar.BaseItem[] { this.MindMap_supperLinkToNode, this.MindMap_borderToNode, this.MindMap_dataToNode, this.MindMap_linkToNode, this.MindMap_notesToNode });
+            this.ribbonBar9.Items.AddRange(new DevComponents.DotNetBar.BaseItem[] { this.MindMap_hyperlinkToNode, this.MindMap_borderToNode, this.MindMap_dataToNode, this.MindMap_linkToNode, this.MindMap_notesToNode });
             this.ribbonBar9.Name = "ribbonBar9";
             this.ribbonBar9.Text = "附加";
-            this.MindMap_supperLinkToNode.Name = "MindMap_supperLinkToNode";
-            this.MindMap_supperLinkToNode.Text = "超链接";
-            this.MindMap_supperLinkToNode.Click += new System.EventHandler(this.MindMap_supperLinkToNode_Click);
+            this.MindMap_hyperlinkToNode.Name = "MindMap_hyperlinkToNode";
+            this.MindMap_hyperlinkToNode.Text = "超链接";
+            this.MindMap_hyperlinkToNode.Click += new System.EventHandler(this.MindMap_hyperlinkToNode_Click);
             this.MindMap_borderToNode.Name = "MindMap_borderToNode";
             this.MindMap_borderToNode.Text = "边界";
             this.MindMap_borderToNode.Click += new System.EventHandler(this.MindMap_borderToNode_Click);
@@ -925,7 +925,7 @@ namespace 心智图1._0
             this.复制ToolStripMenuItem.Click += new System.EventHandler(this.MindMap_copy_Click);
             this.粘贴ToolStripMenuItem.Name = "粘贴ToolStripMenuItem";
             this.粘贴ToolStripMenuItem.Text = "粘贴";
-            this.粘贴ToolStripMenuItem.Click += new System.EventHandler(this.MindMap_parste_Click);
+            this.粘贴ToolStripMenuItem.Click += new System.EventHandler(this.MindMap_paste_Click);
             this.删除ToolStripMenuItem.Name = "删除ToolStripMenuItem";
             this.删除ToolStripMenuItem.Text = "删除";
             this.删除ToolStripMenuItem.Click += new System.EventHandler(this.MindMap_delete_Click);
@@ -952,7 +952,7 @@ namespace 心智图1._0
             this.超链接ToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.添加超连接ToolStripMenuItem, this.删除超链接ToolStripMenuItem });
             this.添加超连接ToolStripMenuItem.Name = "添加超连接ToolStripMenuItem";
             this.添加超连接ToolStripMenuItem.Text = "添加超链接";
-            this.添加超连接ToolStripMenuItem.Click += new System.EventHandler(this.MindMap_supperLinkToNode_Click);
+            this.添加超连接ToolStripMenuItem.Click += new System.EventHandler(this.MindMap_hyperlinkToNode_Click);
             this.删除超链接ToolStripMenuItem.Name = "删除超链接ToolStripMenuItem";
             this.删除超链接ToolStripMenuItem.Text = "删除超链接";
             this.删除超链接ToolStripMenuItem.Click += new System.EventHandler(this.删除超链接ToolStripMenuItem_Click);
@@ -1111,7 +1111,7 @@ namespace 心智图1._0
                                 this.MirroringMove(cNode);
                                 if (cNode.NodeBorder != null)
                                 {
-                                    cNode.AddNoderBorder();
+                                    cNode.AddNodeBorder();
                                 }
                             }
                             if (_mindMap_Dkey == 'R')
@@ -1180,7 +1180,7 @@ namespace 心智图1._0
                 this.InsertNode();
                 if(_mindMap_SelectedNode != null && _mindMap_SelectedNode.NodeBorder != null)
                 {
-                    _mindMap_SelectedNode.AddNoderBorder();
+                    _mindMap_SelectedNode.AddNodeBorder();
                 }
                 _mindMap_Canvas[DrawWork.SelectedDockTab].Refresh();
             }
@@ -1271,7 +1271,7 @@ namespace 心智图1._0
             this.AddUpNode();
             if (_mindMap_SelectedNode != null && _mindMap_SelectedNode.NodeBorder != null)
             {
-                _mindMap_SelectedNode.AddNoderBorder();
+                _mindMap_SelectedNode.AddNodeBorder();
             }
             _mindMap_Canvas[DrawWork.SelectedDockTab].Refresh();
         }
@@ -1286,7 +1286,7 @@ namespace 心智图1._0
             this.AddDownNode();
             if (_mindMap_SelectedNode != null && _mindMap_SelectedNode.NodeBorder != null)
             {
-                _mindMap_SelectedNode.AddNoderBorder();
+                _mindMap_SelectedNode.AddNodeBorder();
             }
             _mindMap_Canvas[DrawWork.SelectedDockTab].Refresh();
         }
@@ -1319,10 +1319,10 @@ namespace 心智图1._0
 
         private void About_Click(object sender, EventArgs e)
         {
-            _mindMap_ScheduleKey = false;
+            _mindMap_PaintTakesFocus = false;
             AboutMindMap about = new AboutMindMap();
             about.ShowDialog();
-            _mindMap_ScheduleKey = true;
+            _mindMap_PaintTakesFocus = true;
         }
 
         private void MindMap_up_Click(object sender, EventArgs e)
@@ -1337,7 +1337,7 @@ namespace 心智图1._0
                 }
                 if (this.CheckNodeBorder(_mindMap_SelectedNode) != null)
                 {
-                    this.CheckNodeBorder(_mindMap_SelectedNode).AddNoderBorder();
+                    this.CheckNodeBorder(_mindMap_SelectedNode).AddNodeBorder();
                 }
                 _mindMap_Canvas[DrawWork.SelectedDockTab].Refresh();
             }
@@ -1355,7 +1355,7 @@ namespace 心智图1._0
                 }
                 if (this.CheckNodeBorder(_mindMap_SelectedNode) != null)
                 {
-                    this.CheckNodeBorder(_mindMap_SelectedNode).AddNoderBorder();
+                    this.CheckNodeBorder(_mindMap_SelectedNode).AddNodeBorder();
                 }
             }
         }
@@ -1372,7 +1372,7 @@ namespace 心智图1._0
                 }
                 if (this.CheckNodeBorder(_mindMap_SelectedNode) != null)
                 {
-                    this.CheckNodeBorder(_mindMap_SelectedNode).AddNoderBorder();
+                    this.CheckNodeBorder(_mindMap_SelectedNode).AddNodeBorder();
                 }
             }
         }
@@ -1389,7 +1389,7 @@ namespace 心智图1._0
                 }
                 if (this.CheckNodeBorder(_mindMap_SelectedNode) != null)
                 {
-                    this.CheckNodeBorder(_mindMap_SelectedNode).AddNoderBorder();
+                    this.CheckNodeBorder(_mindMap_SelectedNode).AddNodeBorder();
                 }
             }
         }
@@ -1699,7 +1699,7 @@ namespace 心智图1._0
                     this.CutNode(_mindMap_SelectedNode); 
                 }
                 if(_mindMap_SelectedNode.NodeBorder != null){
-                    _mindMap_SelectedNode.AddNoderBorder();
+                    _mindMap_SelectedNode.AddNodeBorder();
                 }
             }
         }
@@ -1724,7 +1724,7 @@ namespace 心智图1._0
             }
         }
 
-        private void MindMap_parste_Click(object sender, EventArgs e)
+        private void MindMap_paste_Click(object sender, EventArgs e)
         {
             if(tb != null && tb.Visible){
                 IDataObject dataObject = Clipboard.GetDataObject();
@@ -1754,15 +1754,15 @@ namespace 心智图1._0
                         {
                             return;
                         }
-                        this.ParsteNode(_mindMap_SelectedNode, tempa);
+                        this.PasteNode(_mindMap_SelectedNode, tempa);
                     }
                     else if (dataObject.GetDataPresent(typeof(Bitmap).FullName))
                     {
                         tempb = dataObject.GetData(typeof(Bitmap).FullName) as Bitmap;
-                        this.ParsteImage(_mindMap_SelectedNode, tempb);
+                        this.PasteImage(_mindMap_SelectedNode, tempb);
                     }
                     if(_mindMap_SelectedNode != null && _mindMap_SelectedNode.NodeBorder != null){
-                        _mindMap_SelectedNode.AddNoderBorder();
+                        _mindMap_SelectedNode.AddNodeBorder();
                     }
                     _mindMap_Canvas[DrawWork.SelectedDockTab].Refresh();
                 }
@@ -1798,7 +1798,7 @@ namespace 心智图1._0
                         _mindMap_SelectedNode.Parents.RemoveChildren(_mindMap_SelectedNode);
                         if(this.CheckNodeBorder(_mindMap_SelectedNode) != null)
                         {
-                            this.CheckNodeBorder(_mindMap_SelectedNode).AddNoderBorder();
+                            this.CheckNodeBorder(_mindMap_SelectedNode).AddNodeBorder();
                         }
                         _mindMap_SelectedNode = null;
                     }

@@ -69,7 +69,7 @@ namespace 心智图1._0
         private bool bShowPopWindow = false; //弹窗已经拉出
         private Thread connectToSrvThread;
         public int iUploadClientInfoSuccess;
-        private bool _mindMap_ScheduleKey = true;//进度百分比
+        private bool _mindMap_PaintTakesFocus = true;//重绘时把焦点交回画布
         /////////////////////////////////////
         Hashtable nameValueListSrv = new Hashtable();
         /////////////////////////////////////
@@ -159,7 +159,7 @@ namespace 心智图1._0
         private DevComponents.DotNetBar.RibbonBar ribbonBar2;
         private DevComponents.DotNetBar.ButtonItem MindMap_cut;
         private DevComponents.DotNetBar.ButtonItem MindMap_copy;
-        private DevComponents.DotNetBar.ButtonItem MindMap_parste;
+        private DevComponents.DotNetBar.ButtonItem MindMap_paste;
         private DevComponents.DotNetBar.ButtonItem MindMap_delete;
         private DevComponents.DotNetBar.RibbonBar ribbonBar1;
         private DevComponents.DotNetBar.ButtonItem MindMap_revocation;
@@ -353,7 +353,7 @@ namespace 心智图1._0
         private System.Windows.Forms.ToolStripMenuItem 添加边界ToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem 删除边界ToolStripMenuItem;
         private DevComponents.DotNetBar.RibbonBar ribbonBar9;
-        private DevComponents.DotNetBar.ButtonItem MindMap_supperLinkToNode;
+        private DevComponents.DotNetBar.ButtonItem MindMap_hyperlinkToNode;
         private DevComponents.DotNetBar.ButtonItem MindMap_borderToNode;
         private DevComponents.DotNetBar.ButtonItem MindMap_dataToNode;
         private DevComponents.DotNetBar.ButtonItem MindMap_linkToNode;
@@ -402,7 +402,7 @@ namespace 心智图1._0
             DrawWork.Items.Clear();
 
             // Creates the single blank starting page.
-            test();
+            NewDefaultPage();
 
             this.InitSrvAccess();
         }
@@ -429,7 +429,7 @@ namespace 心智图1._0
             MindMap_Map _map = MindMap_Stream.openMap(_fileName);//读取
             if (_map == null)
             {
-                test();
+                NewDefaultPage();
                 this.InitSrvAccess();
                 return;
             }
@@ -455,7 +455,7 @@ namespace 心智图1._0
 
         //辅助方法
         //默认一页
-        private void test()
+        private void NewDefaultPage()
         {
             // The icon is loaded at its file size and then copied at 110x88 for the centre topic.
             Bitmap _file = new Bitmap(_mindMap_FilePath + "/Image/CenterImage/图标 (1).png");

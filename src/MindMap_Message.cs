@@ -265,7 +265,7 @@ namespace 心智图1._0
         /// <summary>
         /// Property name begins with an underscore.
         /// </summary>
-        public string _Link
+        public string Link
         {
             get
             {

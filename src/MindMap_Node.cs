@@ -130,7 +130,7 @@ namespace 心智图1._0
             get { return _message.FontColor; }
             set { _message.FontColor = value; }
         }
-        public SizeF ZoomSzie
+        public SizeF ZoomSize
         {
             get { return _zoomSzie; }
             set { _zoomSzie = value; }
@@ -171,8 +171,8 @@ namespace 心智图1._0
 
         public string Link
         {
-            get { return _message._Link; }
-            set { _message._Link = value; }
+            get { return _message.Link; }
+            set { _message.Link = value; }
         }
         public LinkType LinkType
         {
@@ -341,10 +341,10 @@ namespace 心智图1._0
             _message.Font = new System.Drawing.Font("宋体", 13F, System.Drawing.FontStyle.Bold);
             DrawNodeImage(Image.Width, Image.Height);        
         }
-        public MindMap_Node(Bitmap equction, int x, int y, string key)
+        public MindMap_Node(Bitmap equation, int x, int y, string key)
         {
-            _message = new MindMap_Message(new Bitmap(equction), x, y);
-            Image = equction;
+            _message = new MindMap_Message(new Bitmap(equation), x, y);
+            Image = equation;
             _message.Type = MindMap_Type.Image;
             _message.Font = new System.Drawing.Font("宋体", 13F, System.Drawing.FontStyle.Bold);
             DrawNodeImage(Image.Width, Image.Height); 
@@ -1718,7 +1718,7 @@ namespace 心智图1._0
         /// <summary>
         /// 添加节点边界
         /// </summary>
-        public void AddNoderBorder()
+        public void AddNodeBorder()
         {
             Scope();
             BorderX = GetNodeBorderX(this, tempLeft, tempRight) - X;
@@ -1837,7 +1837,7 @@ namespace 心智图1._0
         /// 添加关系线
         /// </summary>
         /// <param name="mmr">关系线</param>
-        public void AddRelction(MindMap_Relation mmr)
+        public void AddRelation(MindMap_Relation mmr)
         {
             this.Relation.Add(mmr);
         }
@@ -1845,7 +1845,7 @@ namespace 心智图1._0
         /// 删除关系线
         /// </summary>
         /// <param name="end">关系线终点节点</param>
-        public MindMap_Relation RemoveRelction(MindMap_Node end)
+        public MindMap_Relation RemoveRelation(MindMap_Node end)
         {
             // Returns right after Remove, so the enumeration never continues over a changed list,
             // which would throw InvalidOperationException. Only the first relation ending at end

@@ -14,7 +14,7 @@ namespace 心智图1._0
     public class MindMap_Upload : Office2007Form
     {
         private IContainer components;
-        private LabelX titale;
+        private LabelX title;
         private LabelX labelX1;
         private TextBox textFile;
         private ButtonX buttonX1;
@@ -59,20 +59,20 @@ namespace 心智图1._0
 
         private void InitializeComponent()
         {
-            this.titale = new LabelX();
+            this.title = new LabelX();
             this.labelX1 = new LabelX();
             this.textFile = new TextBox();
             this.buttonX1 = new ButtonX();
             this.buttonX2 = new ButtonX();
             base.SuspendLayout();
-            this.titale.BackgroundStyle.Class = "";
-            this.titale.BackgroundStyle.CornerType = eCornerType.Square;
-            this.titale.Font = new Font("微软雅黑", 15.75f, FontStyle.Regular, GraphicsUnit.Point, 134);
-            this.titale.Location = new Point(0x65, 12);
-            this.titale.Name = "titale";
-            this.titale.Size = new Size(0x8a, 0x1e);
-            this.titale.TabIndex = 0;
-            this.titale.Text = "上传心智图";
+            this.title.BackgroundStyle.Class = "";
+            this.title.BackgroundStyle.CornerType = eCornerType.Square;
+            this.title.Font = new Font("微软雅黑", 15.75f, FontStyle.Regular, GraphicsUnit.Point, 134);
+            this.title.Location = new Point(0x65, 12);
+            this.title.Name = "title";
+            this.title.Size = new Size(0x8a, 0x1e);
+            this.title.TabIndex = 0;
+            this.title.Text = "上传心智图";
             this.labelX1.BackgroundStyle.Class = "";
             this.labelX1.BackgroundStyle.CornerType = eCornerType.Square;
             this.labelX1.Location = new Point(20, 0x45);
@@ -110,7 +110,7 @@ namespace 心智图1._0
             base.Controls.Add(this.buttonX1);
             base.Controls.Add(this.textFile);
             base.Controls.Add(this.labelX1);
-            base.Controls.Add(this.titale);
+            base.Controls.Add(this.title);
             this.DoubleBuffered = true;
             base.Name = "MindMap_Upload";
             this.Text = "心智图";

@@ -12,7 +12,7 @@ namespace 心智图1._0
     public class MindMap_nameCard : Office2007Form
     {
         private IContainer components;
-        private LabelX titale;
+        private LabelX title;
         private LabelX labelX1;
         private LabelX Name_show;
         private LabelX labelX2;
@@ -34,21 +34,21 @@ namespace 心智图1._0
 
         private void InitializeComponent()
         {
-            this.titale = new LabelX();
+            this.title = new LabelX();
             this.labelX1 = new LabelX();
             this.Name_show = new LabelX();
             this.labelX2 = new LabelX();
             this.IP_show = new LabelX();
             this.buttonX1 = new ButtonX();
             base.SuspendLayout();
-            this.titale.BackgroundStyle.Class = "";
-            this.titale.BackgroundStyle.CornerType = eCornerType.Square;
-            this.titale.Font = new Font("微软雅黑", 15.75f, FontStyle.Regular, GraphicsUnit.Point, 134);
-            this.titale.Location = new Point(0x65, 12);
-            this.titale.Name = "titale";
-            this.titale.Size = new Size(0x76, 0x17);
-            this.titale.TabIndex = 1;
-            this.titale.Text = "我的用户名";
+            this.title.BackgroundStyle.Class = "";
+            this.title.BackgroundStyle.CornerType = eCornerType.Square;
+            this.title.Font = new Font("微软雅黑", 15.75f, FontStyle.Regular, GraphicsUnit.Point, 134);
+            this.title.Location = new Point(0x65, 12);
+            this.title.Name = "title";
+            this.title.Size = new Size(0x76, 0x17);
+            this.title.TabIndex = 1;
+            this.title.Text = "我的用户名";
             this.labelX1.BackgroundStyle.Class = "";
             this.labelX1.BackgroundStyle.CornerType = eCornerType.Square;
             this.labelX1.Location = new Point(50, 0x45);
@@ -92,7 +92,7 @@ namespace 心智图1._0
             base.Controls.Add(this.labelX2);
             base.Controls.Add(this.Name_show);
             base.Controls.Add(this.labelX1);
-            base.Controls.Add(this.titale);
+            base.Controls.Add(this.title);
             this.DoubleBuffered = true;
             base.Name = "MindMap_nameCard";
             this.Text = "心智图";

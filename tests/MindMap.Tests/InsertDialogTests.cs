@@ -182,14 +182,14 @@ namespace 心智图1._0.Tests
             Environment.SetEnvironmentVariable("MINDMAP_STUB_LOG", log);
             Environment.SetEnvironmentVariable("PATH", Bin() + ":" + Environment.GetEnvironmentVariable("PATH"));
             int width = topic.Width;
-            Answer<MindMap_AddLink>("MindMap_supperLinkToNode_Click", "www.example.com", "buttonX1");
+            Answer<MindMap_AddLink>("MindMap_hyperlinkToNode_Click", "www.example.com", "buttonX1");
             Assert.Equal("http://www.example.com", topic.Link);
             Assert.Equal(LinkType.URL, topic.LinkType);
             Assert.Equal(width + 28, topic.Width);
             Click(topic.X + topic.Width - 10, topic.Y + topic.Height / 2);
 
             Bitmap fileIcon = topic.FileIcon;
-            Answer<MindMap_AddLink>("MindMap_supperLinkToNode_Click", "/tmp/报告.docx", "buttonX1", f => ((RadioButton)Dialogs.Find(f, "radioButton2")).Checked = true);
+            Answer<MindMap_AddLink>("MindMap_hyperlinkToNode_Click", "/tmp/报告.docx", "buttonX1", f => ((RadioButton)Dialogs.Find(f, "radioButton2")).Checked = true);
             Assert.Equal("/tmp/报告.docx", topic.Link);
             Assert.Equal(LinkType.File, topic.LinkType);
             Assert.NotSame(fileIcon, topic.FileIcon);
@@ -211,8 +211,8 @@ namespace 心智图1._0.Tests
         [Fact]
         public void EmptyOrCancelledLinkChangesNothing()
         {
-            Answer<MindMap_AddLink>("MindMap_supperLinkToNode_Click", "  ", "buttonX1");
-            Answer<MindMap_AddLink>("MindMap_supperLinkToNode_Click", "www.example.com", "buttonX2");
+            Answer<MindMap_AddLink>("MindMap_hyperlinkToNode_Click", "  ", "buttonX1");
+            Answer<MindMap_AddLink>("MindMap_hyperlinkToNode_Click", "www.example.com", "buttonX2");
             Assert.Null(topic.Link);
         }
 

@@ -306,7 +306,7 @@ namespace 心智图1._0.Tests
             Press("MindMap_cut");
             Assert.Null(a.Image);
             Select(b);
-            Press("MindMap_parste");
+            Press("MindMap_paste");
             Assert.NotNull(b.Image);
         }
 
@@ -318,7 +318,7 @@ namespace 心智图1._0.Tests
             Press("MindMap_copy");
             Select(pic);
             Assert.Same(pic, Sel);
-            Press("MindMap_parste");
+            Press("MindMap_paste");
             Assert.Empty(pic.Children);
             Press("MindMap_leftExchange");
             Assert.Null(pic.Parents);
@@ -749,7 +749,7 @@ namespace 心智图1._0.Tests
             Assert.Empty(work.Items);
             InsertDialogTests.Pick<MindMap_Gallery>(0);
             Answer("OK");
-            foreach (string b in new[] { "MindMap_parste", "MindMap_upNode", "MindMap_downNode", "buttonItem1", "buttonItem3", "paint_m" })
+            foreach (string b in new[] { "MindMap_paste", "MindMap_upNode", "MindMap_downNode", "buttonItem1", "buttonItem3", "paint_m" })
                 Press(b);
             timer.Stop();
             Assert.Empty(shown);
@@ -773,7 +773,7 @@ namespace 心智图1._0.Tests
             string map = Snapshot(Root);
             foreach (string b in new[] { "cut", "copy", "delete", "flash", "refresh", "parentsNode", "childNode", "upNode", "downNode", "up", "down", "left", "right",
                 "upExchange", "downExchange", "leftExchange", "rightExchange", "seeUp", "seeDown", "seeCenter", "seeNode", "centerForThis", "lockNode",
-                "borderToNode", "supperLinkToNode", "notesToNode", "dataToNode", "linkToNode", "pinyinEditor", "phoneticEditor" })
+                "borderToNode", "hyperlinkToNode", "notesToNode", "dataToNode", "linkToNode", "pinyinEditor", "phoneticEditor" })
                 Press("MindMap_" + b);
             foreach (string b in new[] { "buttonFontBold", "buttonAlignLeft", "删除数据ToolStripMenuItem", "删除笔记ToolStripMenuItem", "删除超链接ToolStripMenuItem",
                 "删除图标MenuItem4", "删除边界ToolStripMenuItem", "删除联系ToolStripMenuItem", "虚线ToolStripMenuItem", "极粗ToolStripMenuItem", "删除节点ToolStripMenuItem" })

@@ -104,7 +104,7 @@ namespace 心智图1._0.Tests
             MindMap_Node mini = w.Get<List<List<MindMap_Node>>>("_mindMap_MiniNode")[0][0];
             MindMap_Relation r = new MindMap_Relation(child, mini) { Message = "因为", RelationColor = Color.Red, LineWidth = 4f };
             w.Get<List<List<MindMap_Relation>>>("_mindMap_Relation")[0].Add(r);
-            child.AddRelction(r);
+            child.AddRelation(r);
         }
 
         static void AssertBuilt(Window w, int page)
@@ -365,7 +365,7 @@ namespace 心智图1._0.Tests
                 Select(w, root.Children[0]);
                 w.Click("MindMap_copy_Click");
                 Select(w, root);
-                w.Click("MindMap_parste_Click");
+                w.Click("MindMap_paste_Click");
                 Assert.Equal(2, root.Children.Count);
                 MindMap_Node pasted = root.Children[1];
                 Assert.NotSame(root.Children[0].Mmm, pasted.Mmm);

@@ -105,7 +105,7 @@ namespace 心智图1._0
         /// <summary>
         /// A null message does nothing and records no history entry.
         /// </summary>
-        private void ParsteNode(MindMap_Node selectednode, MindMap_Message tempnode)
+        private void PasteNode(MindMap_Node selectednode, MindMap_Message tempnode)
         {
             if (tempnode != null)
             {
@@ -184,7 +184,7 @@ namespace 心智图1._0
         /// With a node selected, the picture goes onto that node. Otherwise a picture node is made
         /// at the last selected node's position.
         /// </summary>
-        private void ParsteImage(MindMap_Node selectednode, Bitmap image_temp)
+        private void PasteImage(MindMap_Node selectednode, Bitmap image_temp)
         {
             if (image_temp != null)
             {
@@ -274,7 +274,7 @@ namespace 心智图1._0
                 tb = null;
                 _mindMap_EditMessage = false;
                 // This makes the next paint hand focus back to the canvas's parent.
-                _mindMap_ScheduleKey = true;
+                _mindMap_PaintTakesFocus = true;
             }
         }
 
@@ -285,7 +285,7 @@ namespace 心智图1._0
         /// </summary>
         private void PictureBox_Paint(object sender, PaintEventArgs e)
         {
-            if (_mindMap_ScheduleKey)
+            if (_mindMap_PaintTakesFocus)
             {
                 PictureBox pic = sender as PictureBox;
                 pic.Parent.Focus();
@@ -499,7 +499,7 @@ namespace 心智图1._0
                 }
                 _mindMap_SelectedNode = node;
                 _mindMap_SelectedNode.Selected = true;
-                // The node position is recorded here, and ParsteImage later uses it to place a new
+                // The node position is recorded here, and PasteImage later uses it to place a new
                 // picture node.
                 _mindMap_SelectNodeX = node.X;
                 _mindMap_SelectNodeY = node.Y;
@@ -603,7 +603,7 @@ namespace 心智图1._0
                             _mindMap_Temp.Selected = false;
                             // The relation is removed from the node and from the tab's list, which
                             // Paint draws from. The two lists have to stay in step.
-                            MindMap_Relation mmr = _mindMap_Temp.RemoveRelction(_mindMap_SelectedNode);
+                            MindMap_Relation mmr = _mindMap_Temp.RemoveRelation(_mindMap_SelectedNode);
                             _mindMap_Relation[DrawWork.SelectedDockTab].Remove(mmr);
                             _mindMap_ToRelation = false;
                             _mindMap_RemoveRelation = false;
@@ -615,7 +615,7 @@ namespace 心智图1._0
                         {
                             MindMap_Relation mmr = new MindMap_Relation(_mindMap_Temp, _mindMap_SelectedNode);
                             _mindMap_Relation[DrawWork.SelectedDockTab].Add(mmr);
-                            _mindMap_Temp.AddRelction(mmr);
+                            _mindMap_Temp.AddRelation(mmr);
                             _mindMap_Temp.Selected = false;
                             _mindMap_Temp = null;
                             _mindMap_SelectedNode.Selected = false;
@@ -846,11 +846,11 @@ namespace 心智图1._0
             }
             if (_mindMap_SelectedNode.NodeBorder != null)
             {
-                _mindMap_SelectedNode.AddNoderBorder();
+                _mindMap_SelectedNode.AddNodeBorder();
             }
             else if (CheckNodeBorder(_mindMap_SelectedNode) != null)
             {
-                CheckNodeBorder(_mindMap_SelectedNode).AddNoderBorder();
+                CheckNodeBorder(_mindMap_SelectedNode).AddNodeBorder();
             }
             _mindMap_Canvas[DrawWork.SelectedDockTab].Refresh();
         }

@@ -29,7 +29,7 @@ namespace 心智图1._0
             {
                 if (e.KeyCode == Keys.Space || e.KeyCode == Keys.F12)
                 {
-                    _mindMap_ScheduleKey = false;
+                    _mindMap_PaintTakesFocus = false;
                     tb = new TextBox();
 
                     // Sizes the edit box to the current text as drawn in the topic's font. The
@@ -137,7 +137,7 @@ namespace 心智图1._0
                                 // this checks the new topic's border.
                                 if (_mindMap_SelectedNode.NodeBorder != null)
                                 {
-                                    _mindMap_SelectedNode.AddNoderBorder();
+                                    _mindMap_SelectedNode.AddNodeBorder();
                                 }
                                 _mindMap_Canvas[DrawWork.SelectedDockTab].Refresh();
                             }

@@ -30,18 +30,18 @@ namespace 心智图1._0
 		}
 		void comboFont_ExpandChange(object sender, EventArgs e)
 		{
-			this._mindMap_ScheduleKey = false;
+			this._mindMap_PaintTakesFocus = false;
 		}
 		void comboFontSize_ExpandChange(object sender, EventArgs e)
 		{
-			this._mindMap_ScheduleKey = false;
+			this._mindMap_PaintTakesFocus = false;
 		}
 		void mindMap_help_Click(object sender, EventArgs e)										// 帮助
 		{
 			// 获取到当前程序运行路径
-			string tfloderpath = _mindMap_FilePath + "/help.chm";
+			string helpPath = _mindMap_FilePath + "/help.chm";
 
-			System.Diagnostics.Process.Start("explorer", "\"" + tfloderpath + "\"");
+			System.Diagnostics.Process.Start("explorer", "\"" + helpPath + "\"");
 		}
 		void tbr_TextChanged(object sender, EventArgs e)
 		{
@@ -67,7 +67,7 @@ namespace 心智图1._0
 				txt.Dispose();
 				this._mindMap_selectRelation.Message = txt.Text;
 				this.tbr = null;
-				this._mindMap_ScheduleKey = true;
+				this._mindMap_PaintTakesFocus = true;
 			}
 
 		}
@@ -127,7 +127,7 @@ namespace 心智图1._0
 		void 删除节点ToolStripMenuItem_Click(object sender, EventArgs e)				// 删除联系
 		{
 			if (this._mindMap_selectR && this._mindMap_selectRelation != null) {
-				this._mindMap_selectRelation.Start.RemoveRelction(this._mindMap_selectRelation.End);
+				this._mindMap_selectRelation.Start.RemoveRelation(this._mindMap_selectRelation.End);
 				this._mindMap_Relation[this.DrawWork.SelectedDockTab].Remove(this._mindMap_selectRelation);
 				this._mindMap_selectRelation = null;
 				this._mindMap_Canvas[this.DrawWork.SelectedDockTab].Refresh();
@@ -153,7 +153,7 @@ void my_name_Click(object sender, EventArgs e)									// 我的名片
 {
 	if (MindMap_Stream.GetNameCard().Equals("")) {						// 名片没有登录
 		if (MindMap_Stream.InterOpen()) {										// 有网络连接
-			this._mindMap_ScheduleKey = false;
+			this._mindMap_PaintTakesFocus = false;
 			MindMap_Login login = new MindMap_Login();
 			login.Show();
 		} else {																	// 没有网络连接
@@ -161,7 +161,7 @@ void my_name_Click(object sender, EventArgs e)									// 我的名片
 		}
 	} else {															// 已登录		
 		if (MindMap_Stream.InterOpen()) {										// 有网络连接
-			this._mindMap_ScheduleKey = false;
+			this._mindMap_PaintTakesFocus = false;
 			MindMap_nameCard nameCard = new MindMap_nameCard();
 			nameCard.Show();
 		} else {
@@ -174,7 +174,7 @@ void buttonItem61_Click(object sender, EventArgs e)
 {
 	string user = MindMap_Stream.GetNameCard();
 	if (user != null && !user.Equals("")) {
-		this._mindMap_ScheduleKey = false;
+		this._mindMap_PaintTakesFocus = false;
 		MindMap_Upload upload = new MindMap_Upload();
 		upload.Show();
 	}
@@ -191,7 +191,7 @@ void buttonItem66_Click_1(object sender, EventArgs e)
 {
 
 	if (MindMap_Stream.InterOpen()) {										// 有网络连接
-		this._mindMap_ScheduleKey = false;
+		this._mindMap_PaintTakesFocus = false;
 		MindMap_Login login = new MindMap_Login();
 		login.Show();
 	} else {

@@ -385,7 +385,7 @@ namespace 心智图1._0
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void MindMap_supperLinkToNode_Click(object sender, EventArgs e)
+        private void MindMap_hyperlinkToNode_Click(object sender, EventArgs e)
         {
             if (this._mindMap_SelectedNode != null && !_mindMap_SelectedNode.Locked)
             {
@@ -623,7 +623,7 @@ namespace 心智图1._0
                 tbr.Focus();
                 tbr.Show();
                 tbr.SelectAll();
-                _mindMap_ScheduleKey = false;
+                _mindMap_PaintTakesFocus = false;
             }
             else
             {
@@ -656,7 +656,7 @@ namespace 心智图1._0
                         isSelected = false;
 
                         _mindMap_Canvas[DrawWork.SelectedDockTab].Refresh();
-                        _mindMap_ScheduleKey = false;
+                        _mindMap_PaintTakesFocus = false;
 
                         this.tb = new TextBox();
                         System.Drawing.Size s = (_mindMap_Measure.MeasureString(_mindMap_SelectedNode.Mmm.Word, _mindMap_SelectedNode.Font)).ToSize();
@@ -878,7 +878,7 @@ namespace 心智图1._0
                 // Only the face changes; size and style are taken from the node's current font.
                 _mindMap_SelectedNode.ChangeFont(new Font((temp.Text), _mindMap_SelectedNode.Font.Size, _mindMap_SelectedNode.Font.Style));
                 _mindMap_Canvas[DrawWork.SelectedDockTab].Refresh();
-                _mindMap_ScheduleKey = true;
+                _mindMap_PaintTakesFocus = true;
             }
         }
         private void comboFontSize_SelectedIndexChanged(object sender, EventArgs e)
@@ -893,7 +893,7 @@ namespace 心智图1._0
                     _mindMap_SelectedNode.ChangeFont(new Font(_mindMap_SelectedNode.Font.Name, Convert.ToInt32(select.Text), _mindMap_SelectedNode.Font.Style));
                 }
                 _mindMap_Canvas[DrawWork.SelectedDockTab].Refresh();
-                _mindMap_ScheduleKey = true;
+                _mindMap_PaintTakesFocus = true;
             }
         }
         /// <summary>
@@ -906,10 +906,10 @@ namespace 心智图1._0
         {
             if (_mindMap_SelectedNode != null && !_mindMap_SelectedNode.Locked)
             {
-                _mindMap_ScheduleKey = false;
+                _mindMap_PaintTakesFocus = false;
                 DevComponents.DotNetBar.ColorPickerDropDown temp = sender as DevComponents.DotNetBar.ColorPickerDropDown;
                 this._mindMap_SelectedNode.ChangeFontColor(temp.SelectedColor);
-                _mindMap_ScheduleKey = false;
+                _mindMap_PaintTakesFocus = false;
             }
             // The refresh runs even with no node selected, so a tab must be open.
             _mindMap_Canvas[DrawWork.SelectedDockTab].Refresh();

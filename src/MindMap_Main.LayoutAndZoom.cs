@@ -34,7 +34,7 @@ namespace 心智图1._0
         {
             if (_mindMap_SelectedNode != null && !_mindMap_SelectedNode.Locked)
             {
-                _mindMap_ScheduleKey = false;
+                _mindMap_PaintTakesFocus = false;
                 DevComponents.DotNetBar.ButtonItem buttonItem = sender as DevComponents.DotNetBar.ButtonItem;
                 buttonItem.Checked = true;
                 // Only the clicked alignment button stays checked, and the other two are cleared.
@@ -56,7 +56,7 @@ namespace 心智图1._0
                     buttonAlignLeft.Checked = false;
                     buttonAlignCenter.Checked = false;
                 }
-                _mindMap_ScheduleKey = false;
+                _mindMap_PaintTakesFocus = false;
             }
         }
 
@@ -117,12 +117,12 @@ namespace 心智图1._0
 
         private void MindMap_schedule_Click(object sender, EventArgs e)
         {
-            _mindMap_ScheduleKey = false;
-            // _mindMap_ScheduleKey stays false for as long as the modal calendar is open. It is
+            _mindMap_PaintTakesFocus = false;
+            // _mindMap_PaintTakesFocus stays false for as long as the modal calendar is open. It is
             // set back only after ShowDialog returns.
             Calendar.Calender calender = new Calendar.Calender();
             calender.ShowDialog();
-            _mindMap_ScheduleKey = true;
+            _mindMap_PaintTakesFocus = true;
         }
         #endregion
 
@@ -640,7 +640,7 @@ namespace 心智图1._0
         {
             if (_mindMap_SelectedNode != null)
             {
-                _mindMap_SelectedNode.AddNoderBorder();
+                _mindMap_SelectedNode.AddNodeBorder();
                 _mindMap_Canvas[DrawWork.SelectedDockTab].Refresh();
             }
         }
@@ -735,7 +735,7 @@ namespace 心智图1._0
         {
             if (tree.NodeBorder != null)
             {
-                tree.AddNoderBorder();
+                tree.AddNodeBorder();
             }
             if (tree.HasChildren())
             {
