@@ -213,9 +213,9 @@ namespace 心智图1._0
                 }
             }
             pointArray[pointTops.Count] = pointTops[pointTops.Count - 1];
-            Point tempPointtmp = pointTops[pointTops.Count - 2];
+            Point pointTop = pointTops[pointTops.Count - 2];
             Point pointBottom = pointBottoms[0];
-            System.Console.WriteLine("" + tempPointtmp + "--------" + pointBottom);
+            System.Console.WriteLine("" + pointTop + "--------" + pointBottom);
             graphics.DrawLine(pen, pointBottoms[0], pointTops[pointTops.Count - 2]);
             for (int j = 0; j < pointBottoms.Count; j++)
             {

@@ -115,7 +115,7 @@ namespace 心智图1._0
 
 		private void LoadTree()
 		{
-			foreach (SuperTabItem current in this.superTabControl1.Tabs)
+			foreach (SuperTabItem tab in this.superTabControl1.Tabs)
 			{
 				AdvTree advTree = new AdvTree();
 				advTree.Dock = DockStyle.Fill;
@@ -134,9 +134,9 @@ namespace 心智图1._0
 				advTree.Font = new Font("宋体", 9f, FontStyle.Regular);
 				// The folder is the library path plus the tab's text, so each tab's caption must
 				// match a subject folder name under Image\学科图片.
-				advTree.Nodes.Add(MindMap_Stream.GetFileName(new DirectoryInfo(this.path + "/Image/学科图片/" + current.Text), new Bitmap(this.path + "/Image/d.png")));
+				advTree.Nodes.Add(MindMap_Stream.GetFileName(new DirectoryInfo(this.path + "/Image/学科图片/" + tab.Text), new Bitmap(this.path + "/Image/d.png")));
 				advTree.NodeClick += new TreeNodeMouseEventHandler(this.at_NodeClick);
-				current.AttachedControl.Controls.Add(advTree);
+				tab.AttachedControl.Controls.Add(advTree);
 			}
 		}
 
@@ -173,19 +173,19 @@ namespace 心智图1._0
 					buttonItem.Checked = false;
 				}
 			}
-			ButtonItem buttonItem2 = sender as ButtonItem;
-			if (buttonItem2 == null)
+			ButtonItem picked = sender as ButtonItem;
+			if (picked == null)
 			{
 				return;
 			}
-			buttonItem2.Checked = true;
-			this.filename = buttonItem2.Name;
+			picked.Checked = true;
+			this.filename = picked.Name;
 		}
 
-		private void LoadImage(Node _sender)
+		private void LoadImage(Node folder)
 		{
-			List<Bitmap> image = MindMap_Stream.GetImage(_sender.Name);
-			int num = 0;
+			List<Bitmap> image = MindMap_Stream.GetImage(folder.Name);
+			int imageIndex = 0;
 			// Rows hold five thumbnails each; Count / 5 + 1 rows are built, so 12 images give 3
 			// rows (5, 5, 2), and 10 images or 0 images leave an empty last row.
 			for (int i = 0; i < image.Count / 5 + 1; i++)
@@ -194,18 +194,18 @@ namespace 心智图1._0
 				for (int j = 0; j < 5; j++)
 				{
 					// Stops the final, partly filled row once every image is placed.
-					if (num == image.Count)
+					if (imageIndex == image.Count)
 					{
 						break;
 					}
 					ButtonItem buttonItem = new ButtonItem();
-					buttonItem.Image = image[num];
+					buttonItem.Image = image[imageIndex];
 					buttonItem.ImageFixedSize = new Size(80, 80);
 					// The Tag string becomes the button's Name, which is what Filename returns
 					// after a pick.
-					buttonItem.Name = (image[num].Tag as string);
+					buttonItem.Name = (image[imageIndex].Tag as string);
 					itemContainer.SubItems.Add(buttonItem);
-					num++;
+					imageIndex++;
 				}
 				this.itemPanel1.Items.Add(itemContainer);
 			}
