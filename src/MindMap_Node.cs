@@ -406,8 +406,7 @@ namespace 心智图1._0
                 SizeF siz =  Graphics.FromImage(new Bitmap(1, 1)).MeasureString("子出题", Font);
                 Size wordSize = siz.ToSize();
 
-                Bitmap img = Equation;
-                return img;
+                return Equation;
             }
             else
             {
@@ -953,18 +952,18 @@ namespace 心智图1._0
         /// <returns></returns>
         private int GetNodeBorderHeight(MindMap_Node selectednode, MindMap_Node h, MindMap_Node l)
         {
-            MindMap_Node thigth=null;
+            MindMap_Node top=null;
             if (h.Y < selectednode.Y)
             {
-                thigth = h;
+                top = h;
             }
             else if (selectednode.Y > l.Y)
             {
-                thigth = l;
+                top = l;
             }
             else
             {
-                thigth = selectednode;
+                top = selectednode;
             }
             MindMap_Node tdown=null;
             if (h.Y > selectednode.Y)
@@ -979,7 +978,7 @@ namespace 心智图1._0
             {
                 tdown = selectednode;
             }
-            return tdown.Y + tdown.Height - thigth.Y;
+            return tdown.Y + tdown.Height - top.Y;
         }
         /// <summary>
         /// 获取节点边界的宽度
@@ -1051,20 +1050,20 @@ namespace 心智图1._0
         /// <returns></returns>
         private int GetNodeBorderY(MindMap_Node selectednode, MindMap_Node h, MindMap_Node l)
         {
-            MindMap_Node thigth = null;
+            MindMap_Node top = null;
             if (h.Y < selectednode.Y)
             {
-                thigth = h;
+                top = h;
             }
             else if (selectednode.Y > l.Y)
             {
-                thigth = l;
+                top = l;
             }
             else
             {
-                thigth = selectednode;
+                top = selectednode;
             }
-            return thigth.Y;
+            return top.Y;
         }
         #endregion
         #region 绘制节点
@@ -1605,8 +1604,7 @@ namespace 心智图1._0
         public MindMap_Node Copy()
         {
             // The copy is built from a copied message tree and has no parent.
-            MindMap_Node n = new MindMap_Node(CopyMessage(this.Mmm));
-            return n;
+            return new MindMap_Node(CopyMessage(this.Mmm));
         }
         /// <summary>
         /// 复制节点属性
@@ -1621,8 +1619,8 @@ namespace 心智图1._0
             PropertyInfo[] ps = message.GetType().GetProperties();
             for (int i = 0; i < ps.Length; i++)
             {
-                object _value=ps[i].GetValue(m, null);
-                message.GetType().GetProperty(ps[i].Name).SetValue(message,_value, null);
+                object value=ps[i].GetValue(m, null);
+                message.GetType().GetProperty(ps[i].Name).SetValue(message,value, null);
             }
             foreach(MindMap_Message child in m.Children)
             {
@@ -1724,8 +1722,8 @@ namespace 心智图1._0
             BorderX = GetNodeBorderX(this, tempLeft, tempRight) - X;
             BorderY = GetNodeBorderY(this, tempHeight, tempLow) - Y;
             int width = Math.Abs(tempRight.X + tempRight.Width - tempLeft.X);
-            int higth = GetNodeBorderHeight(this, tempHeight, tempLow);
-            Bitmap border = new Bitmap(width + 4, higth + 4);
+            int height = GetNodeBorderHeight(this, tempHeight, tempLow);
+            Bitmap border = new Bitmap(width + 4, height + 4);
                 Graphics g = Graphics.FromImage(border);
                 Pen p = new Pen(Color.Black, 2);
                 p.DashStyle = DashStyle.Dash;
