@@ -22,9 +22,9 @@ namespace 心智图1._0
             node.Locked = true;
             if (node.HasChildren())
             {
-                foreach (MindMap_Node children in node.Children)
+                foreach (MindMap_Node child in node.Children)
                 {
-                    LockNode(children);
+                    LockNode(child);
                 }
             }
         }
@@ -37,9 +37,9 @@ namespace 心智图1._0
             node.Locked = false;
             if (node.HasChildren())
             {
-                foreach (MindMap_Node children in node.Children)
+                foreach (MindMap_Node child in node.Children)
                 {
-                    UnLockNode(children);
+                    UnLockNode(child);
                 }
             }
         }
@@ -50,12 +50,12 @@ namespace 心智图1._0
         /// </summary>
         private List<MindMap_Node> CopyList(List<MindMap_Node> ls)
         {
-            List<MindMap_Node> temp = new List<MindMap_Node>();
+            List<MindMap_Node> copy = new List<MindMap_Node>();
             foreach (MindMap_Node item in ls)
             {
-                temp.Add(item);
+                copy.Add(item);
             }
-            return temp;
+            return copy;
         }
 
         /// <summary>
@@ -86,9 +86,9 @@ namespace 心智图1._0
             InHistory();
             // The clipboard format is named after MindMap_Message's full type name. Pasting has to
             // read the same format name or it finds nothing.
-            DataFormats.Format cus = DataFormats.GetFormat(typeof(MindMap_Message).FullName);
+            DataFormats.Format format = DataFormats.GetFormat(typeof(MindMap_Message).FullName);
             System.Windows.Forms.IDataObject data = new System.Windows.Forms.DataObject();
-            data.SetData(cus.Name, false, node.Mmm);
+            data.SetData(format.Name, false, node.Mmm);
             System.Windows.Forms.Clipboard.SetDataObject(data, false);
             if (node.Type == MindMap_Type.Mini)
             {
@@ -105,14 +105,14 @@ namespace 心智图1._0
         /// <summary>
         /// A null message does nothing and records no history entry.
         /// </summary>
-        private void PasteNode(MindMap_Node selectednode, MindMap_Message tempnode)
+        private void PasteNode(MindMap_Node selectednode, MindMap_Message message)
         {
-            if (tempnode != null)
+            if (message != null)
             {
                 InHistory();
                 // The pasted node is built from the message object, and ChangeBorder(null) runs
                 // before any branch. Only the floating case assigns a border image afterwards.
-                MindMap_Node mmn = new MindMap_Node(tempnode);
+                MindMap_Node mmn = new MindMap_Node(message);
                 mmn.ChangeBorder(null);
                 if (selectednode != null && !selectednode.Locked)
                 {

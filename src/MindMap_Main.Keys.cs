@@ -34,12 +34,12 @@ namespace 心智图1._0
 
                     // Sizes the edit box to the current text as drawn in the topic's font. The
                     // 1x1 bitmap of _mindMap_Measure only supplies a Graphics to measure with.
-                    Size inpacesize = _mindMap_Measure.MeasureString(_mindMap_SelectedNode.Mmm.Word, _mindMap_SelectedNode.Font).ToSize();
+                    Size textSize = _mindMap_Measure.MeasureString(_mindMap_SelectedNode.Mmm.Word, _mindMap_SelectedNode.Font).ToSize();
                     // When the text measures zero in both directions, the box falls back to 20x20
                     // so it still has a visible size.
-                    if (inpacesize.Height != 0 || inpacesize.Width != 0)
+                    if (textSize.Height != 0 || textSize.Width != 0)
                     {
-                        tb.Size = inpacesize;
+                        tb.Size = textSize;
                     }
                     else
                     {

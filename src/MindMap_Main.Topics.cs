@@ -53,12 +53,12 @@ namespace 心智图1._0
             }
             if (tree.Show && tree.Children.Count != 0 && tree.ShowChildren)
             {
-                foreach (MindMap_Node a in tree.Children)
+                foreach (MindMap_Node child in tree.Children)
                 {
-                    MindMap_Node b = this.selectNode(x, y, a);
-                    if (b != null)
+                    MindMap_Node hit = this.selectNode(x, y, child);
+                    if (hit != null)
                     {
-                        return b;
+                        return hit;
                     }
                 }
             }
@@ -75,12 +75,12 @@ namespace 心智图1._0
             {
                 if (node.HasChildren())
                 {
-                    foreach (MindMap_Node a in node.Children)
+                    foreach (MindMap_Node child in node.Children)
                     {
                         // Each child is shifted by the parent's delta, taken from the parent's old
                         // position, so the parent must move only after this loop. A parent moved
                         // from (100,50) to (130,60) sends a child at (200,40) to (230,50).
-                        this.MoveNodes(a.X + (x - node.X), a.Y + (y - node.Y), a);
+                        this.MoveNodes(child.X + (x - node.X), child.Y + (y - node.Y), child);
                     }
                 }
                 node.MoveNode(x, y);
@@ -95,8 +95,7 @@ namespace 心智图1._0
             {
                 return;
             }
-            MindMap_Node child = null;
-            child = new MindMap_Node("子主题", 0, 0, MindMap_Type.Child);
+            MindMap_Node child = new MindMap_Node("子主题", 0, 0, MindMap_Type.Child);
             // Further children line up under the last one, 10 below its bottom, so a last child at
             // Y 100 with height 20 gives Y 130. A first child goes 30 to the right when the
             // selected topic lies right of the midpoint of the topic getCenter returns, else 30 to
@@ -490,8 +489,7 @@ namespace 心智图1._0
         {
             if (_mindMap_SelectedNode != null && _mindMap_SelectedNode.Type != MindMap_Type.Line && _mindMap_SelectedNode.Type != MindMap_Type.Mini && !_mindMap_SelectedNode.Locked)
             {
-                MindMap_Node child = null;
-                child = new MindMap_Node("子主题", _mindMap_SelectedNode.X, 0, MindMap_Type.Father);
+                MindMap_Node child = new MindMap_Node("子主题", _mindMap_SelectedNode.X, 0, MindMap_Type.Father);
                 MindMap_Node parent = _mindMap_SelectedNode.Parents;
 
                 // A Father topic gets a Father sibling coloured by sibling count. Any other topic
@@ -616,13 +614,13 @@ namespace 心智图1._0
         /// 碰撞检测
         /// </summary>
         /// <param name="allnode">节点</param>
-        /// <param name="d">判断标志</param>
+        /// <param name="direction">判断标志</param>
         /// <returns></returns>
-        private bool Collision(MindMap_Node allnode, char d)
+        private bool Collision(MindMap_Node allnode, char direction)
         {
             // Tests the selected topic against this topic, then its subtree, stopping at the first
             // hit. The selected topic's own subtree is not descended into.
-            if (_mindMap_SelectedNode.CollisionNode(allnode, d))
+            if (_mindMap_SelectedNode.CollisionNode(allnode, direction))
             {
                 return true;
             }
@@ -632,7 +630,7 @@ namespace 心智图1._0
                 {
                     if (!(node == _mindMap_SelectedNode))
                     {
-                        if (this.Collision(node, d))
+                        if (this.Collision(node, direction))
                         {
                             return true;
                         }
