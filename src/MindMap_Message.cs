@@ -262,9 +262,6 @@ namespace 心智图1._0
             }
         }
 
-        /// <summary>
-        /// Property name begins with an underscore.
-        /// </summary>
         public string Link
         {
             get
