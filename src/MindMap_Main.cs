@@ -437,9 +437,8 @@ namespace 心智图1._0
             //将新建的节点加入画布
             NewDock(_node);
             // The tab title is the file name without folder and extension: "C:\maps\plan.ixzt" gives "plan".
-            string _tempName=_fileName;
-            _tempName = System.IO.Path.GetFileNameWithoutExtension(_tempName);
-            ((BaseItem)DrawWork.SelectedDockContainerItem).Text = _tempName;
+            string _tempName = System.IO.Path.GetFileNameWithoutExtension(_fileName);
+            DrawWork.SelectedDockContainerItem.Text = _tempName;
             _mindMap_Name.Add(_fileName);
             //初始化
             foreach (MindMap_Message mess in _map.Mini)//收缩
