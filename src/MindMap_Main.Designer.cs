@@ -1103,8 +1103,8 @@ namespace 心智图1._0
 
                     if (_mindMap_SelectedNode.Type == MindMap_Type.Father && _mindMap_Dkey != 'C')
                     {
-                        int xx = _mindMap_SelectedNode.Parents.X + _mindMap_SelectedNode.Parents.Width / 2;
-                        if ((_mindMap_Dkey == 'R' && e.X < xx) || (_mindMap_Dkey == 'L' && e.X > xx))
+                        int parentCenterX = _mindMap_SelectedNode.Parents.X + _mindMap_SelectedNode.Parents.Width / 2;
+                        if ((_mindMap_Dkey == 'R' && e.X < parentCenterX) || (_mindMap_Dkey == 'L' && e.X > parentCenterX))
                         {
                             foreach (MindMap_Node cNode in _mindMap_SelectedNode.Children)
                             {
@@ -1163,8 +1163,8 @@ namespace 心智图1._0
             Bitmap file = new Bitmap(_mindMap_FilePath + "/Image/CenterImage/" + cl.ImageFileName);
             Bitmap image = new Bitmap(file, 110, 88);
             file.Dispose();
-            MindMap_Node tempMMN = new MindMap_Node("中心主题", image, 0, 0);
-            NewDock(tempMMN);
+            MindMap_Node centerNode = new MindMap_Node("中心主题", image, 0, 0);
+            NewDock(centerNode);
             _mindMap_Name.Add("temp" + DrawWork.Items.Count + ".ixzt");
             for(int i = 0; i < 2; i++)
             {
@@ -1190,8 +1190,8 @@ namespace 心智图1._0
         {
             if(_mindMap_SelectedNode == null && DrawWork.SelectedDockTab >= 0){
                 this.InHistory();
-                MindMap_Node _mindMap_Temp = new MindMap_Node("迷你主题", _mindMap_MouseX, _mindMap_MouseY, MindMap_Type.Mini);
-                _mindMap_MiniNode[DrawWork.SelectedDockTab].Add(_mindMap_Temp);
+                MindMap_Node miniNode = new MindMap_Node("迷你主题", _mindMap_MouseX, _mindMap_MouseY, MindMap_Type.Mini);
+                _mindMap_MiniNode[DrawWork.SelectedDockTab].Add(miniNode);
                 _mindMap_Canvas[DrawWork.SelectedDockTab].Refresh();
             }
         }
@@ -1460,29 +1460,29 @@ namespace 心智图1._0
                 MindMap_Node gparents = parents.Parents;
                 int X = _mindMap_SelectedNode.X;
                 int Y = _mindMap_SelectedNode.Y;
-                List<MindMap_Node> temp = new List<MindMap_Node>();
+                List<MindMap_Node> children = new List<MindMap_Node>();
                 foreach (MindMap_Node child in _mindMap_SelectedNode.Children)
                 {
-                    temp.Add(child);
+                    children.Add(child);
                 }
                 _mindMap_SelectedNode.ClearChildren();
-                foreach (MindMap_Node tempa in parents.Children)
+                foreach (MindMap_Node sibling in parents.Children)
                 {
-                    if (tempa == _mindMap_SelectedNode)
+                    if (sibling == _mindMap_SelectedNode)
                     {
                         _mindMap_SelectedNode.AddChildren(parents);
                     }
                     else
                     {
-                        _mindMap_SelectedNode.AddChildren(tempa);
-                        tempa.AddParents(_mindMap_SelectedNode);
+                        _mindMap_SelectedNode.AddChildren(sibling);
+                        sibling.AddParents(_mindMap_SelectedNode);
                     }
                 }
                 parents.ClearChildren();
-                foreach (MindMap_Node tempb in temp)
+                foreach (MindMap_Node child in children)
                 {
-                    parents.AddChildren(tempb);
-                    tempb.AddParents(parents);
+                    parents.AddChildren(child);
+                    child.AddParents(parents);
                 }
                 parents.AddParents(_mindMap_SelectedNode);
                 _mindMap_SelectedNode.AddParents(gparents);
@@ -1531,23 +1531,22 @@ namespace 心智图1._0
             }
             MindMap_Stream.saveList(fileName, _mindMap_FilePath + "/logfile/logfile.zl");
             this.LoadRecentList();
-            MindMap_Map temp = MindMap_Stream.openMap(fileName);
-            if (temp == null)
+            MindMap_Map map = MindMap_Stream.openMap(fileName);
+            if (map == null)
             {
                 return;
             }
-            MindMap_Node tempTree = new MindMap_Node(temp.Tree);
-            this.NewDock(tempTree);
-            string tempstr = fileName;
-            tempstr = System.IO.Path.GetFileNameWithoutExtension(tempstr);
-            DrawWork.SelectedDockContainerItem.Text = tempstr;
+            MindMap_Node tree = new MindMap_Node(map.Tree);
+            this.NewDock(tree);
+            string title = System.IO.Path.GetFileNameWithoutExtension(fileName);
+            DrawWork.SelectedDockContainerItem.Text = title;
             this._mindMap_Name.Add(fileName);
-            foreach (MindMap_Message temptree in temp.Mini)
+            foreach (MindMap_Message message in map.Mini)
             {
-                _mindMap_MiniNode[_mindMap_MiniNode.Count - 1].Add(new MindMap_Node(temptree));
+                _mindMap_MiniNode[_mindMap_MiniNode.Count - 1].Add(new MindMap_Node(message));
             }
             _mindMap_Relation.RemoveAt(_mindMap_Relation.Count - 1);
-            _mindMap_Relation.Add(temp.Relation);
+            _mindMap_Relation.Add(map.Relation);
             for (int i = 0; i < 2; i++)
             {
                 this.HToCenter();
@@ -1684,9 +1683,9 @@ namespace 心智图1._0
         {
             if (tb != null && tb.Visible)
             {
-                IDataObject sss = new DataObject();
-                sss.SetData(DataFormats.Text,false,tb.SelectedText);
-                Clipboard.SetDataObject(sss,false);
+                IDataObject dataObject = new DataObject();
+                dataObject.SetData(DataFormats.Text,false,tb.SelectedText);
+                Clipboard.SetDataObject(dataObject,false);
                 tb.SelectedText = "";
                 return;
             }
@@ -1708,9 +1707,9 @@ namespace 心智图1._0
         {
             if (tb != null && tb.Visible)
             {
-                IDataObject sss = new DataObject();
-                sss.SetData(DataFormats.Text,false,tb.SelectedText);
-                Clipboard.SetDataObject(sss,false);
+                IDataObject dataObject = new DataObject();
+                dataObject.SetData(DataFormats.Text,false,tb.SelectedText);
+                Clipboard.SetDataObject(dataObject,false);
                 return;
             }
             if (DrawWork.SelectedDockTab >= 0 && _mindMap_SelectedNode != null && _mindMap_SelectedNode.Mmm.BackGroundImage == null && !_mindMap_SelectedNode.Locked)
@@ -1729,8 +1728,8 @@ namespace 心智图1._0
             if(tb != null && tb.Visible){
                 IDataObject dataObject = Clipboard.GetDataObject();
                   // 判断格式是不是我们需要的
-                string temp = dataObject.GetData(DataFormats.Text) as string;
-                if (temp != null && !temp.Equals("")) {
+                string text = dataObject.GetData(DataFormats.Text) as string;
+                if (text != null && !text.Equals("")) {
                     tb.Paste();
                     return;
                 }
@@ -1743,23 +1742,23 @@ namespace 心智图1._0
                 }
                 if (DrawWork.SelectedDockTab >= 0 && (_mindMap_SelectedNode == null || _mindMap_SelectedNode.Type != MindMap_Type.Image))
                 {
-                    MindMap_Message tempa = null;
-                    Bitmap tempb = null;
+                    MindMap_Message message = null;
+                    Bitmap image = null;
                     IDataObject dataObject = Clipboard.GetDataObject();
                     // 判断格式是不是我们需要的
                     if (dataObject.GetDataPresent(typeof(MindMap_Message).FullName))
                     {
-                        tempa = dataObject.GetData(typeof(MindMap_Message).FullName) as MindMap_Message;
-                        if ((_mindMap_SelectedNode != null && tempa.Type != MindMap_Type.Father && tempa.Type != MindMap_Type.Child) || (_mindMap_SelectedNode == null && (tempa.Type == MindMap_Type.Father || tempa.Type == MindMap_Type.Child)))
+                        message = dataObject.GetData(typeof(MindMap_Message).FullName) as MindMap_Message;
+                        if ((_mindMap_SelectedNode != null && message.Type != MindMap_Type.Father && message.Type != MindMap_Type.Child) || (_mindMap_SelectedNode == null && (message.Type == MindMap_Type.Father || message.Type == MindMap_Type.Child)))
                         {
                             return;
                         }
-                        this.PasteNode(_mindMap_SelectedNode, tempa);
+                        this.PasteNode(_mindMap_SelectedNode, message);
                     }
                     else if (dataObject.GetDataPresent(typeof(Bitmap).FullName))
                     {
-                        tempb = dataObject.GetData(typeof(Bitmap).FullName) as Bitmap;
-                        this.PasteImage(_mindMap_SelectedNode, tempb);
+                        image = dataObject.GetData(typeof(Bitmap).FullName) as Bitmap;
+                        this.PasteImage(_mindMap_SelectedNode, image);
                     }
                     if(_mindMap_SelectedNode != null && _mindMap_SelectedNode.NodeBorder != null){
                         _mindMap_SelectedNode.AddNodeBorder();
