@@ -74,9 +74,9 @@ namespace 心智图1._0
 		void 颜色ToolStripMenuItem_Click(object sender, EventArgs e)									// 关系线颜色
 		{
 			if (this._mindMap_selectR && this._mindMap_selectRelation != null) {
-				ColorDialog mindmap_clorchange = new ColorDialog();
-				if (mindmap_clorchange.ShowDialog() == DialogResult.OK) {
-					this._mindMap_selectRelation.RelationColor = mindmap_clorchange.Color;
+				ColorDialog colorDialog = new ColorDialog();
+				if (colorDialog.ShowDialog() == DialogResult.OK) {
+					this._mindMap_selectRelation.RelationColor = colorDialog.Color;
 				}
 			}
 		}
@@ -343,8 +343,8 @@ private bool parseNameValue(String strSrc, ref Hashtable nameValue)
     {
         return false;
     }
-    string[] seperator = { "[zjh]" };
-	string[] strList = strSrc.Split(seperator, StringSplitOptions.RemoveEmptyEntries);
+    string[] separator = { "[zjh]" };
+	string[] strList = strSrc.Split(separator, StringSplitOptions.RemoveEmptyEntries);
 	for (int i = 0; i < strList.Length; ++i)
 	{
 		if(strList[i].Length < 1)
