@@ -120,8 +120,8 @@ namespace 心智图1._0
             _mindMap_PaintTakesFocus = false;
             // _mindMap_PaintTakesFocus stays false for as long as the modal calendar is open. It is
             // set back only after ShowDialog returns.
-            Calendar.Calender calender = new Calendar.Calender();
-            calender.ShowDialog();
+            Calendar.Calender calendar = new Calendar.Calender();
+            calendar.ShowDialog();
             _mindMap_PaintTakesFocus = true;
         }
         #endregion
@@ -172,8 +172,8 @@ namespace 心智图1._0
             int totalHeightL = 0;
             for (int i = 0; i < listL.Count; i++)
             {
-                MindMap_Node tempNode1 = listL[i];
-                totalHeightL += calculateScope(tempNode1, 30);
+                MindMap_Node branch = listL[i];
+                totalHeightL += calculateScope(branch, 30);
             }
             // The block of left branches is centred on the main node and raised a further 30.
             // Example: two leaves of height 20 have scope 50 each, total 100, so with center.Y =
@@ -184,22 +184,22 @@ namespace 心智图1._0
             // this.
             for (int i = listL.Count - 1; i >= 0; i--)
             {
-                MindMap_Node tempNode2 = listL[i];
-                int temp = calculateScope(tempNode2, 30);
-                if (tempNode2.Children.Count > 0)
+                MindMap_Node branch = listL[i];
+                int scope = calculateScope(branch, 30);
+                if (branch.Children.Count > 0)
                 {
                     // A branch with children is placed near the middle of its slot and then its
                     // own subtree is laid out from that new position.
-                    tempNode2.MoveNode(main_Node.X - tempNode2.Width - 30, Y + temp / 2 - tempNode2.Height + 30);
-                    layoutChildrenNode(tempNode2);
+                    branch.MoveNode(main_Node.X - branch.Width - 30, Y + scope / 2 - branch.Height + 30);
+                    layoutChildrenNode(branch);
                 }
                 else
                 {
                     // A leaf sits at the bottom of its slot. Continuing the example, the first
                     // leaf goes to 120 + 50 - 20 = 150 and Y advances to 170.
-                    tempNode2.MoveNode(main_Node.X - tempNode2.Width - 30, Y + temp - tempNode2.Height);
+                    branch.MoveNode(main_Node.X - branch.Width - 30, Y + scope - branch.Height);
                 }
-                Y += temp;
+                Y += scope;
             }
 
             int totalHeightR = 0;
@@ -211,18 +211,18 @@ namespace 心智图1._0
             Y = center.Y - totalHeightR / 2 - 30;
             for (int i = 0; i < listR.Count; i++)
             {
-                MindMap_Node tempNode2 = listR[i];
-                int temp = calculateScope(tempNode2, 30);
-                if (tempNode2.Children.Count > 0)
+                MindMap_Node branch = listR[i];
+                int scope = calculateScope(branch, 30);
+                if (branch.Children.Count > 0)
                 {
-                    tempNode2.MoveNode(main_Node.X + main_Node.Width + 30, Y + temp / 2 - tempNode2.Height + 30);
-                    layoutChildrenNode(tempNode2);
+                    branch.MoveNode(main_Node.X + main_Node.Width + 30, Y + scope / 2 - branch.Height + 30);
+                    layoutChildrenNode(branch);
                 }
                 else
                 {
-                    tempNode2.MoveNode(main_Node.X + main_Node.Width + 30, Y + temp - tempNode2.Height);
+                    branch.MoveNode(main_Node.X + main_Node.Width + 30, Y + scope - branch.Height);
                 }
-                Y += temp;
+                Y += scope;
             }
         }
 
@@ -311,9 +311,9 @@ namespace 心智图1._0
             // in every case.
             if (_mindMap_SelectedNode != null && _mindMap_SelectedNode.Type != MindMap_Type.Icon && _mindMap_SelectedNode.Type != MindMap_Type.Image)
             {
-                SpellForm spellFrom = new SpellForm(_mindMap_SelectedNode.Mmm.Word, _mindMap_SelectedNode.Mmm.Font);
-                spellFrom.spellBitMap += new SpellForm.SpellBitMap(saveToMain);
-                spellFrom.ShowDialog();
+                SpellForm spellForm = new SpellForm(_mindMap_SelectedNode.Mmm.Word, _mindMap_SelectedNode.Mmm.Font);
+                spellForm.spellBitMap += new SpellForm.SpellBitMap(saveToMain);
+                spellForm.ShowDialog();
             }
             _mindMap_Canvas[DrawWork.SelectedDockTab].Refresh();
         }
@@ -322,9 +322,9 @@ namespace 心智图1._0
         {
             if (_mindMap_SelectedNode != null && _mindMap_SelectedNode.Type != MindMap_Type.Icon && _mindMap_SelectedNode.Type != MindMap_Type.Image)
             {
-                SpellForm spellFrom = new SpellForm(_mindMap_SelectedNode.Mmm.Word, _mindMap_SelectedNode.Mmm.Font);
-                spellFrom.spellBitMap += new SpellForm.SpellBitMap(saveToMain);
-                spellFrom.ShowDialog();
+                SpellForm spellForm = new SpellForm(_mindMap_SelectedNode.Mmm.Word, _mindMap_SelectedNode.Mmm.Font);
+                spellForm.spellBitMap += new SpellForm.SpellBitMap(saveToMain);
+                spellForm.ShowDialog();
             }
             _mindMap_Canvas[DrawWork.SelectedDockTab].Refresh();
         }
@@ -548,7 +548,7 @@ namespace 心智图1._0
         private void fullPanel_MouseClick(object sender, MouseEventArgs e)
         {
             // A click makes the current dock tab show the panel that holds this tab's canvas.
-            DrawWork.SelectedDockContainerItem.Control=(Control)(_mindMap_Canvas[DrawWork.SelectedDockTab].Parent);
+            DrawWork.SelectedDockContainerItem.Control=_mindMap_Canvas[DrawWork.SelectedDockTab].Parent;
         }
 
         private void MindMap_seeUp_Click(object sender, EventArgs e)
@@ -650,23 +650,23 @@ namespace 心智图1._0
         /// </summary>
         private bool isFatherContract(MindMap_Node child)
         {
-            bool key = false;
+            bool contracted = false;
             if (child != null && child.Parents != null)
             {
                 if (child.Type==MindMap_Type.None || child.Type == MindMap_Type.Mini)
                 {
-                    key = false;
+                    contracted = false;
                 }
                 else if (child.Parents.ShowChildren == false)
                 {
-                    key= true;
+                    contracted= true;
                 }
                 else
                 {
-                    key = isFatherContract(child.Parents);
+                    contracted = isFatherContract(child.Parents);
                 }
             }
-            return key;
+            return contracted;
         }
         private void Layout_Node(MindMap_Node father)
         {

@@ -130,10 +130,10 @@ namespace 心智图1._0
         {
             if (!_mindMap_IsSave[DrawWork.SelectedDockTab])
             {
-                string message = DrawWork.SelectedDockContainerItem.Text;
-                if (message.EndsWith("*"))
-                    message =message.Substring(0, message.IndexOf("*"));
-                DialogResult dialogResult = MessageBox.Show(this, "已经修改了" + message + "，是否保存?", "保存提示", MessageBoxButtons.YesNoCancel);
+                string title = DrawWork.SelectedDockContainerItem.Text;
+                if (title.EndsWith("*"))
+                    title =title.Substring(0, title.IndexOf("*"));
+                DialogResult dialogResult = MessageBox.Show(this, "已经修改了" + title + "，是否保存?", "保存提示", MessageBoxButtons.YesNoCancel);
                 // A non-empty password forces a save whatever the answer, Cancel included, and the
                 // tab then goes on to close.
                 if (dialogResult == DialogResult.Yes || !password.Equals(""))
@@ -395,11 +395,11 @@ namespace 心智图1._0
                     if (!mal.Path.Equals(""))
                     {
                         //获得路径后缀名
-                        string tmp=mal.Path.ToString();
+                        string path=mal.Path.ToString();
                         // The suffix is the text after the last '.': "a.b.docx" gives ".docx". A
                         // path with no dot yields the whole path with '.' in front.
-                        string[] tmparray = tmp.Split('.');
-                        string suffix = "."+tmparray[tmparray.Length-1];
+                        string[] pathParts = path.Split('.');
+                        string suffix = "."+pathParts[pathParts.Length-1];
                         //根据后缀获得关联图标，添加到节点的FileIcon中
                         _mindMap_SelectedNode.FileIcon=MindMap_Main.GetFileIcon(suffix, false).ToBitmap();
                         Console.Write(mal.Path);
