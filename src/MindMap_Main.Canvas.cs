@@ -897,13 +897,13 @@ namespace 心智图1._0
 
         /// <summary>
         /// Refresh runs before the toggle, so each flip shows on the next tick, and all blinking
-        /// nodes flip together. key counts ticks, forcing a collection every 5000.
+        /// nodes flip together. flashTicks counts ticks, forcing a collection every 5000.
         /// </summary>
         private void timer1_Tick(object sender, EventArgs e)
         {
             if (DrawWork.SelectedDockTab >= 0)
             {
-                key++;
+                flashTicks++;
                 _mindMap_Canvas[DrawWork.SelectedDockTab].Refresh();
                 
                 if (_mindMap_FlashNode[DrawWork.SelectedDockTab].Count != 0)
@@ -920,10 +920,10 @@ namespace 心智图1._0
                         }
                     }
                 }
-                if (key == 5000)
+                if (flashTicks == 5000)
                 {
                     System.GC.Collect();
-                    key = 0;
+                    flashTicks = 0;
                 }
             }
         }

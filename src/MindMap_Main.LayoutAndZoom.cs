@@ -232,22 +232,22 @@ namespace 心智图1._0
             Point center = new Point(father.X + father.Width / 2, father.Y + father.Height / 2);
             if (count > 0)
             {
-                int totalHeight = calculateScope(father, temp);
-                int beginY = center.Y - totalHeight / 2 - temp / 2;
+                int totalHeight = calculateScope(father, childGap);
+                int beginY = center.Y - totalHeight / 2 - childGap / 2;
                 int X = 0;
                 foreach (MindMap_Node child in father.Children)
                 {
-                    int scope = calculateScope(child, temp);
+                    int scope = calculateScope(child, childGap);
                     // Children go to the right when this comparison holds and to the left
                     // otherwise. On the left, the child's own width is subtracted so its right
                     // edge keeps the gap.
                     if (father.X > father.getCenter(father).X)
                     {
-                        X = father.X + father.Width + temp;
+                        X = father.X + father.Width + childGap;
                     }
                     else
                     {
-                        X = father.X - child.Width - temp;
+                        X = father.X - child.Width - childGap;
                     }
                     // An only child shares its parent's bottom edge instead of using a centred
                     // slot.
@@ -260,7 +260,7 @@ namespace 心智图1._0
                         child.MoveNode(X, beginY + scope / 2);
                         // A child whose slot is no taller than itself plus the pad is dropped to
                         // the bottom of its slot.
-                        if (scope <= child.Height + temp)
+                        if (scope <= child.Height + childGap)
                         {
                             child.MoveNode(X, beginY + scope - child.Height);
                         }

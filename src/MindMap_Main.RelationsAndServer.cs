@@ -269,7 +269,7 @@ void labelPosition_MouseHover(object sender, EventArgs e)
 
 
 
-void timertimerPopMsgWnd_Tick(object sender, EventArgs e)
+void timerPopMsgWnd_Tick(object sender, EventArgs e)
 {
     try
     {
@@ -305,7 +305,7 @@ void toUpdate()
 	    nameValueListSrv.Remove("updateurl");
 	    if (updateurl.Length > 0)
 	    {
-		    String args = updateurl + ",version=1.01," + nameValueListSrv["filelist"].ToString();
+		    String args = updateurl + "," + strVersion + "," + nameValueListSrv["filelist"].ToString();
 		    System.Diagnostics.Process.Start("update.exe", args);
 	    }
     }}
@@ -320,7 +320,7 @@ private void ConnectToServer()
     {
         req.Connect(Properties.Settings.Default.ServerAddress);
         req.Linger = TimeSpan.FromMilliseconds(2000);
-        String text = "platform=7547" + "[zjh]version=1.01" + "[zjh]runcnt=1";
+        String text = "platform=7547" + "[zjh]" + strVersion + "[zjh]runcnt=1";
 	    if (SendStatus.Sent != req.Send(text, Encoding.Unicode, TimeSpan.FromMilliseconds(2000)))
         {
             return;

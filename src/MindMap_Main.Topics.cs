@@ -818,14 +818,14 @@ namespace 心智图1._0
         /// </summary>
         private void InNew()
         {
-            // Same snapshot as InHistory, pushed on the _mindMap_New stack instead.
+            // Same snapshot as InHistory, pushed on the _mindMap_Redo stack instead.
             StackMessage s = new StackMessage();
             s.Index = DrawWork.SelectedDockTab;
             s.TreeNode1 = _mindMap_Tree[DrawWork.SelectedDockTab].Copy();
             s.Image = _mindMap_Image[DrawWork.SelectedDockTab];
             s.MiniNode = CopyList(_mindMap_MiniNode[DrawWork.SelectedDockTab]);
             s.FlashNode = CopyList(_mindMap_FlashNode[DrawWork.SelectedDockTab]);
-            _mindMap_New[DrawWork.SelectedDockTab].Push(s);
+            _mindMap_Redo[DrawWork.SelectedDockTab].Push(s);
             _mindMap_IsSave[DrawWork.SelectedDockTab] = false;
         }
     }

@@ -25,7 +25,7 @@ namespace 心智图1._0
             this.timer1.Start();
             this.timer2.Stop();
             this.timerPopMsgWnd.Interval = 1000;
-            this.timerPopMsgWnd.Tick += new System.EventHandler(this.timertimerPopMsgWnd_Tick);
+            this.timerPopMsgWnd.Tick += new System.EventHandler(this.timerPopMsgWnd_Tick);
             this.timerPopMsgWnd.Start();
             //设置Tab初始选择
             tabControl1.SelectedTab = tabItem3;
@@ -162,11 +162,11 @@ namespace 心智图1._0
             _mindMap_Canvas.RemoveAt(DrawWork.SelectedDockTab);
             _mindMap_Relation.RemoveAt(DrawWork.SelectedDockTab);
             _mindMap_History.RemoveAt(DrawWork.SelectedDockTab);
-            _mindMap_New.RemoveAt(DrawWork.SelectedDockTab);
+            _mindMap_Redo.RemoveAt(DrawWork.SelectedDockTab);
             _mindMap_Lines.RemoveAt(DrawWork.SelectedDockTab);
             // The later tabs move down one place; their undo/redo entries follow them.
             for (int i = DrawWork.SelectedDockTab; i < _mindMap_History.Count; i++)
-                foreach (StackMessage sm in _mindMap_History[i].Concat(_mindMap_New[i]))
+                foreach (StackMessage sm in _mindMap_History[i].Concat(_mindMap_Redo[i]))
                     sm.Index = i;
             DrawWork.Items.RemoveAt(DrawWork.SelectedDockTab);
         }
@@ -287,9 +287,9 @@ namespace 心智图1._0
 
         private void MindMap_redo_Click(object sender, EventArgs e)
         {
-            if (DrawWork.SelectedDockTab >= 0 && _mindMap_New[DrawWork.SelectedDockTab].Count > 0)
+            if (DrawWork.SelectedDockTab >= 0 && _mindMap_Redo[DrawWork.SelectedDockTab].Count > 0)
             {
-                StackMessage sm = _mindMap_New[DrawWork.SelectedDockTab].Pop();
+                StackMessage sm = _mindMap_Redo[DrawWork.SelectedDockTab].Pop();
                 // A popped entry for another tab is discarded without being applied, but it is
                 // still gone from the stack.
                 if (sm != null && DrawWork.SelectedDockTab == sm.Index)

@@ -59,7 +59,7 @@ namespace 心智图1._0
         private bool _mindMap_IsMove = false;//移动节点
         /////////////////////////////
         private List<Stack<StackMessage>> _mindMap_History = new List<Stack<StackMessage>>();//撤销
-        private List<Stack<StackMessage>> _mindMap_New = new List<Stack<StackMessage>>();//重做
+        private List<Stack<StackMessage>> _mindMap_Redo = new List<Stack<StackMessage>>();//重做
         private MindMap_Border mmb = new MindMap_Border();//边界线
         /// <summary>
         /// Three flags for a move in progress, set and cleared by the mouse handlers.
@@ -78,8 +78,8 @@ namespace 心智图1._0
         bool isMouseDownRight;//右键
         bool isMouseDownDown;//向下键
         bool isMouseDownRD;//右下键
-        int key;
-        int temp = 14;
+        int flashTicks;
+        int childGap = 14;
         int perWidth = 175;
         int perHeight = 124;
         int times = 10;
@@ -530,7 +530,7 @@ namespace 心智图1._0
             _mindMap_IsSave.Add(true);
             _mindMap_FlashNode.Add(new List<MindMap_Node>());
             _mindMap_History.Add(new Stack<StackMessage>());
-            _mindMap_New.Add(new Stack<StackMessage>());
+            _mindMap_Redo.Add(new Stack<StackMessage>());
             _mindMap_Relation.Add(new List<MindMap_Relation>());
             _mindMap_Lines.Add(new List<Bitmap>());
 

@@ -106,12 +106,12 @@ namespace 心智图1._0.Tests
                 w.Get<Thread>("connectToSrvThread").Join();
                 Assert.Equal(new[] { "platform=7547[zjh]version=1.01[zjh]runcnt=1" }, p.Requests);
                 Assert.Equal(config, MindMap_Stream.ReadFromFile("xz.t"));
-                w.Click("timertimerPopMsgWnd_Tick");
+                w.Click("timerPopMsgWnd_Tick");
                 Assert.Equal("http://home.example", w.Get<LabelItem>("labelPosition").Text);
                 Assert.Equal("欢迎光临", w.Get<LabelItem>("labelItem2").Text);
                 Assert.Equal("平台标题", w.Get<RibbonControl>("ribbonControl1").TitleText);
                 Assert.Equal(new[] { "msgwnd.exe http://pop.example,平台标题" }, LogLines(log, 1));
-                w.Click("timertimerPopMsgWnd_Tick");
+                w.Click("timerPopMsgWnd_Tick");
                 Assert.Equal("update.exe http://up.example,version=1.01,a.dll;b.dll", LogLines(log, 2)[1]);
             }
         }
