@@ -48,10 +48,10 @@ namespace 心智图1._0
 
 		private void LoadImage(string folder, Size size)
 		{
-			List<Bitmap> image = MindMap_Stream.GetImage(folder);
+			List<Bitmap> images = MindMap_Stream.GetImage(folder);
 			int count = Math.Max(1, (this.itemPanel1.Width - 20) / (size.Width + 16));
 			ItemContainer itemContainer = null;
-			for (int i = 0; i < image.Count; i++)
+			for (int i = 0; i < images.Count; i++)
 			{
 				if (i % count == 0)
 				{
@@ -59,9 +59,9 @@ namespace 心智图1._0
 					this.itemPanel1.Items.Add(itemContainer);
 				}
 				ButtonItem buttonItem = new ButtonItem();
-				buttonItem.Image = image[i];
+				buttonItem.Image = images[i];
 				buttonItem.ImageFixedSize = size;
-				buttonItem.Name = image[i].Tag as string;
+				buttonItem.Name = images[i].Tag as string;
 				itemContainer.SubItems.Add(buttonItem);
 			}
 		}

@@ -53,15 +53,15 @@ namespace 心智图1._0
             StringFormat sf = new StringFormat(StringFormat.GenericTypographic);
             sf.FormatFlags |= StringFormatFlags.MeasureTrailingSpaces;
             Graphics m = Graphics.FromImage(new Bitmap(1, 1));
-            SizeF[] chars = new SizeF[this.word.Length], spells = new SizeF[this.word.Length];
+            SizeF[] chars = new SizeF[this.word.Length], spellSizes = new SizeF[this.word.Length];
             float[] columns = new float[this.word.Length];
             float width = 0, top = small.GetHeight(m);
             for (int i = 0; i < this.word.Length; i++)
             {
                 // 拼音与字在同一列里各自居中；注了拼音的列两侧留出小字高的六分之一。
                 chars[i] = m.MeasureString(this.word[i].ToString(), this.font, 0, sf);
-                spells[i] = m.MeasureString(this.spells[i].Text, small, 0, sf);
-                columns[i] = Math.Max(chars[i].Width, spells[i].Width) + (this.spells[i].Text == "" ? 0 : top / 3);
+                spellSizes[i] = m.MeasureString(this.spells[i].Text, small, 0, sf);
+                columns[i] = Math.Max(chars[i].Width, spellSizes[i].Width) + (this.spells[i].Text == "" ? 0 : top / 3);
                 width += columns[i];
             }
             Bitmap bitmap = new Bitmap((int)Math.Ceiling(width) + 1, (int)Math.Ceiling(top + this.font.GetHeight(m)));
@@ -70,7 +70,7 @@ namespace 心智图1._0
             float x = 0;
             for (int i = 0; i < this.word.Length; i++)
             {
-                g.DrawString(this.spells[i].Text, small, Brushes.Black, x + (columns[i] - spells[i].Width) / 2, 0, sf);
+                g.DrawString(this.spells[i].Text, small, Brushes.Black, x + (columns[i] - spellSizes[i].Width) / 2, 0, sf);
                 g.DrawString(this.word[i].ToString(), this.font, Brushes.Black, x + (columns[i] - chars[i].Width) / 2, top, sf);
                 x += columns[i];
             }
