@@ -134,7 +134,7 @@ namespace 心智图1._0
 				advTree.Font = new Font("宋体", 9f, FontStyle.Regular);
 				// The folder is the library path plus the tab's text, so each tab's caption must
 				// match a subject folder name under Image\学科图片.
-				advTree.Nodes.Add(MindMap_Stream.GetFileName(new DirectoryInfo(this.path + "/Image/学科图片/" + tab.Text), new Bitmap(this.path + "/Image/d.png")));
+				advTree.Nodes.Add(MindMap_Stream.GetFolderNode(new DirectoryInfo(this.path + "/Image/学科图片/" + tab.Text), new Bitmap(this.path + "/Image/d.png")));
 				advTree.NodeClick += new TreeNodeMouseEventHandler(this.at_NodeClick);
 				tab.AttachedControl.Controls.Add(advTree);
 			}

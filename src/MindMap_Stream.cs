@@ -135,7 +135,7 @@ namespace 心智图1._0
         /// <summary>
         /// 文件夹的树节点（Name 为完整路径，Text 为文件夹名），每个子文件夹一个子节点。
         /// </summary>
-        public static Node GetFileName(DirectoryInfo folder, Bitmap image)
+        public static Node GetFolderNode(DirectoryInfo folder, Bitmap image)
         {
             Node node = new Node();
             node.Name = folder.FullName;
@@ -143,7 +143,7 @@ namespace 心智图1._0
             node.Image = image;
             foreach (DirectoryInfo sub in folder.GetDirectories())
             {
-                node.Nodes.Add(GetFileName(sub, image));
+                node.Nodes.Add(GetFolderNode(sub, image));
             }
             return node;
         }
