@@ -403,9 +403,6 @@ namespace 心智图1._0
             }
             else if (Equation != null)
             {
-                SizeF siz =  Graphics.FromImage(new Bitmap(1, 1)).MeasureString("子出题", Font);
-                Size wordSize = siz.ToSize();
-
                 return Equation;
             }
             else
@@ -686,17 +683,17 @@ namespace 心智图1._0
                 ys = new int[]{3,15,5,2};
             }
             // The run is split into thirds for the control points. Example: parent centre
-            // (100,100) and end (400,160) give XXX=100 and YYY=20, so the points are (100,100),
+            // (100,100) and end (400,160) give thirdX=100 and thirdY=20, so the points are (100,100),
             // (200,120), (300,160), (400,160), and the second curve is shifted down by 3, 15, 5,
             // 2.
-            int XXX = (x - pX) / 3;
-            int YYY = (y - pY) / 3;
+            int thirdX = (x - pX) / 3;
+            int thirdY = (y - pY) / 3;
             Point EP1 = new Point(pX, pY);
             Point EP11 = new Point(pX + ys[0], pY + xs[0]);
-            Point EP2 = new Point(pX + XXX, EP1.Y + YYY);
-            Point EP22 = new Point(pX + XXX + ys[1], EP2.Y + xs[1]);
-            Point EP3 = new Point(pX + XXX * 2, EP2.Y + YYY * 2);
-            Point EP33 = new Point(pX + XXX * 2 + ys[2], EP3.Y + xs[2]);
+            Point EP2 = new Point(pX + thirdX, EP1.Y + thirdY);
+            Point EP22 = new Point(pX + thirdX + ys[1], EP2.Y + xs[1]);
+            Point EP3 = new Point(pX + thirdX * 2, EP2.Y + thirdY * 2);
+            Point EP33 = new Point(pX + thirdX * 2 + ys[2], EP3.Y + xs[2]);
             Point EP4 = new Point( x,  y);
             Point EP44 = new Point(x+ys[3],y+xs[3]);
             Point[] points = new Point[] { EP1, EP2, EP3, EP4 };
@@ -742,12 +739,12 @@ namespace 心智图1._0
                pX=point.X;
            }
            
-           int YYY = (y - pY) / 3;
-           int XXX = (x - pX) / 3;
-           Point EP2 = new Point(pX + XXX, point.Y);
-           // The second control point uses YYY*3, which lands at the child's height, so the curve
+           int thirdY = (y - pY) / 3;
+           int thirdX = (x - pX) / 3;
+           Point EP2 = new Point(pX + thirdX, point.Y);
+           // The second control point uses thirdY*3, which lands at the child's height, so the curve
            // leaves the parent flat and arrives flat, forming an S.
-           Point EP22 = new Point(pX + XXX*2, EP2.Y + YYY*3);
+           Point EP22 = new Point(pX + thirdX*2, EP2.Y + thirdY*3);
             Point EP3 = new Point(x,y+1);
            Point EP33 = new Point(x, y + 1);
             Rgp.AddBezier(point, EP2, EP22, EP3);
@@ -1827,7 +1824,7 @@ namespace 心智图1._0
             }
             else if(Image!=null)
             {
-                Image = Image = new Bitmap(_message.OriginalImage, new Size(width, height));
+                Image = new Bitmap(_message.OriginalImage, new Size(width, height));
                 DrawNodeImage(1, 1);
             }
         }
